@@ -1,0 +1,30 @@
+/*
+    Classes derived from this class stand for classes representing grade of different fabrics and their property at different grades.
+ */
+
+public class Fabric1Model : AbstractBuilding
+{
+    /*
+        Implements standard constructors for this class  
+     */
+
+
+    public Fabric1Model(int level)
+    {
+        // Sets Level after the base constructor has set it to 0.
+        this.Level = level;
+    }
+
+    /// <summary>
+    /// The default is level 0.
+    /// </summary>
+    public Fabric1Model()
+        : this(0)
+    {
+    }
+
+    public override string[] UpgradingProperties
+    {
+        get { return new string[] {}; }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Research levels indexed by research type.
+/// </summary>
+public class ResearchLevelAdapter
+{
+	public int[] researchesLevels;
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Resource base 2 cost and time per level from the "R2M" asset; the table stays null until
+/// InitTable runs with a bundle.
+/// </summary>
+public static class ResourceBase2Table
+{
+	public static List<PriseAndTime >table;
+	static ResourceBase2Table()
+	{
+	}
+
+	public static void InitTable()
+	{
+		if (AdaptersManager.Instance().bundle != null)
+		{
+			Structure Table = AdaptersManager.Instance().bundle.LoadAsset("R2M", typeof(Structure)) as Structure;
+			table = new List<PriseAndTime>();
+			
+			for (int i = 0; i < Table.param.Count; i++)
+			{
+				PriseAndTime PAT = new PriseAndTime(Table.param[i]);
+				table.Add(PAT);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component: it adds no behaviour to the object it sits on.
+/// </summary>
+public class TempFacebookTest : MonoBehaviour {
+
+}

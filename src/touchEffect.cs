@@ -1,0 +1,29 @@
+using UnityEngine;
+using pumpkin.display;
+using pumpkin.swf;
+using pumpkin.events;
+using pumpkin.tools;
+
+using MskUtility;
+using pumpkin.text;
+using Sound;
+
+
+/// <summary>
+/// The overlay fields are declared, but Start and Update do nothing.
+/// </summary>
+public class touchEffect : MonoBehaviour {
+
+    private MovieClipOverlayCameraBehaviour fg;
+    public pumpkin.display.Stage stage;
+    private MovieClip touchEff;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
