@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Assets.Scripts.PublicEnum;
 using System;
-using Assets.Scripts.ServerClasses;
 using LitJson;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Designer;
 using Assets.Scripts.PublicEnum;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Entities.Blueprint_Types;
 using UnityEngine;
 
 //

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using Assets.Scripts.PublicEnum;
-using Assets.Scripts.Engine.Controller;
-using Assets.Scripts.Engine.Menu;
 
 public class CameraFlyDemo : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using LitJson;
-using Starmap.GameInfo;
 using Assets.Scripts.Adapters.Map3DAdapter;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Assets.Scripts.Engine.Menu;
 using Assets.Scripts.PublicEnum;
 
 public class CutSceneCameraHandler : MonoBehaviour {

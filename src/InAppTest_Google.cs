@@ -2,12 +2,9 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.UI;
 
 using Ionic.Zlib;
-using SimpleJSON;
 
-using ArabicSupport;
 
 public class InAppTest_Google : MonoBehaviour
 {

@@ -9,12 +9,6 @@ using System;
 using I2.Loc;
 using pumpkin.units;
 
-using Assets.Scripts.Model;
-using Assets.Scripts.Controllers;
-using Assets.Scripts.Menu;
-using Assets.Scripts.Model.SpecialBuildings;
-using Assets.Scripts.Resourse.Barracks.Entity;
-using Assets.Scripts.Ships.ships.view;
 using Assets.Scripts.PublicEnum;
 
 

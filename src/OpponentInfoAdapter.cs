@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Designer;
 using Assets.Scripts.PublicEnum;
 
 /// <summary>

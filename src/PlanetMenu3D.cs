@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using pumpkin.display;
 using pumpkin.swf;
 using pumpkin.events;

@@ -7,7 +7,6 @@ using UnityEngine;
 using Assets.Scripts.PublicEnum;
 using GlobalMap;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
-using Enterprise;
 
 /// <summary>
 /// Runs several countdown queues on a lazy tick. Each queue sleeps until its earliest node could

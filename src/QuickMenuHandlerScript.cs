@@ -1,6 +1,5 @@
 using Assets.Scripts.PopupMenu;
 using Assets.Scripts.PublicEnum;
-using Facebook.MiniJSON;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.PublicEnum;
-using UnityEngine.UI;
 
 /// <summary>
 /// Unit stats for ships and cannons in the form sent to the server.

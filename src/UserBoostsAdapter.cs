@@ -1,4 +1,3 @@
-using Assets.Scripts.Designer;
 using Assets.Scripts.PublicEnum;
 
 /// <summary>

@@ -2,12 +2,10 @@ using UnityEngine;
 using pumpkin.display;
 using pumpkin.events;
 
-using UnityEngine.SceneManagement;
 using Ionic.Zlib;
 
 using pumpkin.text;
 
-using Assets.Scripts.Quests;
 using pumpkin.tools;
 
 

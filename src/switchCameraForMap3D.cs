@@ -3,7 +3,6 @@ using pumpkin.text;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Lansalix.Common;
 
 /// <summary>
 /// Класс для вывода игры в режим звездных систем

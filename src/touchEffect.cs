@@ -4,9 +4,7 @@ using pumpkin.swf;
 using pumpkin.events;
 using pumpkin.tools;
 
-using MskUtility;
 using pumpkin.text;
-using Sound;
 
 
 /// <summary>

@@ -1,7 +1,3 @@
-using Assets.Scripts.Designer;
-using Assets.Scripts.HUI.Other;
-using Assets.Scripts.Utils;
-using Starmap.GameInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

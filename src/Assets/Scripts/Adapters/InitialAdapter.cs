@@ -1,9 +1,5 @@
 using System.Collections.Generic;
-using Assets.Scripts.Designer;
-using Assets.Scripts.Navigation;
 using Assets.Scripts.PublicEnum;
-using Assets.Scripts.Utils;
-using Starmap.GameInfo;
 using UnityEngine;
 
 
