@@ -9,7 +9,7 @@ public class AbstractSlotController : AbstractEconomicsObjectController {
     public GameObject CurrentCannonObject;
 
     /// <summary>
-    /// CannonType.None means an empty slot; any other value picks a prefab by its enum value minus
+    /// CannonType.Null means an empty slot; any other value picks a prefab by its enum value minus
     /// one.
     /// </summary>
     public virtual Assets.Scripts.PublicEnum.CannonType currentCannon { get; set; }
@@ -62,7 +62,7 @@ public class AbstractSlotController : AbstractEconomicsObjectController {
         {
             Destroy(CurrentCannonObject);
         }
-        if (currentCannon != Assets.Scripts.PublicEnum.CannonType.None)
+        if (currentCannon != Assets.Scripts.PublicEnum.CannonType.Null)
         {
             // Needs a CannonContainer among the parent's children with one prefab for each
             // non-None cannon type, ordered like the enum.

@@ -2531,7 +2531,7 @@ public class BattleController : MonoBehaviour
 		int resLvl = 0;
 		
 		//InitAllResearch
-		for(int i = (int)ResearchType.Cannon1; i <= (int)ResearchType.Cannon6; i++)
+		for(int i = (int)ResearchType.Defence1; i <= (int)ResearchType.Defence6; i++)
 		{
 			resLvl = battleReplayLog.defenderCannonResearches[counterCannonResearch];
 			UniverseSystemInfo.defendersResearchLevels.Add((ResearchType)i, resLvl);
@@ -2539,7 +2539,7 @@ public class BattleController : MonoBehaviour
 		}
 		
 		counterCannonResearch = 0;
-		for(int i = (int)ResearchType.Light; i <= (int)ResearchType.Capitan3; i++)
+		for(int i = (int)ResearchType.Attack1; i <= (int)ResearchType.Attack6; i++)
 		{
 			resLvl = battleReplayLog.defenderFleetResearches[counterCannonResearch];
 			UniverseSystemInfo.defendersResearchLevels.Add((ResearchType)i, resLvl);
@@ -2549,7 +2549,7 @@ public class BattleController : MonoBehaviour
 		UniverseSystemInfo.attackerResearchLevels = new Dictionary<ResearchType, int>();
 		
 		counterCannonResearch = 0;
-		for(int i = (int)ResearchType.Light; i <= (int)ResearchType.Capitan3; i++)
+		for(int i = (int)ResearchType.Attack1; i <= (int)ResearchType.Attack6; i++)
 		{
 			resLvl = battleReplayLog.attackerShipResearches[counterCannonResearch];
 			UniverseSystemInfo.attackerResearchLevels.Add((ResearchType)i, resLvl);
@@ -2557,7 +2557,7 @@ public class BattleController : MonoBehaviour
 		}
 		
 		counterCannonResearch = 0;
-		for(int i = (int)ResearchType.Freeze; i <= (int)ResearchType.MassFreeze; i++)
+		for(int i = (int)ResearchType.Warfare1; i <= (int)ResearchType.Warfare5; i++)
 		{
 			resLvl = battleReplayLog.attackerSpellResearches[counterCannonResearch];
 			UniverseSystemInfo.attackerResearchLevels.Add((ResearchType)i, resLvl);

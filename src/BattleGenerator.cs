@@ -44,8 +44,8 @@ public static class BattleGenerator
 				for (int i = 0; i < 6; i++) {
 						// Weight is the start weight times the level-0 research bonus percent. For
 						// example, a start weight of 3 with a bonus of 120 gives 3.6.
-						cannonsWeight [i] = cannonsStartWeight [i] * ResearchTable.tables [ResearchType.CannonLight1 + i] [0].bonus / 100f;
-						shipsWeight [i] = shipsStartWeight [i] * ResearchTable.tables [ResearchType.ShipLight1 + i] [0].bonus / 100f;
+						cannonsWeight [i] = cannonsStartWeight [i] * ResearchTable.tables [ResearchType.Defence1 + i] [0].bonus / 100f;
+						shipsWeight [i] = shipsStartWeight [i] * ResearchTable.tables [ResearchType.Attack1 + i] [0].bonus / 100f;
 				}
 
 				bool withFleet = UnityEngine.Random.Range (0, FLEET_CHANCE_FACTOR) < FLEET_CHANCE_FACTOR;
@@ -147,7 +147,7 @@ public static class BattleGenerator
 						// 23, weight 5 and count 2, squadWeight is 6.5 and maxBonus is 230.
 						int maxBonus = (int)((cannonsWeight [randCannonType] + squadWeight) * 100 / cannonsWeight [randCannonType]);
 						
-						int researchType = (int)ResearchType.CannonLight1;
+						int researchType = (int)ResearchType.Defence1;
 						// FindLastIndex gives -1 when no level's bonus is below maxBonus. Range(0,
 						// 0) then yields level 0.
 						int researchLevel = ResearchTable.tables [(ResearchType)(researchType + randCannonType)].FindLastIndex (item => item.bonus < maxBonus);
@@ -156,7 +156,7 @@ public static class BattleGenerator
 						cannonsResearchLevels [randCannonType] = researchLevel;
 						// The weight returns to its level-0 value, so the rest is always charged
 						// at base weight, whatever level was chosen.
-						cannonsWeight [randCannonType] = cannonsStartWeight [randCannonType] * ResearchTable.tables [ResearchType.CannonLight1 + randCannonType] [0].bonus / 100f;
+						cannonsWeight [randCannonType] = cannonsStartWeight [randCannonType] * ResearchTable.tables [ResearchType.Defence1 + randCannonType] [0].bonus / 100f;
 
 
 						// The 8-cannon cap can stop early, yet the rest below is reduced by the
@@ -204,12 +204,12 @@ public static class BattleGenerator
 						float squadWeight = (rest - count * shipsWeight [randShip]) / count;
 						int maxBonus = (int)((shipsWeight [randShip] + squadWeight) * 100 / shipsWeight [randShip]);
 						
-						int researchType = (int)ResearchType.ShipLight1;
+						int researchType = (int)ResearchType.Attack1;
 						int researchLevel = ResearchTable.tables [(ResearchType)(researchType + randShip)].FindLastIndex (item => item.bonus < maxBonus);
 						researchLevel = UnityEngine.Random.Range (0, researchLevel + 1);
 
 						shipsResearchLevels [randShip] = researchLevel;
-						shipsWeight [randShip] = shipsStartWeight [randShip] * ResearchTable.tables [ResearchType.ShipLight1 + randShip] [0].bonus / 100f;
+						shipsWeight [randShip] = shipsStartWeight [randShip] * ResearchTable.tables [ResearchType.Attack1 + randShip] [0].bonus / 100f;
 
 						for (int i = 0; i < count&&defenderShips.Count<60; i++) {
 								defenderShips.Add ((ShipType)(randShip + 1));
@@ -291,7 +291,7 @@ public static class BattleGenerator
 				float weight = 0f;
 
 				// The type must be 1..6, and researchLevel must index the research table.
-				weight = cannonsStartWeight [(int)cannonType - 1] * ResearchTable.tables [ResearchType.CannonLight1 + ((int)cannonType - 1)] [researchLevel].bonus / 100f;
+				weight = cannonsStartWeight [(int)cannonType - 1] * ResearchTable.tables [ResearchType.Defence1 + ((int)cannonType - 1)] [researchLevel].bonus / 100f;
 
 				return weight;
 		}
@@ -300,7 +300,7 @@ public static class BattleGenerator
 		{
 				float weight = 0f;
 				
-				weight = shipsStartWeight [(int)shipType - 1] * ResearchTable.tables [ResearchType.ShipLight1 + ((int)shipType - 1)] [researchLevel].bonus / 100f;
+				weight = shipsStartWeight [(int)shipType - 1] * ResearchTable.tables [ResearchType.Attack1 + ((int)shipType - 1)] [researchLevel].bonus / 100f;
 				
 				return weight;
 		}

@@ -150,7 +150,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
         // The tutorial step is compared with the hash code of the enum value, which for an enum is
         // its numeric value.
-        if(TutorialBuildingManager.phase == TutorPhase.BEFORE && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_1_CHOOSE_CANNON.GetHashCode())
+        if(TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_1_CHOOSE_CANNON.GetHashCode())
         {
             TutorFlashMenu.SelectElement(clip.getChildByName<MovieClip>("Slot1"));
             print("MUST OPEN");
@@ -255,7 +255,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
     void ListenerHandlerBtnSlot(CEvent e)
     {
-        if(TutorialBuildingManager.phase == TutorPhase.BEFORE && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_1_CHOOSE_CANNON.GetHashCode())
+        if(TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_1_CHOOSE_CANNON.GetHashCode())
         {
             TutorialBuildingManager.manager.ScriptBeginTutorial(StepNumber.STEP_5_2_UPGRADE_NEW_CANNON);
         }
@@ -377,7 +377,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
         MovieClip cannonsType = mainMenu.defendPlatformSpecial.getChildByName<MovieClip>("cannonType");
         MovieClip curCanType = cannonsType.getChildByName<MovieClip>("current");
 
-        if(TutorialBuildingManager.phase ==  TutorPhase.BEFORE &&
+        if(TutorialBuildingManager.phase ==  TutorPhase.Begin &&
             TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_2_UPGRADE_NEW_CANNON.GetHashCode())
         {
             mainMenu.SelectBtnEachFrame(cannonsType);
@@ -423,7 +423,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
     void HandlerOpenType(CEvent e)
     {
-        if(TutorialBuildingManager.phase == TutorPhase.BEFORE &&
+        if(TutorialBuildingManager.phase == TutorPhase.Begin &&
             TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_2_UPGRADE_NEW_CANNON.GetHashCode())
         {
             TutorialBuildingManager.manager.ScriptBeginTutorial(StepNumber.STEP_5_3_OPEN_CANNON_TYPE);
@@ -433,7 +433,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
         mainMenu.defendPlatformSpecial.getChildByName<MovieClip>("types").addFrameScript("show", InitTypeButtons);
         mainMenu.defendPlatformSpecial.getChildByName<MovieClip>("types").gotoAndPlay("show");
 
-        if(TutorialBuildingManager.phase == TutorPhase.BEFORE && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_3_OPEN_CANNON_TYPE.GetHashCode())
+        if(TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_3_OPEN_CANNON_TYPE.GetHashCode())
         {
             mainMenu.SelectBtnEachFrame(mainMenu.defendPlatformSpecial.getChildByName<MovieClip>("types"));
         }
@@ -876,7 +876,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
             // During the tutorial, placing the cannon moves on to the totem step and removes this
             // menu from the stage.
-            if(TutorialBuildingManager.phase == TutorPhase.BEFORE && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_3_OPEN_CANNON_TYPE.GetHashCode())
+            if(TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == StepNumber.STEP_5_3_OPEN_CANNON_TYPE.GetHashCode())
             {
                 TutorialBuildingManager.manager.ScriptBeginTutorial(StepNumber.STEP_6_1_OPEN_TOTEM);
                 mainMenu.OurStage.removeChild(mainMenu.defendPlatformSpecial);

@@ -359,7 +359,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     specialButton.getChildByName<MovieClip>("showNew").gotoAndStop(1);
                 specialButton.getChildByName<MovieClip>("specialName").getChildByName<TextField>("special").text = "Defence";
                 specialButton.getChildByName<MovieClip>("iconSet").gotoAndStop("def");
-                if (TutorialBuildingManager.phase == TutorPhase.Base && TutorialBuildingManager.curStepNumber == 4)
+                if (TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 4)
                 {
                     SelectBtnEachFrame(specialButton);
                 }
@@ -576,7 +576,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 break;
             case "DefencePlatformModel":
                 selectionController.blinkingOff(controll.gameObject);
-                if (TutorialBuildingManager.phase == TutorPhase.Base && TutorialBuildingManager.curStepNumber == 4)
+                if (TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 4)
                 {
                     TutorialBuildingManager.manager.ScriptBeginTutorial(5);
                 }

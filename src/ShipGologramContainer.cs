@@ -13,12 +13,12 @@ public class ShipGologramContainer : MonoBehaviour {
 		public GameObject curentActive;
 		
 		/// <summary>
-		/// Switches the preview and the conus object together. None returns early, so whatever
+		/// Switches the preview and the conus object together. Null returns early, so whatever
 		/// preview is showing stays visible.
 		/// </summary>
 		public void ShowShip (ShipType type)
 		{
-				if (type == ShipType.None) {
+				if (type == ShipType.Null) {
 						return;
 				}
 

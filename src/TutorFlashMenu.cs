@@ -378,7 +378,7 @@ public class TutorFlashMenu : MonoBehaviour
     private void StartTutorBegin2(CEvent e)
     {
         MovieClip movieClip = (MovieClip)e.currentTarget;
-        if (movieClip.currentLabel.Contains("end") && TutorialBuildingManager.phase == TutorPhase.FirstBuilding && TutorialBuildingManager.curStepNumber == 1)
+        if (movieClip.currentLabel.Contains("end") && TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 1)
         {
             this.CloseTutorMenu();
             this.tutorManager.ScriptBeginTutorial(2);
@@ -392,7 +392,7 @@ public class TutorFlashMenu : MonoBehaviour
     private void StartTutorBegin3(CEvent e)
     {
         MovieClip movieClip = (MovieClip)e.currentTarget;
-        if (movieClip.currentLabel.Contains("end") && TutorialBuildingManager.phase == TutorPhase.FirstBuilding && TutorialBuildingManager.curStepNumber == 2)
+        if (movieClip.currentLabel.Contains("end") && TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 2)
         {
             this.CloseTutorMenu();
             this.tutorManager.ScriptBeginTutorial(3);

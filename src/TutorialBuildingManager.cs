@@ -1014,7 +1014,7 @@ public class TutorialBuildingManager : MonoBehaviour {
             return phase;
         }
         // Any cannon in the first slot means the opening phase is done.
-        if (BuildManager.slotObjectControllList[0].currentCannon != Assets.Scripts.PublicEnum.CannonType.NONE)
+        if (BuildManager.slotObjectControllList[0].currentCannon != Assets.Scripts.PublicEnum.CannonType.Null)
         {
             phase = TutorPhase.FakeBattle;
             return phase;

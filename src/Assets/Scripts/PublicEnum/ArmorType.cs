@@ -1,0 +1,10 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum ArmorType
+    {
+        L,
+        M,
+        H,
+        Null
+    }
+}

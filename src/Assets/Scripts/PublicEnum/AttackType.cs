@@ -1,0 +1,10 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum AttackType
+    {
+        L,
+        M,
+        H,
+        Null
+    }
+}

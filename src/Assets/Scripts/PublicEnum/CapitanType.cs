@@ -1,0 +1,8 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum CapitanType
+    {
+        Captain1,
+        Captain2
+    }
+}

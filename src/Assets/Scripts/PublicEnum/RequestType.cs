@@ -1,0 +1,9 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum RequestType
+    {
+        Build,
+        Research,
+        Slots
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum ResourseType
+    {
+        res1,
+        res2,
+        res3,
+        resBoost
+    }
+}

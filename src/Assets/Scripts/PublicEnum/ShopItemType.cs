@@ -1,0 +1,11 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum ShopItemType
+    {
+        Null,
+        Building,
+        Boost,
+        Resource,
+        Credit
+    }
+}

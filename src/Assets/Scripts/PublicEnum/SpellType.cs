@@ -1,0 +1,13 @@
+namespace Assets.Scripts.PublicEnum
+{
+    public enum SpellType
+    {
+        Damage,
+        Freeze,
+        Focus,
+        MassDamage,
+        MassFreeze,
+        DoubleDamage,
+        Null
+    }
+}
