@@ -734,7 +734,7 @@ public class AdaptersManager : MonoBehaviour
                     UISizeFixer.Init();
 
                     EntityManager.GetInstance().InitAfterResume();
-                    if (TutorialBuildingManager.phase < TutorPhase.Repair)
+                    if (TutorialBuildingManager.phase < TutorPhase.End)
                         TutorialBuildingManager.manager.CompareBuildingPhase();
                 }
             }

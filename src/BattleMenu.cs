@@ -373,9 +373,9 @@ public class BattleMenu : MonoBehaviour
                 || (BattleController.battleType == BattleController.BattleType.RevengeAttack))
             {
                 ShowTrophies();
-                // Before the first-planet-attack tutorial phase the battle is not started here, so
+                // Before the Mine1 tutorial phase (after the first planet attack) the battle is not started here, so
                 // the tutorial can drive it.
-                if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+                if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
                 {
                     BattleController.GetInstance().StartBattleButton();
                 }
@@ -562,7 +562,7 @@ public class BattleMenu : MonoBehaviour
         // current value.
         SetProgressCost(0);
 
-        if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+        if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
         {
             ShowRetreat();
         }
@@ -2355,7 +2355,7 @@ public class BattleMenu : MonoBehaviour
                     }
                     ShowSpells();
                     SetProgressMana();
-                    if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+                    if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
                     {
                         ShowRetreat();
                     }
@@ -2649,7 +2649,7 @@ public class BattleMenu : MonoBehaviour
     void AddReinforceButton(CEvent e)
     {
         MovieClip currClip = (MovieClip)e.currentTarget;
-        if ((TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack) || BattleController.battleType == BattleController.BattleType.Fake2)
+        if ((TutorialBuildingManager.phase >= TutorPhase.Mine1) || BattleController.battleType == BattleController.BattleType.Fake2)
         {
             AddListenersReinforceBtn(currClip);
         }

@@ -2227,7 +2227,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
         {
             // The shop, map and quick buttons are brought back only after the tutorial has passed
             // each one's phase.
-            if (TutorialBuildingManager.phase > TutorPhase.Base)
+            if (TutorialBuildingManager.phase > TutorPhase.Begin)
             {
                 FindObjectOfType<MainShopMenu>().AddShopButton();
             }
@@ -2235,7 +2235,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
             {
                 FindObjectOfType<MapHandlerScript>().AddButton();
             }
-            if (TutorialBuildingManager.phase > TutorPhase.UpgradeMenu)
+            if (TutorialBuildingManager.phase > TutorPhase.GradeArk)
             {
                 QuickMenuHandlerScript.quickMenu.ShowMainButtons();
             }

@@ -106,8 +106,8 @@ public class MainShopMenu : MonoBehaviour
         camFly = transform.parent.GetComponent<CameraFly>();
 
         // Shows the shop button after timeShow seconds, only if the tutorial has reached the
-        // shop-button phase.
-        if (TutorialBuildingManager.phase >= Assets.Scripts.PublicEnum.TutorPhase.ShopButton)
+        // FakeBattle phase.
+        if (TutorialBuildingManager.phase >= Assets.Scripts.PublicEnum.TutorPhase.FakeBattle)
         {
             Invoke("AddShopButton", timeShow);
         }
@@ -281,7 +281,7 @@ public class MainShopMenu : MonoBehaviour
 			break;
 			
 		case PreviousMenuState.Map:
-            if (TutorialBuildingManager.phase > Assets.Scripts.PublicEnum.TutorPhase.Completed)
+            if (TutorialBuildingManager.phase > Assets.Scripts.PublicEnum.TutorPhase.GradeArk)
             {
 				FindObjectOfType<MapHandlerScript>().AddButton();
 			}

@@ -130,8 +130,8 @@ public class MapHandlerScript : MonoBehaviour {
 		mapJournalButton.addEventListener (MouseEvent.MOUSE_DOWN, switchSelected);
 		mapJournalButton.addEventListener (MouseEvent.MOUSE_LEAVE, switchIdle);
 		// The map button appears four seconds after start, and only once the tutorial is past the
-		// Research phase.
-		if (TutorialBuildingManager.phase > TutorPhase.Research) {
+		// GradeArk phase.
+		if (TutorialBuildingManager.phase > TutorPhase.GradeArk) {
 			base.Invoke ("ShowMapButton", 4f);
 
 		}
@@ -142,7 +142,7 @@ public class MapHandlerScript : MonoBehaviour {
 		stage.addChild (mapButton);
 		mapButton.gotoAndPlay("show");
 		
-		if (TutorialBuildingManager.phase >= TutorPhase.Start)
+		if (TutorialBuildingManager.phase >= TutorPhase.Begin)
 		{
 			mapButton.addEventListener (MouseEvent.CLICK, MapButtonDispetcher);
 			mapButton.addEventListener (MouseEvent.MOUSE_DOWN, switchToSelect);
@@ -159,7 +159,7 @@ public class MapHandlerScript : MonoBehaviour {
 		stage.addChild (mapButton_Visit);
 		mapButton_Visit.gotoAndPlay("show");
 
-		if (TutorialBuildingManager.phase >= TutorPhase.Start)
+		if (TutorialBuildingManager.phase >= TutorPhase.Begin)
 		{
 			MovieClip pic = mapButton_Visit.getChildByName<MovieClip>("pic");
 

@@ -357,9 +357,9 @@ public class PlanetMenu3D : MonoBehaviour
                         attackButton.getChildByName<TextField>("btnText").text = ScriptLocalization.Map_Combat.map_attack;
                         attackButton.getChildByName<TextField>("attackCost").text = Converter.AttackToCoins().ToString();
                         AddSelectionOnButton(attackButton);
-                        // Scouting pirate planets is offered only from the Bonus_Missile tutorial
+                        // Scouting pirate planets is offered only from the Mine1 tutorial
                         // phase onward.
-                        if (TutorialBuildingManager.phase >= TutorPhase.Bonus_Missile)
+                        if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
                         {
                             scoutButton.gotoAndPlay("show");
                             scoutButton.getChildByName<TextField>("btnText").text = ScriptLocalization.Map_Combat.map_scout;

@@ -510,7 +510,7 @@ public class Queue : MonoBehaviour {
 
                 NewItemManager.SetAllShipsHangarCondition();
 
-                if (((TutorialBuildingManager.phase <= TutorPhase.RecruitR2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
+                if (((TutorialBuildingManager.phase <= TutorPhase.Mine2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
                 {
                     TutorialBuildingManager.manager.ScriptBuildingTutorial(7);
                 }
@@ -521,7 +521,7 @@ public class Queue : MonoBehaviour {
             }
             if (type.ToString().Equals("WarfareCenterModel")) {
 
-                if (((TutorialBuildingManager.phase <= TutorPhase.RecruitR2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
+                if (((TutorialBuildingManager.phase <= TutorPhase.Mine2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
                 {
                     TutorialBuildingManager.manager.ScriptBuildingTutorial(7);
                 }
@@ -530,14 +530,14 @@ public class Queue : MonoBehaviour {
             {
                 AchievementManager.achieveManager.SetProgressToAchievement( AchievementType.Portal2, node.NodeObject.Level );
 
-                if (((TutorialBuildingManager.phase <= TutorPhase.RecruitR2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
+                if (((TutorialBuildingManager.phase <= TutorPhase.Mine2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
                 {
                     TutorialBuildingManager.manager.ScriptBuildingTutorial(7);
                 }
             }
             if (type.IsSubclassOf(typeof(AbstractResourceBaseModel)))
             {
-                if (((TutorialBuildingManager.phase <= TutorPhase.RecruitR2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
+                if (((TutorialBuildingManager.phase <= TutorPhase.Mine2)) && (TutorialBuildingManager.curBtn == TutorButtons.FinishBtn))
                 {
                     TutorialBuildingManager.manager.ScriptBuildingTutorial(7);
                 }
