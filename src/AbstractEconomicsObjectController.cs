@@ -10,11 +10,10 @@ using System.Collections.Generic;
 /// server, and only on a positive answer updates the task queue, stored resources, credits and
 /// analytics.
 /// </summary>
-public abstract class AbstractEconomicsObjectController : MonoBehaviour {
+public abstract class AbstractEconomicsObjectController : BuildableObjectController {
     public string Name = "SomeThing";
     public string Description = "A Titanium mine is a building that produces titanium. It is one of the 3 basic resources required  for the construction of structures and ships, and researching.";
     public string MiniInfo = "- Better\n- Faster\n- Stronger";
-    public AbstractEconomicsObjectModel Model;
     public Type relationStructureReference = null;
 
     private AbstractEconomicsObjectModel _relationStructureModel = null;

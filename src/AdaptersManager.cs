@@ -13,6 +13,7 @@ using pumpkin.display;
 using pumpkin.events;
 using UnityEngine;
 using Assets.Scripts.PublicEnum;
+using Assets.Scripts.DataModel;
 
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using Assets.Scripts.UI;
@@ -30,6 +31,8 @@ public class AdaptersManager : MonoBehaviour
     public OpponentInfoAdapter fensanixOpponent;
 
     public Assets.Scripts.ScriptFor3Dmap.GMUIControllers.DebrisInfoAdapter Debris { get; set; }
+
+    public static List<string> HistoryLeagueNumber = new List<string> { "0", "1", "2", "3", "4", "5" };
     #endregion
 
     #region Private Members

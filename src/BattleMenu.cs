@@ -2453,7 +2453,7 @@ public class BattleMenu : MonoBehaviour
             if (BattleController.battleType == BattleController.BattleType.RevengeScout
                 || BattleController.battleType == BattleController.BattleType.RevengeAttack)
             {
-                int curLeague = AdaptersManager.Instance().InitialInfo.resSupport;
+                int curLeague = AdaptersManager.Instance().InitialInfo.league;
                 // League indexes beyond the history table are shown as the index minus 98. For
                 // example, 100 shows "2".
                 currClip.getChildByName<MovieClip>("leagueAmount").getChildByName<TextField>("league").text = (curLeague < AdaptersManager.HistoryLeagueNumber.Count) ? AdaptersManager.HistoryLeagueNumber[curLeague] : (curLeague - 98).ToString();

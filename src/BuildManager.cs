@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Scripts.DataModel;
 
 //
 // BuildManager for building creation in the game

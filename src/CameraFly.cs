@@ -474,7 +474,7 @@ public class CameraFly : MonoBehaviour
 			}
 			
 			//CHECK building for tap
-			if(UniverseSystemInfo.selectionMenuState == UniverseSystemInfo.SelectionMenuState.NONE && Input.GetMouseButton(0) && TutorialBuildingManager.canHideMenu && isCanPress && !flying)
+			if(UniverseSystemInfo.selectionMenuState == UniverseSystemInfo.SelectionMenuState.Nothing && Input.GetMouseButton(0) && TutorialBuildingManager.canHideMenu && isCanPress && !flying)
 			{
 				Ray ray = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
 				RaycastHit hitInfo;

@@ -4,16 +4,9 @@ using pumpkin.events;
 using pumpkin.display;
 using pumpkin.text;
 using System;
-using Assets.Scripts.Echonomic.Buildings.ShipYard;
-using Assets.Scripts.Echonomic.Buildings.ResearchLab;
-using Assets.Scripts.Echonomic.Buildings.Base;
-using Assets.Scripts.Echonomic.Spell;
 using Assets.Scripts.Echonomic.Slot;
-using Assets.Scripts.Echonomic.Ship.Base.MainShip;
-using Assets.Scripts.Echonomic.Ship.Base;
-using Assets.Scripts.Echonomic.Buildings.Storages;
+using Assets.Scripts.DataModel;
 using System.Collections.Generic;
-using Assets.Scripts.Echonomic.Buildings.Hangar;
 using I2.Loc;
 using Assets.Scripts.PublicEnum;
 

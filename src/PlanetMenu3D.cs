@@ -10,6 +10,7 @@ using pumpkin.events;
 using pumpkin.text;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using Assets.Scripts.PublicEnum;
+using Assets.Scripts.DataModel;
 
 
 /// <summary>

@@ -465,7 +465,7 @@ public class Queue : MonoBehaviour {
                 AchievementManager.achieveManager.SetProgressToAchievement( AchievementType.Lab1 , node.NodeObject.Level );
             }
             
-            if (type.ToString().Equals("Storage1Model")) {
+            if (type.Name.Equals("Storage1Model")) {
                 AchievementManager.achieveManager.SetProgressToAchievement( AchievementType.MetallStorage1 , node.NodeObject.Level );
 
                 EntityManager manager = EntityManager.GetInstance();
@@ -485,7 +485,7 @@ public class Queue : MonoBehaviour {
                 }
 
             }
-            if (type.ToString().Equals("Storage2Model")) {
+            if (type.Name.Equals("Storage2Model")) {
 
                 AchievementManager.achieveManager.SetProgressToAchievement( AchievementType.CrystallStorage1 , node.NodeObject.Level );
 

@@ -197,6 +197,7 @@ public class TutorialBuildingManager : MonoBehaviour {
         blaBlaBlaPisunBlaBla.rotation = cam.rotation;
         blaBlaBlaPisunBlaBla.parent = cam;
     }
+    public void ScriptBeginTutorial(StepNumber step) { ScriptBeginTutorial((int)step); }
     /// <summary>
     /// Opening phase. The numbered cases are steps, and each one is reached by calling again with
     /// the next number. Step 4 does nothing on purpose, so the flow simply waits there.
@@ -1014,7 +1015,7 @@ public class TutorialBuildingManager : MonoBehaviour {
             return phase;
         }
         // Any cannon in the first slot means the opening phase is done.
-        if (BuildManager.slotObjectControllList[0].currentCannon != Assets.Scripts.PublicEnum.CannonType.Null)
+        if (((AbstractSlotController)BuildManager.slotObjectControllList[0]).currentCannon != Assets.Scripts.PublicEnum.CannonType.Null)
         {
             phase = TutorPhase.FakeBattle;
             return phase;

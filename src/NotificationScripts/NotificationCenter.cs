@@ -1,4 +1,3 @@
-using NotificationEnum;
 
 namespace NotificationScripts
 {

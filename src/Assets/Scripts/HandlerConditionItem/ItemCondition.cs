@@ -1,0 +1,9 @@
+namespace Assets.Scripts.HandlerConditionItem
+{
+    public enum ItemCondition
+    {
+        Null,
+        New,
+        Open
+    }
+}

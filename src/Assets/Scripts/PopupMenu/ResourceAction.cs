@@ -1,0 +1,9 @@
+namespace Assets.Scripts.PopupMenu
+{
+    public enum ResourceAction
+    {
+        Resource,
+        Grade,
+        OpenSystem
+    }
+}

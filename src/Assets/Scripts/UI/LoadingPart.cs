@@ -1,0 +1,12 @@
+namespace Assets.Scripts.UI
+{
+    public enum LoadingPart
+    {
+        CheckServer,
+        CheckVersion,
+        LoadEconomics,
+        LoadUserAdapter,
+        CollectDebris,
+        LoadScene
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class BuildableObjectController : MonoBehaviour
+{
+    public AbstractEconomicsObjectModel Model;
+}

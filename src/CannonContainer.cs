@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CannonContainer : MonoBehaviour
+{
+    public GameObject[] CannonPref;
+}

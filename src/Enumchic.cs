@@ -1,0 +1,7 @@
+public static class Enumchic
+{
+    public enum AvailableShipTypes
+    {
+        LightFighter = 1
+    }
+}

@@ -1,0 +1,6 @@
+namespace NotificationScripts
+{
+    public class Notification
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum PlanetEventType
+{
+    defenceSuccess,
+    defenceLose,
+    planetLost,
+    planetLostPlayer
+}

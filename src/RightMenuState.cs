@@ -1,0 +1,7 @@
+public enum RightMenuState
+{
+    TreeButtons,
+    FourButtons,
+    FiveButtons,
+    SixButtons
+}

@@ -1,0 +1,7 @@
+public enum SelectedTabType
+{
+    common,
+    ships,
+    cannons,
+    spells
+}

@@ -1,0 +1,7 @@
+public enum StepNumber
+{
+    STEP_5_1_CHOOSE_CANNON = 5,
+    STEP_5_2_UPGRADE_NEW_CANNON = 6,
+    STEP_5_3_OPEN_CANNON_TYPE = 7,
+    STEP_6_1_OPEN_TOTEM = 8
+}

@@ -1,0 +1,4 @@
+public static class SwfConstants
+{
+    public const int INT_ZERO = 0;
+}
