@@ -1,0 +1,10 @@
+// Stands in for the Unity engine: AsyncOperation, a yieldable operation that completes on its own.
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get; internal set; }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public bool allowSceneActivation { get; set; }
+	}
+}

@@ -1,0 +1,23 @@
+// Stands in for the Unity engine: Behaviour, a component that can be enabled and disabled.
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		private bool enabledValue = true;
+
+		public bool enabled
+		{
+			get { return enabledValue; }
+			set
+			{
+				enabledValue = value;
+				Refresh();
+			}
+		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return enabledValue && owner != null && owner.activeInHierarchy; }
+		}
+	}
+}

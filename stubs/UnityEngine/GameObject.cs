@@ -1,0 +1,257 @@
+// Stands in for the Unity engine: GameObject, a named holder of components in the scene.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		[NonSerialized]
+		internal List<Component> components = new List<Component>();
+		[NonSerialized]
+		internal bool activeSelfValue = true;
+		[NonSerialized]
+		internal bool keepOnLoad;
+		private Transform transformValue;
+
+		public GameObject()
+			: this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			tag = "Untagged";
+			transformValue = (Transform)AttachComponent(typeof(Transform));
+			EngineHost.gameObjects.Add(this);
+		}
+
+		public string tag { get; set; }
+		public int layer { get; set; }
+		public Transform transform { get { return transformValue; } }
+		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return activeSelfValue; } }
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				Transform parent = transformValue.parent;
+				return activeSelfValue && !destroyed && (parent == null || parent.gameObject.activeInHierarchy);
+			}
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (name.Contains("/"))
+			{
+				string path = name.TrimStart('/');
+				int slash = path.IndexOf('/');
+				string rootName = slash < 0 ? path : path.Substring(0, slash);
+				foreach (GameObject go in EngineHost.gameObjects)
+				{
+					if (go.transform.parent == null && go.name == rootName)
+					{
+						Transform found = slash < 0 ? go.transform : go.transform.Find(path.Substring(slash + 1));
+						if (found != null && found.gameObject.activeInHierarchy)
+						{
+							return found.gameObject;
+						}
+					}
+				}
+				return null;
+			}
+			return EngineHost.gameObjects.Find(go => go.name == name && go.activeInHierarchy);
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			return EngineHost.gameObjects.Find(go => go.tag == tag && go.activeInHierarchy);
+		}
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return EngineHost.gameObjects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return this.tag == tag;
+		}
+
+		public void SetActive(bool value)
+		{
+			if (activeSelfValue != value)
+			{
+				activeSelfValue = value;
+				RefreshTree();
+			}
+		}
+
+		internal void RefreshTree()
+		{
+			foreach (Component c in components.ToArray())
+			{
+				c.Refresh();
+			}
+			foreach (Transform child in transform.children.ToArray())
+			{
+				child.gameObject.RefreshTree();
+			}
+		}
+
+		internal Component AttachComponent(Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.owner = this;
+			components.Add(c);
+			return c;
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			Component c = AttachComponent(componentType);
+			c.Refresh();
+			return c;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return components.Find(c => type.IsInstanceOfType(c));
+		}
+
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			Collect(found, false, true, false);
+			return found.ToArray();
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return (T)(object)GetComponentInChildren(typeof(T));
+		}
+
+		public Component GetComponentInChildren(Type type)
+		{
+			List<Component> found = new List<Component>();
+			Collect(found, false, false, true);
+			return found.Find(c => type.IsInstanceOfType(c));
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			List<T> found = new List<T>();
+			Collect(found, includeInactive, false, true);
+			return found.ToArray();
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T c = t.gameObject.GetComponent<T>();
+				if (c != null && t.gameObject.activeInHierarchy)
+				{
+					return c;
+				}
+			}
+			return default(T);
+		}
+
+		private void Collect<T>(List<T> found, bool includeInactive, bool selfOnly, bool skipInactiveSelf)
+		{
+			if (!includeInactive && skipInactiveSelf && !activeInHierarchy)
+			{
+				return;
+			}
+			foreach (Component c in components)
+			{
+				if (c is T)
+				{
+					found.Add((T)(object)c);
+				}
+			}
+			if (selfOnly)
+			{
+				return;
+			}
+			foreach (Transform child in transform.children)
+			{
+				child.gameObject.Collect(found, includeInactive, false, true);
+			}
+		}
+
+		public void SendMessage(string methodName)
+		{
+			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			SendMessage(methodName, null, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (Component c in components.ToArray())
+			{
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b != null && EngineHost.Send(b, methodName, value))
+				{
+					received = true;
+				}
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			}
+		}
+
+		internal override void DestroyNow()
+		{
+			if (destroyed)
+			{
+				return;
+			}
+			foreach (Transform child in transform.children.ToArray())
+			{
+				child.gameObject.DestroyNow();
+			}
+			destroyed = true;
+			foreach (Component c in components.ToArray())
+			{
+				c.Refresh();
+				c.destroyed = true;
+			}
+			if (transform.parent != null)
+			{
+				transform.parent.children.Remove(transform);
+			}
+			EngineHost.gameObjects.Remove(this);
+		}
+	}
+}

@@ -1,0 +1,94 @@
+// Stands in for the Unity engine: Input, fed by the host (keys, a tap as mouse button and touch).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		internal static List<KeyCode> pendingKeys = new List<KeyCode>();
+		internal static GameObject pendingTap;
+		internal static GameObject tapTarget;
+		private static List<KeyCode> keysDown = new List<KeyCode>();
+		private static bool mouseDown;
+		private static bool mouseUp;
+		private static Touch[] touches = new Touch[0];
+
+		public static Vector3 mousePosition { get; set; }
+		public static int touchCount { get { return touches.Length; } }
+
+		static Input()
+		{
+			Reset();
+		}
+
+		internal static void Reset()
+		{
+			pendingKeys.Clear();
+			pendingTap = null;
+			tapTarget = null;
+			keysDown.Clear();
+			mouseDown = false;
+			mouseUp = false;
+			touches = new Touch[0];
+			mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		}
+
+		internal static void BeginFrame()
+		{
+			keysDown = new List<KeyCode>(pendingKeys);
+			pendingKeys.Clear();
+			mouseUp = mouseDown;
+			mouseDown = pendingTap != null;
+			if (mouseDown)
+			{
+				tapTarget = pendingTap;
+			}
+			else if (!mouseUp)
+			{
+				tapTarget = null;
+			}
+			pendingTap = null;
+			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended, tapCount = 1 } } : new Touch[0];
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return keysDown.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return keysDown.Contains(key);
+		}
+
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return false;
+		}
+
+		public static float GetAxis(string axisName)
+		{
+			return 0f;
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return button == 0 && mouseDown;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && mouseDown;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return button == 0 && mouseUp;
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			return touches[index];
+		}
+	}
+}
