@@ -1,0 +1,9 @@
+// Stands in for the Unity engine's QueueMode.
+namespace UnityEngine
+{
+    public enum QueueMode
+    {
+        CompleteOthers,
+        PlayNow
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for the Unity engine's SerializeField attribute.
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public sealed class SerializeField : System.Attribute
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Stands in for the Unity engine's ILocalUser.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser : IUserProfile
+    {
+        bool authenticated { get; }
+        bool underage { get; }
+        void Authenticate(Action<bool> callback);
+    }
+}
