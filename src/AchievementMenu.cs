@@ -1,6 +1,7 @@
 using UnityEngine;
 using pumpkin.display;
 using pumpkin.events;
+using pumpkin.text;
 using I2.Loc;
 using System.Linq;
 using Assets.Scripts;

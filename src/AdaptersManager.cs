@@ -9,7 +9,6 @@ using I2.Loc;
 using LitJson;
 using MyClasses;
 using NetworkLayer;
-using pumpkin.display;
 using pumpkin.events;
 using UnityEngine;
 using Assets.Scripts.PublicEnum;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.text;
 using pumpkin.events;
 using System.Collections;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using pumpkin.events;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.text;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using pumpkin.display;
 using pumpkin.text;
-using pumpkin.swf;
 using I2.Loc;
 using Assets.Scripts.PublicEnum;
 

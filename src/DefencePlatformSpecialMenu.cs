@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using pumpkin.display;
 using System.Collections;
-using pumpkin.swf;
 using Assets.Scripts.PublicEnum;
 using pumpkin.events;
 using pumpkin.text;

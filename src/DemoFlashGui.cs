@@ -1,7 +1,6 @@
 using UnityEngine;
 using pumpkin.events;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.text;
 
 /// <summary>

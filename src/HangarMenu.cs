@@ -1,6 +1,5 @@
 using System;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.events;
 using pumpkin.text;
 using UnityEngine;

@@ -5,8 +5,6 @@ using pumpkin.text;
 using System;
 using I2.Loc;
 using pumpkin.events;
-using pumpkin.geom;
-using pumpkin.swf;
 
 public class LeaderBoardsManger : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using pumpkin.display;
-using pumpkin.events;
 using pumpkin.text;
 
 /// <summary>

@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.swf;
 using pumpkin.text;
 using UnityEngine;
-using pumpkin.net.geom;
 
 
 

@@ -2,12 +2,9 @@ using UnityEngine;
 using pumpkin.display;
 using pumpkin.events;
 using pumpkin.text;
-using pumpkin.templates;
 using System.Collections.Generic;
-using pumpkin.swf;
 using System;
 using I2.Loc;
-using pumpkin.units;
 
 using Assets.Scripts.PublicEnum;
 

@@ -3,7 +3,6 @@ using pumpkin.events;
 using pumpkin.text;
 using pumpkin.display;
 using GlobalMap;
-using pumpkin.swf;
 using I2.Loc;
 using System.Collections.Generic;
 

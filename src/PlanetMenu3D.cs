@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.events;
 using pumpkin.text;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;

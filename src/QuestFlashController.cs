@@ -1,6 +1,4 @@
 using UnityEngine;
-using pumpkin.display;
-using pumpkin.events;
 using I2.Loc;
 
 /// <summary>

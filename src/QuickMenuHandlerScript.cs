@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.swf;
 using pumpkin.text;
 using UnityEngine;
 using I2.Loc;

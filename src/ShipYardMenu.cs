@@ -3,7 +3,6 @@ using HTTP;
 using I2.Loc;
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.swf;
 using pumpkin.text;
 using System;
 using System.Collections;

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.events;
 
-using pumpkin.tools;
 
 using System.Collections.Generic;
 

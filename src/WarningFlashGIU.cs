@@ -4,9 +4,7 @@ using pumpkin.events;
 
 using Ionic.Zlib;
 
-using pumpkin.text;
 
-using pumpkin.tools;
 
 
 public class WarningFlashGIU : MonoBehaviour {

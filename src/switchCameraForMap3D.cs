@@ -1,4 +1,3 @@
-using pumpkin.display;
 using pumpkin.text;
 using System.Collections;
 using System.Collections.Generic;

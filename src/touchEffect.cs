@@ -1,10 +1,6 @@
 using UnityEngine;
 using pumpkin.display;
-using pumpkin.swf;
-using pumpkin.events;
-using pumpkin.tools;
 
-using pumpkin.text;
 
 
 /// <summary>

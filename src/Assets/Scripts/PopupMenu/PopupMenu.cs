@@ -1,10 +1,7 @@
 using Assets.Scripts.PublicEnum;
 using pumpkin.display;
 using pumpkin.events;
-using pumpkin.geom;
-using pumpkin.swf;
 using pumpkin.text;
-using pumpkin.tweener;
 using System;
 using UnityEngine;
 

@@ -1,0 +1,63 @@
+// Stands in for the uniSWF movie-clip library: an object of the display list (no art: it holds its values, draws nothing).
+using System.Text;
+using pumpkin.events;
+using pumpkin.text;
+
+namespace pumpkin.display
+{
+    public class DisplayObject : EventDispatcher
+    {
+        public string name { get; set; }
+        public float x { get; set; }
+        public float y { get; set; }
+        public float scaleX { get; set; } = 1f;
+        public float scaleY { get; set; } = 1f;
+        public float alpha { get; set; } = 1f;
+        public bool visible { get; set; } = true;
+        public object userData { get; set; }
+
+        internal DisplayObjectContainer container;
+
+        public DisplayObjectContainer parent
+        {
+            get { return container; }
+            set
+            {
+                if (value != null)
+                {
+                    value.addChild(this);
+                }
+                else if (container != null)
+                {
+                    container.removeChild(this);
+                }
+            }
+        }
+
+        public T getChildByName<T>(string childName) where T : DisplayObject
+        {
+            DisplayObjectContainer self = this as DisplayObjectContainer;
+            if (self == null)
+            {
+                return null;
+            }
+            foreach (DisplayObject child in self.children)
+            {
+                T found = child as T;
+                if (found != null && child.name == childName)
+                {
+                    return found;
+                }
+            }
+            DisplayObject blank = typeof(T) == typeof(TextField) ? (DisplayObject)new TextField() : new MovieClip();
+            blank.name = childName;
+            self.addChild(blank);
+            return blank as T;
+        }
+
+        internal virtual void Describe(StringBuilder screen)
+        {
+            screen.Append(name);
+        }
+    }
+}
