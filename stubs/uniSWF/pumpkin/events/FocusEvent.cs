@@ -1,13 +1,9 @@
 // Stands in for the uniSWF movie-clip library: the focus event types of text input.
 namespace pumpkin.events
 {
-    public class FocusEvent : CEvent
+    public class FocusEvent
     {
-        public static string FOCUS_IN = "focusIn";
-        public static string FOCUS_OUT = "focusOut";
-
-        public FocusEvent(string type) : base(type)
-        {
-        }
+        public const string FOCUS_IN = "focusIn";
+        public const string FOCUS_OUT = "focusOut";
     }
 }

@@ -3,11 +3,11 @@ namespace pumpkin.events
 {
     public class MouseEvent : CEvent
     {
-        public static string CLICK = "click";
-        public static string MOUSE_DOWN = "mouseDown";
-        public static string MOUSE_UP = "mouseUp";
-        public static string MOUSE_ENTER = "mouseEnter";
-        public static string MOUSE_LEAVE = "mouseLeave";
+        public const string CLICK = "click";
+        public const string MOUSE_DOWN = "mouseDown";
+        public const string MOUSE_UP = "mouseUp";
+        public const string MOUSE_ENTER = "mouseEnter";
+        public const string MOUSE_LEAVE = "mouseLeave";
 
         public MouseEvent(string type) : base(type, true)
         {

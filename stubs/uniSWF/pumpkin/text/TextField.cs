@@ -11,7 +11,7 @@ namespace pumpkin.text
 
         internal override void Describe(StringBuilder screen)
         {
-            screen.Append(name).Append(" \"").Append(text).Append('"');
+            screen.Append(name).Append(" \"").Append(text == null ? "" : text.Replace("\n", "\\n")).Append('"');
         }
     }
 }
