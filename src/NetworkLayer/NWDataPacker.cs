@@ -6,7 +6,7 @@ namespace NetworkLayer
 {
     public class NWDataPacker
     {
-        private NWRequestData PackRequestData(Dictionary<string, string> data)
+        public NWRequestData PackRequestData(Dictionary<string, string> data)
         {
             WWWForm form = new WWWForm();
             JSONObject obj = new JSONObject();

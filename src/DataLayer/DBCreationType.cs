@@ -1,0 +1,8 @@
+namespace DataLayer
+{
+	public enum DBCreationType
+	{
+		InMemory,
+		InPersistentPath
+	}
+}

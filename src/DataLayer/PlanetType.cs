@@ -1,0 +1,13 @@
+namespace DataLayer
+{
+	public enum PlanetType
+	{
+		NPC,
+		Opponent,
+		Player,
+		SelfOpponent,
+		Boss,
+		ResourceBase,
+		SpecialEvent
+	}
+}

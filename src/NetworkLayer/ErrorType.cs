@@ -1,0 +1,7 @@
+namespace NetworkLayer
+{
+	public enum ErrorType
+	{
+		MapUpdatedForAnotherUser = 1
+	}
+}

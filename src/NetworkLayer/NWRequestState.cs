@@ -1,0 +1,10 @@
+namespace NetworkLayer
+{
+	public enum NWRequestState
+	{
+		Created,
+		Sending,
+		ReceivedResponse,
+		Broken
+	}
+}
