@@ -235,7 +235,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.Attributes & FieldAttributes.NotSerialized) == 0)
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false))
 					{
 						f.SetValue(target, Remap(f.GetValue(source), map));
 					}
