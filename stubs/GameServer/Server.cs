@@ -81,8 +81,9 @@ namespace GameServer
             bool grouped = parts.Length > 1 && new[] { "common", "map", "fleet", "build", "slots", "research" }.Contains(parts[0]);
             string route = grouped ? parts[0] + "/" + parts[1] : parts[0];
             IFormCollection form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : null;
+            string body = form == null ? await new StreamReader(ctx.Request.Body).ReadToEndAsync() : "";
             Func<string, string> field = key => form != null ? form[key].ToString() : "";
-            object answer = Route(route, parts, field, ctx.Request.Host.Value, dir);
+            object answer = Route(route, parts, field, body, ctx.Request.Host.Value, dir);
             if (answer == null)
             {
                 ctx.Response.StatusCode = 404;
@@ -98,7 +99,7 @@ namespace GameServer
             await ctx.Response.WriteAsync(answer is JsonNode node ? node.ToJsonString() : answer.ToString());
         }
 
-        static object Route(string route, string[] parts, Func<string, string> field, string host, string dir)
+        static object Route(string route, string[] parts, Func<string, string> field, string body, string host, string dir)
         {
             JsonNode server = Load(dir, "server");
             JsonNode user = Load(dir, "user");
@@ -228,7 +229,7 @@ namespace GameServer
                 case "fleet/simulateBattle":
                 case "fleet/simulateRevengeBattle":
                 case "fleet/simulateWormholeBattle":
-                    return "0";
+                    return WaveList(body) ? "0" : "1";
                 case "fleet/getBattleReplay":
                     return Load(dir, "replay");
                 case "common/problemFightingHeaders":
@@ -411,6 +412,18 @@ namespace GameServer
         {
             return user["planetRestoreEvents"].AsArray().Concat(user["opponentEvents"].AsArray())
                 .FirstOrDefault(e => (string)e["opponentName"] == opponentName && e["eventTime"].ToString() == eventTime);
+        }
+
+        static bool WaveList(string body)
+        {
+            try
+            {
+                return JsonNode.Parse(body)?["waveList"] is JsonArray;
+            }
+            catch (System.Text.Json.JsonException)
+            {
+                return false;
+            }
         }
 
         static int Number(string text)
