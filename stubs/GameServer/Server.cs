@@ -114,6 +114,10 @@ namespace GameServer
                 case "getLeagueBoard":
                     JsonNode board = server[route == "getLeaderBoard" ? "leaderBoard" : "leagueBoard"];
                     board["servers"] = new JsonArray(host);
+                    if (route == "getLeagueBoard" && field("league") != "")
+                    {
+                        board["league"] = Number(field("league"));
+                    }
                     return board;
                 case "common/checkVersionConsistence":
                     return new JsonObject { ["updateVersion"] = parts.Length > 3 && parts[3] != (string)server["version"], ["bundleVersion"] = server["bundleVersion"].DeepClone() };
