@@ -9,10 +9,10 @@ using I2.Loc;
 using LitJson;
 using MyClasses;
 using NetworkLayer;
-using pumpkin.display;
 using pumpkin.events;
 using UnityEngine;
 using Assets.Scripts.PublicEnum;
+using Assets.Scripts.DataModel;
 
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using Assets.Scripts.UI;
@@ -30,6 +30,8 @@ public class AdaptersManager : MonoBehaviour
     public OpponentInfoAdapter fensanixOpponent;
 
     public Assets.Scripts.ScriptFor3Dmap.GMUIControllers.DebrisInfoAdapter Debris { get; set; }
+
+    public static List<string> HistoryLeagueNumber = new List<string> { "0", "1", "2", "3", "4", "5" };
     #endregion
 
     #region Private Members
@@ -734,7 +736,7 @@ public class AdaptersManager : MonoBehaviour
                     UISizeFixer.Init();
 
                     EntityManager.GetInstance().InitAfterResume();
-                    if (TutorialBuildingManager.phase < TutorPhase.Repair)
+                    if (TutorialBuildingManager.phase < TutorPhase.End)
                         TutorialBuildingManager.manager.CompareBuildingPhase();
                 }
             }
