@@ -1,4 +1,5 @@
 // Stands in for the Unity engine's legacy Animation: records what plays; the clips are missing, so a clip plays for the frame it is started in.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,7 @@ namespace UnityEngine
     {
         public string playing;
         private float playedAt = float.NegativeInfinity;
+        [NonSerialized]
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         public AnimationState this[string name]

@@ -1,4 +1,5 @@
 // Stands in for the Unity engine's Animator: holds its parameters and the state last played, animates nothing.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,8 +7,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string playing;
+        [NonSerialized]
         public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        [NonSerialized]
         public readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+        [NonSerialized]
         public readonly HashSet<string> triggers = new HashSet<string>();
 
         public void Play(string stateName)

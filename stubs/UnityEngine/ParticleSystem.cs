@@ -1,4 +1,5 @@
 // Stands in for the Unity engine's ParticleSystem: holds its settings and its particles, which live out their lifetime on the frame clock; draws nothing.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,7 +22,9 @@ namespace UnityEngine
         public Color startColor = Color.white;
         public ParticleSystemSimulationSpace simulationSpace;
         private bool playing;
+        [NonSerialized]
         private readonly List<Particle> particles = new List<Particle>();
+        [NonSerialized]
         private readonly List<float> births = new List<float>();
 
         public bool isPlaying

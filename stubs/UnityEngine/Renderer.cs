@@ -1,4 +1,6 @@
 // Stands in for the Unity engine's Renderer: holds its values, draws nothing.
+using System;
+
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -6,26 +8,28 @@ namespace UnityEngine
         public bool enabled = true;
         public bool castShadows = true;
         public bool receiveShadows = true;
-        private Material _sharedMaterial;
-        private Material _material;
+        private Material sharedMaterialValue;
+        [NonSerialized]
+        private bool instanced;
 
         public Material sharedMaterial
         {
-            get { return _material ?? _sharedMaterial; }
-            set { _sharedMaterial = value; _material = null; }
+            get { return sharedMaterialValue; }
+            set { sharedMaterialValue = value; instanced = false; }
         }
 
         public Material material
         {
             get
             {
-                if (_material == null)
+                if (!instanced)
                 {
-                    _material = _sharedMaterial != null ? new Material(_sharedMaterial) : new Material();
+                    sharedMaterialValue = sharedMaterialValue != null ? new Material(sharedMaterialValue) : new Material();
+                    instanced = true;
                 }
-                return _material;
+                return sharedMaterialValue;
             }
-            set { _material = value; _sharedMaterial = value; }
+            set { sharedMaterialValue = value; instanced = true; }
         }
     }
 }
