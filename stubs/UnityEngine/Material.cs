@@ -59,11 +59,6 @@ namespace UnityEngine
             floats[propertyName] = value;
         }
 
-        public Texture GetTexture(string propertyName)
-        {
-            return textures.TryGetValue(propertyName, out Texture t) ? t : null;
-        }
-
         public void SetTexture(string propertyName, Texture texture)
         {
             textures[propertyName] = texture;

@@ -23,7 +23,7 @@ namespace UnityEngine
                 list = new List<IScore>();
                 scores[board] = list;
             }
-            list.Add(new Score(board, score, user.id));
+            list.Add(new Score(score));
             callback(true);
         }
 

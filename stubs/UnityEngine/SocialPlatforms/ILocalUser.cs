@@ -5,7 +5,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser : IUserProfile
     {
-        bool authenticated { get; }
         bool underage { get; }
         void Authenticate(Action<bool> callback);
     }

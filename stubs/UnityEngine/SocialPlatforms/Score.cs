@@ -1,17 +1,13 @@
-// Stands in for the Unity engine's leaderboard score: holds its values.
+// Stands in for the Unity engine's leaderboard score: holds its value.
 namespace UnityEngine.SocialPlatforms
 {
     public class Score : IScore
     {
-        public string leaderboardID { get; private set; }
         public long value { get; private set; }
-        public string userID { get; private set; }
 
-        public Score(string leaderboardID, long value, string userID)
+        public Score(long value)
         {
-            this.leaderboardID = leaderboardID;
             this.value = value;
-            this.userID = userID;
         }
     }
 }
