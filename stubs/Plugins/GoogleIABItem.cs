@@ -1,0 +1,4 @@
+// Stands in for the Google Play store's product info.
+public class GoogleIABItem
+{
+}
