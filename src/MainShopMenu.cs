@@ -2,12 +2,9 @@ using UnityEngine;
 using pumpkin.display;
 using pumpkin.events;
 using pumpkin.text;
-using pumpkin.templates;
 using System.Collections.Generic;
-using pumpkin.swf;
 using System;
 using I2.Loc;
-using pumpkin.units;
 
 using Assets.Scripts.PublicEnum;
 
@@ -106,8 +103,8 @@ public class MainShopMenu : MonoBehaviour
         camFly = transform.parent.GetComponent<CameraFly>();
 
         // Shows the shop button after timeShow seconds, only if the tutorial has reached the
-        // shop-button phase.
-        if (TutorialBuildingManager.phase >= Assets.Scripts.PublicEnum.TutorPhase.ShopButton)
+        // FakeBattle phase.
+        if (TutorialBuildingManager.phase >= Assets.Scripts.PublicEnum.TutorPhase.FakeBattle)
         {
             Invoke("AddShopButton", timeShow);
         }
@@ -281,7 +278,7 @@ public class MainShopMenu : MonoBehaviour
 			break;
 			
 		case PreviousMenuState.Map:
-            if (TutorialBuildingManager.phase > Assets.Scripts.PublicEnum.TutorPhase.Completed)
+            if (TutorialBuildingManager.phase > Assets.Scripts.PublicEnum.TutorPhase.GradeArk)
             {
 				FindObjectOfType<MapHandlerScript>().AddButton();
 			}
