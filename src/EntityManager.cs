@@ -148,7 +148,7 @@ public class EntityManager : GenericPopup
         {
             for (int i = 0; i < ActiveCannon.cannonArray.Length; i++)
             {
-                ActiveCannon.cannonArray[i] = i < info.userCannons.cannonsInSlots.Length ? info.userCannons.cannonsInSlots[i] : CannonType.None;
+                ActiveCannon.cannonArray[i] = i < info.userCannons.cannonsInSlots.Length ? info.userCannons.cannonsInSlots[i] : CannonType.Null;
             }
         }
 
