@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts.PublicEnum;
+using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
+using LitJson;
+using MyClasses;
+using pumpkin.display;
+using pumpkin.swf;
+using pumpkin.text;
+using UnityEngine;
+using Xunit;
+
+public class EntityTests : IDisposable
+{
+    private const string UserData = @"{
+        ""buildingsLevelAdapter"": {
+            ""buildingsMaxLevels"": { ""crystallCollectorMaxLevel"": 3, ""crystallStorageMaxLevel"": 3, ""metallCollectorMaxLevel"": 3,
+                ""metallStorageMaxLevel"": 3, ""researchLabMaxLevel"": 3, ""shipYardMaxLevel"": 3, ""warfareCenterMaxLevel"": 3,
+                ""defencePlatformMaxLevel"": 3, ""portalStationMaxLevel"": 3, ""motherShipMaxLevel"": 3, ""hangarMaxLevel"": 3 },
+            ""crystallCollectorLevel"": 1, ""crystallStorageLevel"": 1, ""metallCollectorLevel"": 2, ""metallStorageLevel"": 2,
+            ""researchLabLevel"": 1, ""shipYardLevel"": 1, ""warfareCenterLevel"": 1, ""defencePlatformLevel"": 1,
+            ""portalStationLevel"": 1, ""motherShipLevel"": 2, ""slots"": [1, 1, 1, 1, 1, 1, 1, 1], ""slotMaxLevel"": 3, ""hangarLevel"": 1 },
+        ""researchLevelAdapter"": { ""researchesLevels"": [0, 1, 0, 0, 0, 0, 0, 0, 0] },
+        ""activeResearchTasks"": { ""activeResearches"": [ { ""researchType"": 4, ""gradeTimeRemaining"": 120, ""gradeTime"": 300 } ] },
+        ""activeBuildingsTasks"": { ""structureName"": [""MetallStorage""], ""status"": [1], ""gradeTimeRemaining"": [50], ""gradeTime"": [100] },
+        ""userResources"": { ""mineMet"": 40, ""mineCr"": 0, ""mapMet"": 5, ""mapCr"": 0, ""met"": 900, ""cr"": 3000, ""coins"": 25, ""tokens"": 3, ""workers"": 3 },
+        ""userShips"": { ""shipsAmount"": [4, 2, 0, 0, 0, 1], ""defenceFleetType"": 2 },
+        ""userCannons"": { ""cannonsInSlots"": [1, 0, 0, 0, 0, 0, 0, 0] },
+        ""shipActiveTask"": { ""shipBuildQueue"": [], ""firstGroupRemainingTimeSeconds"": 0 },
+        ""achievements"": { ""achievementProgressAdapter"": [
+            { ""achievementName"": ""Ark3"", ""progressIdentifier"": 2, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 1 } ] },
+        ""needUpdateMap"": false, ""league"": 1, ""level"": 3, ""expAmount"": 7, ""ratingAmount"": 50, ""inAppId"": ""1"", ""nick"": ""Tester"",
+        ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false], ""loyaltyReward"": false,
+        ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
+
+    private static readonly Type[] buildingTables =
+    {
+        typeof(ResourceBase1Table), typeof(ResourceBase2Table), typeof(ResourceStore1Table), typeof(ResourceStore2Table),
+        typeof(MotherShipTable), typeof(ShipYardTable), typeof(ResearchLabTable), typeof(WarfareCenterTable),
+        typeof(DefencePlatformTable), typeof(PortalStationTable), typeof(SlotTable), typeof(Resource1MapTable),
+        typeof(Resource2MapTable), typeof(HangarTable)
+    };
+
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "entity-tests-" + Guid.NewGuid().ToString("N"));
+    private MovieClip resources;
+
+    public EntityTests()
+    {
+        EngineHost.Reset();
+        Directory.CreateDirectory(folder);
+        EngineHost.SetFolders(folder, folder, folder);
+        UniverseSystemInfo.visit = false;
+
+        AdaptersManager adapters = new GameObject("Adapter").AddComponent<AdaptersManager>();
+        adapters.InitialInfo = JsonMapper.ToObject<InitialInfoAdapter>(UserData);
+        foreach (Type table in buildingTables)
+        {
+            table.GetField("table").SetValue(null, Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100 * level, time = 60, production = 3600 * level, capacity = 500 * level }).ToList());
+        }
+        ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
+            type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = 100 * (level + 1) }).ToList());
+        typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
+
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraFly>().enabled = false;
+        GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
+        hud.AddComponent<MovieClipOverlayCameraBehaviour>();
+        hud.AddComponent<QuickMenuHandlerScript>().enabled = false;
+        resources = QuickMenuHandlerScript.quickMenu.resources;
+
+        GameObject container = new GameObject("InteractiveObjects");
+        new GameObject("Research");
+        GameObject managers = new GameObject("Managers");
+        BuildManager buildManager = managers.AddComponent<BuildManager>();
+        buildManager.InteractiveObjectsContainer = container;
+        buildManager.Prefabs = new[] { "Mothership", "ShipYard", "ResBase", "ResBase2", "Storage", "Storage2", "ResearchLab", "WarfareCenter",
+            "DefencePlatform", "PortalStation", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Slot7", "Slot8",
+            "Resource1MapMine", "Resource2MapMine", "DefenceHangar", "TotemSlot1" }.Select(name => new GameObject(name)).ToArray();
+        managers.AddComponent<Queue>();
+        managers.AddComponent<ResearchManager>();
+        managers.AddComponent<AchievementManager>();
+        managers.AddComponent<EntityManager>();
+
+        EngineHost.Step();
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        Directory.Delete(folder, true);
+    }
+
+    private static string Shown(MovieClip panel, string clip, string text)
+    {
+        return panel.getChildByName<MovieClip>(clip).getChildByName<TextField>(text).text;
+    }
+
+    [Fact]
+    public void UserDataBecomesTheBase()
+    {
+        EntityManager manager = EntityManager.GetInstance();
+        Queue queue = manager.TaskQueue;
+
+        Assert.Equal(14, BuildManager.buildingObjectControllList.Count);
+        Assert.Equal(8, BuildManager.slotObjectControllList.Count);
+        Assert.Same(BuildManager.buildingObjectControllList[0].transform.parent.gameObject, manager.InteractiveObjectsController);
+        AbstractEconomicsObjectModel storage = BuildManager.buildingObjectControllList.OfType<Storage1Controller>().Single().Model;
+        Assert.Equal(2, storage.Level);
+        Assert.Equal(State.UPGRADING, storage.state);
+        Assert.Equal(2, BuildManager.buildingObjectControllList.OfType<MainShipController>().Single().Model.Level);
+        Assert.Equal(2, BuildManager.buildingObjectControllList.OfType<Resource1MapController>().Single().Model.Level);
+        Assert.Equal(1, UniverseSystemInfo.researchsLevels[ResearchType.Common2]);
+        Assert.Equal(0, UniverseSystemInfo.researchsLevels[ResearchType.Common3]);
+
+        QueueNode build = Assert.Single(queue._buildQueue);
+        Assert.Same(storage, build.NodeObject);
+        Assert.Equal(50f, build.Time);
+        Assert.Equal(100f, build.AllTime);
+        ResearchNode research = Assert.Single(queue._researchQueue);
+        Assert.Equal(ResearchType.Common5, research.researchType);
+        Assert.Equal(120, research.Time);
+
+        Assert.Equal(1000f, manager.TotalR1Capacity);
+        Assert.Equal(900f, manager.TotalR1InStorages);
+        Assert.Equal(500f, manager.TotalR2InStorages);
+        Assert.Equal("500", Shown(resources, "Crystall", "max"));
+        Assert.Equal(25f, manager.TotalCoins);
+        Assert.Equal(3, manager.TotalToken);
+        Assert.True(manager.CanGatherRes1);
+        Assert.False(manager.CanGatherRes2);
+        Assert.True(manager.CanGatherRes1Map);
+        Assert.Equal(3, UniverseSystemInfo.userLevel);
+        Assert.Equal(50, UniverseSystemInfo.rate);
+
+        Assert.Equal(4, UniverseSystemInfo.Ships[ShipType.Light1]);
+        Assert.Equal(1, UniverseSystemInfo.Ships[ShipType.Heavy3]);
+        Assert.Equal(ShipType.Light2, UniverseSystemInfo.hangarShipType);
+        Assert.Equal(CannonType.Cannon1, ActiveCannon.cannonArray[0]);
+        Achievement ark = manager._achievementManager.GetAchievementByType(AchievementType.Ark3);
+        Assert.True(ark.Opened);
+        Assert.Equal(2, ark.GetCurrentProgress());
+        Assert.Equal(1, ark.cathegory);
+
+        Assert.Equal(1, manager.GetFreeWorkersAmount());
+        Assert.Equal("1/3", Shown(resources, "engineer", "engAmount"));
+    }
+
+    [Fact]
+    public void StoresClampWorkersFollowTasksAndResearchRescalesBuildings()
+    {
+        EntityManager manager = EntityManager.GetInstance();
+
+        manager.TotalR1InStorages += 5000;
+        Assert.Equal(1000f, manager.TotalR1InStorages);
+        manager.TotalR1InStorages -= 3000;
+        Assert.Equal(0f, manager.TotalR1InStorages);
+
+        DebrisInfo debris = new DebrisInfo { debrisType = 0, debrisNum = 1, remTime = 30 };
+        manager.TaskQueue.AddToDebrisQueue(debris, 30, 30);
+        Assert.Equal(0, manager.GetFreeWorkersAmount());
+        manager.TaskQueue.DeleteFromResearchQueue(ResearchType.Common5);
+        Assert.Equal(1, manager.GetFreeWorkersAmount());
+
+        UniverseSystemInfo.researchsLevels[ResearchType.Common3] = 1;
+        manager.UpdateAllBuildingsModel();
+        AbstractEconomicsObjectModel storage = BuildManager.buildingObjectControllList.OfType<Storage1Controller>().Single().Model;
+        Assert.Equal(2000f, manager.TotalR1Capacity);
+        Assert.Equal(2, storage.Level);
+        Assert.Equal(State.UPGRADING, storage.state);
+
+        manager.InitAfterResume();
+        Assert.Equal(14, BuildManager.buildingObjectControllList.Count);
+        Assert.Single(manager.TaskQueue._buildQueue);
+        Assert.Single(manager.TaskQueue._researchQueue);
+        Assert.Empty(manager.TaskQueue._debrisQueue);
+        Assert.Equal(900f, manager.TotalR1InStorages);
+    }
+}
