@@ -4,16 +4,9 @@ using pumpkin.events;
 using pumpkin.display;
 using pumpkin.text;
 using System;
-using Assets.Scripts.Echonomic.Buildings.ShipYard;
-using Assets.Scripts.Echonomic.Buildings.ResearchLab;
-using Assets.Scripts.Echonomic.Buildings.Base;
-using Assets.Scripts.Echonomic.Spell;
 using Assets.Scripts.Echonomic.Slot;
-using Assets.Scripts.Echonomic.Ship.Base.MainShip;
-using Assets.Scripts.Echonomic.Ship.Base;
-using Assets.Scripts.Echonomic.Buildings.Storages;
+using Assets.Scripts.DataModel;
 using System.Collections.Generic;
-using Assets.Scripts.Echonomic.Buildings.Hangar;
 using I2.Loc;
 using Assets.Scripts.PublicEnum;
 
@@ -359,7 +352,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                     specialButton.getChildByName<MovieClip>("showNew").gotoAndStop(1);
                 specialButton.getChildByName<MovieClip>("specialName").getChildByName<TextField>("special").text = "Defence";
                 specialButton.getChildByName<MovieClip>("iconSet").gotoAndStop("def");
-                if (TutorialBuildingManager.phase == TutorPhase.Base && TutorialBuildingManager.curStepNumber == 4)
+                if (TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 4)
                 {
                     SelectBtnEachFrame(specialButton);
                 }
@@ -576,7 +569,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
                 break;
             case "DefencePlatformModel":
                 selectionController.blinkingOff(controll.gameObject);
-                if (TutorialBuildingManager.phase == TutorPhase.Base && TutorialBuildingManager.curStepNumber == 4)
+                if (TutorialBuildingManager.phase == TutorPhase.Begin && TutorialBuildingManager.curStepNumber == 4)
                 {
                     TutorialBuildingManager.manager.ScriptBeginTutorial(5);
                 }
@@ -2227,7 +2220,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
         {
             // The shop, map and quick buttons are brought back only after the tutorial has passed
             // each one's phase.
-            if (TutorialBuildingManager.phase > TutorPhase.Base)
+            if (TutorialBuildingManager.phase > TutorPhase.Begin)
             {
                 FindObjectOfType<MainShopMenu>().AddShopButton();
             }
@@ -2235,7 +2228,7 @@ public class MainMovieClipBehaviour : MonoBehaviour
             {
                 FindObjectOfType<MapHandlerScript>().AddButton();
             }
-            if (TutorialBuildingManager.phase > TutorPhase.UpgradeMenu)
+            if (TutorialBuildingManager.phase > TutorPhase.GradeArk)
             {
                 QuickMenuHandlerScript.quickMenu.ShowMainButtons();
             }
