@@ -5,6 +5,7 @@ using pumpkin.display;
 using GlobalMap;
 using I2.Loc;
 using System.Collections.Generic;
+using Assets.Scripts.PublicEnum;
 
 public class MapHandlerScript : MonoBehaviour {
 	

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Assets.Scripts.PublicEnum;
 using UnityEngine;
@@ -6,6 +7,13 @@ using Xunit;
 
 public class EnumsTests
 {
+    public EnumsTests()
+    {
+        EngineHost.Reset();
+        string folder = Path.Combine(Path.GetTempPath(), "enums-tests");
+        EngineHost.SetFolders(folder, folder, folder);
+    }
+
     [Fact]
     public void BuildingBadgeFollowsTheStoredNewItemMark()
     {
