@@ -113,12 +113,7 @@ public class EntityManager : GenericPopup
     protected override void Start()
     {
         base.Start();
-        if (!UniverseSystemInfo.visit)
-        {
-            UniverseSystemInfo.mapPirateEvents = LocalEventSaves.ReadMapEventsFromFile();
-            UniverseSystemInfo.mapOpponentEvents = LocalEventSaves.ReadBaseEventsFromFile();
-        }
-        InitFromAdapter();
+        InitFromAdapter(true);
     }
 
     /// <summary>
@@ -132,15 +127,16 @@ public class EntityManager : GenericPopup
         TaskQueue._debrisQueue.Clear();
         TaskQueue.firstShipNode = null;
         TaskQueue.allShipOrderTime = 0;
-        InitFromAdapter();
+        InitFromAdapter(false);
         ResearchEffect.Show(TaskQueue._researchQueue.Count > 0);
     }
 
     /// <summary>
     /// Order matters: slot cannons before the slots start, research levels before the building
-    /// models (their capacities read them), storages before the totals they clamp.
+    /// models (their capacities read them), storages before the totals they clamp, the player's
+    /// level before the saved journal (kept only past level 1) is read.
     /// </summary>
-    private void InitFromAdapter()
+    private void InitFromAdapter(bool readSavedEvents)
     {
         InitialInfoAdapter info = AdaptersManager.Instance().InitialInfo;
 
@@ -177,6 +173,11 @@ public class EntityManager : GenericPopup
             UniverseSystemInfo.SetXPAndLevel(info.level, info.expAmount);
             UniverseSystemInfo.SetRate(info.ratingAmount);
             UniverseSystemInfo.SetLeague(info.league);
+            if (readSavedEvents)
+            {
+                UniverseSystemInfo.mapPirateEvents = LocalEventSaves.ReadMapEventsFromFile() ?? new List<MapEvent>();
+                UniverseSystemInfo.mapOpponentEvents = LocalEventSaves.ReadBaseEventsFromFile() ?? new List<MapEvent>();
+            }
         }
 
         if (info.activeResearchTasks != null && info.activeResearchTasks.activeResearches != null)

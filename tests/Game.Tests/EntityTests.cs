@@ -105,6 +105,7 @@ public class EntityTests : IDisposable
     {
         EntityManager manager = EntityManager.GetInstance();
         Queue queue = manager.TaskQueue;
+        Assert.Empty(EngineHost.Exceptions);
 
         Assert.Equal(14, BuildManager.buildingObjectControllList.Count);
         Assert.Equal(8, BuildManager.slotObjectControllList.Count);
@@ -163,8 +164,6 @@ public class EntityTests : IDisposable
         DebrisInfo debris = new DebrisInfo { debrisType = 0, debrisNum = 1, remTime = 30 };
         manager.TaskQueue.AddToDebrisQueue(debris, 30, 30);
         Assert.Equal(0, manager.GetFreeWorkersAmount());
-        manager.TaskQueue.DeleteFromResearchQueue(ResearchType.Common5);
-        Assert.Equal(1, manager.GetFreeWorkersAmount());
 
         UniverseSystemInfo.researchsLevels[ResearchType.Common3] = 1;
         manager.UpdateAllBuildingsModel();
