@@ -28,12 +28,18 @@ namespace UnityEngine
 				float ex = (float)Math.Asin(sx);
 				float ey = Mathf.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y));
 				float ez = Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z));
-				return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360f), Mathf.Repeat(ey * Mathf.Rad2Deg, 360f), Mathf.Repeat(ez * Mathf.Rad2Deg, 360f));
+				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
 			set
 			{
 				this = Euler(value);
 			}
+		}
+
+		private static float Wrap(float radians)
+		{
+			float degrees = Mathf.Repeat(radians * Mathf.Rad2Deg, 360f);
+			return degrees >= 359.9999f ? 0f : degrees;
 		}
 
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
