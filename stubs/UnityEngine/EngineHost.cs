@@ -52,6 +52,11 @@ namespace UnityEngine
 			Input.pendingKeys.Add(key);
 		}
 
+		public static void Pause(bool paused)
+		{
+			BroadcastAll("OnApplicationPause", paused);
+		}
+
 		public static void Step(int frames)
 		{
 			for (int i = 0; i < frames; i++)
@@ -139,6 +144,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reset();
+			Resources.Reset();
 			Application.loadedLevelName = string.Empty;
 		}
 
@@ -257,15 +263,19 @@ namespace UnityEngine
 			{
 				return found;
 			}
-			for (Type t = type; t != null && found == null && t != typeof(MonoBehaviour); t = t.BaseType)
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters)
+					int count = m.GetParameters().Length;
+					if (m.Name == name && count <= 1 && !m.ContainsGenericParameters && (found == null || (count == 0 && found.GetParameters().Length == 1)))
 					{
 						found = m;
-						break;
 					}
+				}
+				if (found != null)
+				{
+					break;
 				}
 			}
 			methods[key] = found;
@@ -287,9 +297,9 @@ namespace UnityEngine
 					target.StartCoroutine((IEnumerator)result);
 				}
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Report(e.InnerException);
+				Report(e is TargetInvocationException ? e.InnerException : e);
 			}
 			return true;
 		}

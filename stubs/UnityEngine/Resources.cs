@@ -9,6 +9,11 @@ namespace UnityEngine
 	{
 		private static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
+		internal static void Reset()
+		{
+			loaded.Clear();
+		}
+
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
