@@ -13,7 +13,7 @@ namespace UnityEngine
 		private static bool mouseUp;
 		private static Touch[] touches = new Touch[0];
 
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get; private set; }
 		public static int touchCount { get { return touches.Length; } }
 
 		static Input()

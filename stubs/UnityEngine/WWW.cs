@@ -58,7 +58,14 @@ namespace UnityEngine
 			{
 				if (bundle == null && isDone && errorText == null && data != null)
 				{
-					bundle = AssetBundle.LoadFromMemory(data);
+					try
+					{
+						bundle = AssetBundle.LoadFromMemory(data);
+					}
+					catch (System.Text.Json.JsonException)
+					{
+						Debug.LogError("The AssetBundle '" + url + "' can't be loaded because it was not built with the right version or build target.");
+					}
 				}
 				return bundle;
 			}
