@@ -5,16 +5,12 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string persistentDataPath { get; internal set; }
 		public static string dataPath { get; internal set; }
 		public static string streamingAssetsPath { get; internal set; }
-		public static string temporaryCachePath { get { return persistentDataPath; } }
 		public static string loadedLevelName { get; internal set; }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
-
 		static Application()
 		{
 			loadedLevelName = string.Empty;

@@ -15,9 +15,5 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled
-		{
-			get { return enabledValue && owner != null && owner.activeInHierarchy; }
-		}
 	}
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size { get; set; }
-		public Vector3 center { get; set; }
 	}
 }

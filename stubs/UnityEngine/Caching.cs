@@ -5,9 +5,5 @@ namespace UnityEngine
 	{
 		public static bool ready { get { return true; } }
 
-		public static bool CleanCache()
-		{
-			return true;
-		}
 	}
 }

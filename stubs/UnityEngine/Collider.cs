@@ -3,12 +3,5 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; set; }
-		public bool isTrigger { get; set; }
-
-		public Collider()
-		{
-			enabled = true;
-		}
 	}
 }

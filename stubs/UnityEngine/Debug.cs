@@ -22,7 +22,7 @@ namespace UnityEngine
 			Write("Error: ", message);
 		}
 
-		public static void LogException(Exception exception)
+		internal static void LogException(Exception exception)
 		{
 			Write("Exception: ", exception);
 		}

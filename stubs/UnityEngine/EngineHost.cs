@@ -171,7 +171,6 @@ namespace UnityEngine
 				return;
 			}
 			Application.loadedLevelName = name;
-			Time.levelLoadTime = Time.time;
 			loading = true;
 			try
 			{

@@ -71,11 +71,6 @@ namespace UnityEngine
 			return EngineHost.gameObjects.Find(go => go.tag == tag && go.activeInHierarchy);
 		}
 
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return EngineHost.gameObjects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
-		}
-
 		public bool CompareTag(string tag)
 		{
 			return this.tag == tag;
@@ -132,13 +127,6 @@ namespace UnityEngine
 			return components.Find(c => type.IsInstanceOfType(c));
 		}
 
-		public T[] GetComponents<T>()
-		{
-			List<T> found = new List<T>();
-			Collect(found, false, true, false);
-			return found.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return (T)(object)GetComponentInChildren(typeof(T));
@@ -147,7 +135,7 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			List<Component> found = new List<Component>();
-			Collect(found, false, false, true);
+			Collect(found, false, true);
 			return found.Find(c => type.IsInstanceOfType(c));
 		}
 
@@ -159,7 +147,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
-			Collect(found, includeInactive, false, true);
+			Collect(found, includeInactive, true);
 			return found.ToArray();
 		}
 
@@ -176,7 +164,7 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		private void Collect<T>(List<T> found, bool includeInactive, bool selfOnly, bool skipInactiveSelf)
+		private void Collect<T>(List<T> found, bool includeInactive, bool skipInactiveSelf)
 		{
 			if (!includeInactive && skipInactiveSelf && !activeInHierarchy)
 			{
@@ -189,24 +177,10 @@ namespace UnityEngine
 					found.Add((T)(object)c);
 				}
 			}
-			if (selfOnly)
-			{
-				return;
-			}
 			foreach (Transform child in transform.children)
 			{
-				child.gameObject.Collect(found, includeInactive, false, true);
+				child.gameObject.Collect(found, includeInactive, true);
 			}
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options)

@@ -48,7 +48,7 @@ namespace UnityEngine
 				tapTarget = null;
 			}
 			pendingTap = null;
-			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended, tapCount = 1 } } : new Touch[0];
+			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended } } : new Touch[0];
 		}
 
 		public static bool GetKey(KeyCode key)
@@ -59,11 +59,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return keysDown.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return false;
 		}
 
 		public static float GetAxis(string axisName)

@@ -101,16 +101,6 @@ namespace UnityEngine
 			EngineHost.StopCoroutines(this, c => c.routine == routine);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			EngineHost.StopCoroutines(this, c => c == routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.StopCoroutines(this, null);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, methodName = methodName, at = Time.time + time, repeatRate = -1f });
@@ -136,9 +126,5 @@ namespace UnityEngine
 			return EngineHost.invokes.Exists(i => i.owner == this && i.methodName == methodName);
 		}
 
-		public bool IsInvoking()
-		{
-			return EngineHost.invokes.Exists(i => i.owner == this);
-		}
 	}
 }

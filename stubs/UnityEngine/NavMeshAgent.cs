@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class NavMeshAgent : Behaviour
 	{
 		public Vector3 destination { get; set; }
-		public float speed { get; set; }
 		public bool isStopped { get; set; }
 
 		public bool SetDestination(Vector3 target)

@@ -29,7 +29,7 @@ namespace UnityEngine
 			objectName = value;
 		}
 
-		public int GetInstanceID()
+		private int GetInstanceID()
 		{
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
@@ -127,11 +127,6 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			return FindObjects(type, false);
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjects(typeof(T), false), o => (T)o);
 		}
 
 		private static Object[] FindObjects(Type type, bool first)

@@ -49,7 +49,6 @@ namespace UnityEngine
 			Collider collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>();
 			hitInfo.collider = collider;
 			hitInfo.point = target.transform.position;
-			hitInfo.distance = Vector3.Distance(origin, hitInfo.point);
 			return true;
 		}
 	}

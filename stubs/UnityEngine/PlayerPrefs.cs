@@ -38,24 +38,9 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) && v.Length > 0 && v[0] == kind ? v.Substring(1) : null;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		public static void DeleteKey(string key)
 		{
 			Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-		}
-
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
 		}
 
 		public static int GetInt(string key, int defaultValue)
@@ -67,22 +52,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			Values[key] = "i" + value.ToString(CultureInfo.InvariantCulture);
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = Get(key, 'f');
-			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture);
 		}
 
 		public static string GetString(string key)

@@ -15,9 +15,5 @@ namespace UnityEngine
 		public Vector3 origin { get { return originValue; } }
 		public Vector3 direction { get { return directionValue; } }
 
-		public Vector3 GetPoint(float distance)
-		{
-			return originValue + directionValue * distance;
-		}
 	}
 }

@@ -12,7 +12,5 @@ namespace UnityEngine
 			get { return Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant(); }
 		}
 
-		public static string deviceModel { get { return "Host"; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}
 }

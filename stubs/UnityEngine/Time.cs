@@ -7,14 +7,11 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float fixedTime { get; private set; }
+		private static float unscaledTime;
+		private static float fixedTime;
 		public static float fixedDeltaTime { get; set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; private set; }
-		internal static float levelLoadTime;
 
 		public static float timeScale
 		{
@@ -32,18 +29,15 @@ namespace UnityEngine
 			time = 0f;
 			deltaTime = 0f;
 			unscaledTime = 0f;
-			unscaledDeltaTime = 0f;
 			fixedTime = 0f;
 			fixedDeltaTime = 0.02f;
 			frameCount = 0;
-			levelLoadTime = 0f;
 			timeScaleValue = 1f;
 		}
 
 		internal static void Advance(float step)
 		{
 			frameCount++;
-			unscaledDeltaTime = step;
 			unscaledTime += step;
 			deltaTime = step * timeScaleValue;
 			time += deltaTime;

@@ -5,11 +5,9 @@ namespace UnityEngine
 	{
 		public bool active { get; set; }
 		public string text { get; set; }
-		public bool done { get; set; }
-
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
 		{
-			return new TouchScreenKeyboard { text = text, done = true };
+			return new TouchScreenKeyboard { text = text };
 		}
 	}
 }

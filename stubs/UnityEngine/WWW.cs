@@ -38,11 +38,8 @@ namespace UnityEngine
 			task = Task.Run(() => Fetch(postData, headers));
 		}
 
-		public string url { get; private set; }
+		private string url;
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public Dictionary<string, string> responseHeaders { get; private set; }
-
 		public override bool keepWaiting
 		{
 			get { return !task.Wait(TimeSpan.FromSeconds(10)); }
@@ -121,11 +118,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await client.SendAsync(request))
 				{
 					data = await response.Content.ReadAsByteArrayAsync();
-					responseHeaders = new Dictionary<string, string>();
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-					{
-						responseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					}
 					if (!response.IsSuccessStatusCode)
 					{
 						errorText = (int)response.StatusCode + " " + response.ReasonPhrase;
