@@ -9,14 +9,14 @@ namespace UnityEngine
 	{
 		private static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
+		internal static void Reset()
+		{
+			loaded.Clear();
+		}
+
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
-		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return (T)Load(path, typeof(T));
 		}
 
 		public static Object Load(string path, Type systemTypeInstance)
@@ -72,9 +72,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static AsyncOperation UnloadUnusedAssets()
-		{
-			return new AsyncOperation { isDone = true };
-		}
 	}
 }

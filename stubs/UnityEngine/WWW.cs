@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
 		private Task task;
 		private byte[] data;
 		private string errorText;
@@ -38,11 +38,8 @@ namespace UnityEngine
 			task = Task.Run(() => Fetch(postData, headers));
 		}
 
-		public string url { get; private set; }
+		private string url;
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public Dictionary<string, string> responseHeaders { get; private set; }
-
 		public override bool keepWaiting
 		{
 			get { return !task.Wait(TimeSpan.FromSeconds(10)); }
@@ -58,7 +55,14 @@ namespace UnityEngine
 			{
 				if (bundle == null && isDone && errorText == null && data != null)
 				{
-					bundle = AssetBundle.LoadFromMemory(data);
+					try
+					{
+						bundle = AssetBundle.LoadFromMemory(data);
+					}
+					catch (System.Text.Json.JsonException)
+					{
+						Debug.LogError("The AssetBundle '" + url + "' can't be loaded because it was not built with the right version or build target.");
+					}
 				}
 				return bundle;
 			}
@@ -114,11 +118,6 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await client.SendAsync(request))
 				{
 					data = await response.Content.ReadAsByteArrayAsync();
-					responseHeaders = new Dictionary<string, string>();
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-					{
-						responseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					}
 					if (!response.IsSuccessStatusCode)
 					{
 						errorText = (int)response.StatusCode + " " + response.ReasonPhrase;
