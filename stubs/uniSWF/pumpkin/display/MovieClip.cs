@@ -12,6 +12,8 @@ namespace pumpkin.display
         public bool looping { get; set; }
 
         private List<string> labels = new List<string>();
+        private HashSet<string> waiting = new HashSet<string>();
+        private Dictionary<string, MovieClipPlayer.FrameCallback> labelScripts = new Dictionary<string, MovieClipPlayer.FrameCallback>();
         private Dictionary<int, MovieClipPlayer.FrameCallback> frameScripts = new Dictionary<int, MovieClipPlayer.FrameCallback>();
         private int frame = 1;
         private int lastFrame = 1;
@@ -60,7 +62,12 @@ namespace pumpkin.display
 
         public void addFrameScript(string label, MovieClipPlayer.FrameCallback callback)
         {
-            addFrameScript(getFrameLabel(label), callback);
+            if (!labels.Contains(label))
+            {
+                labels.Add(label);
+                waiting.Add(label);
+            }
+            labelScripts[label] = callback;
         }
 
         public void addFrameScript(int frameNumber, MovieClipPlayer.FrameCallback callback)
@@ -69,9 +76,28 @@ namespace pumpkin.display
             frameScripts[frameNumber] = callback;
         }
 
+        private int EntryFrame(string label)
+        {
+            int index = labels.IndexOf(label);
+            if (index < 0)
+            {
+                index = labels.FindIndex(waiting.Contains);
+                if (index < 0)
+                {
+                    index = labels.Count;
+                }
+                labels.Insert(index, label);
+                if (frame >= index + 2)
+                {
+                    frame++;
+                }
+            }
+            return index + 2;
+        }
+
         public void gotoAndStop(string label)
         {
-            gotoAndStop(getFrameLabel(label));
+            gotoAndStop(EntryFrame(label));
         }
 
         public void gotoAndStop(int frameNumber)
@@ -82,7 +108,7 @@ namespace pumpkin.display
 
         public void gotoAndPlay(string label)
         {
-            gotoAndPlay(getFrameLabel(label));
+            gotoAndPlay(EntryFrame(label));
         }
 
         public void gotoAndPlay(int frameNumber)
@@ -141,8 +167,18 @@ namespace pumpkin.display
         {
             frame = Math.Max(1, frameNumber);
             lastFrame = Math.Max(lastFrame, frame);
-            MovieClipPlayer.FrameCallback callback;
-            if (frame == scriptFrame || !frameScripts.TryGetValue(frame, out callback))
+            string label = currentLabel;
+            MovieClipPlayer.FrameCallback callback = null;
+            if (label != null)
+            {
+                waiting.Remove(label);
+                labelScripts.TryGetValue(label, out callback);
+            }
+            if (callback == null)
+            {
+                frameScripts.TryGetValue(frame, out callback);
+            }
+            if (callback == null || frame == scriptFrame)
             {
                 return;
             }
