@@ -372,9 +372,9 @@ public class BattleMenu : MonoBehaviour
                 || (BattleController.battleType == BattleController.BattleType.RevengeAttack))
             {
                 ShowTrophies();
-                // Before the first-planet-attack tutorial phase the battle is not started here, so
+                // Before the Mine1 tutorial phase (after the first planet attack) the battle is not started here, so
                 // the tutorial can drive it.
-                if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+                if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
                 {
                     BattleController.GetInstance().StartBattleButton();
                 }
@@ -561,7 +561,7 @@ public class BattleMenu : MonoBehaviour
         // current value.
         SetProgressCost(0);
 
-        if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+        if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
         {
             ShowRetreat();
         }
@@ -2354,7 +2354,7 @@ public class BattleMenu : MonoBehaviour
                     }
                     ShowSpells();
                     SetProgressMana();
-                    if (TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack)
+                    if (TutorialBuildingManager.phase >= TutorPhase.Mine1)
                     {
                         ShowRetreat();
                     }
@@ -2452,7 +2452,7 @@ public class BattleMenu : MonoBehaviour
             if (BattleController.battleType == BattleController.BattleType.RevengeScout
                 || BattleController.battleType == BattleController.BattleType.RevengeAttack)
             {
-                int curLeague = AdaptersManager.Instance().InitialInfo.resSupport;
+                int curLeague = AdaptersManager.Instance().InitialInfo.league;
                 // League indexes beyond the history table are shown as the index minus 98. For
                 // example, 100 shows "2".
                 currClip.getChildByName<MovieClip>("leagueAmount").getChildByName<TextField>("league").text = (curLeague < AdaptersManager.HistoryLeagueNumber.Count) ? AdaptersManager.HistoryLeagueNumber[curLeague] : (curLeague - 98).ToString();
@@ -2648,7 +2648,7 @@ public class BattleMenu : MonoBehaviour
     void AddReinforceButton(CEvent e)
     {
         MovieClip currClip = (MovieClip)e.currentTarget;
-        if ((TutorialBuildingManager.phase >= TutorPhase.FirstPlanetAttack) || BattleController.battleType == BattleController.BattleType.Fake2)
+        if ((TutorialBuildingManager.phase >= TutorPhase.Mine1) || BattleController.battleType == BattleController.BattleType.Fake2)
         {
             AddListenersReinforceBtn(currClip);
         }
