@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WormHoleController : MonoBehaviour
+{
+	public WormHoleData wormHoleData;
+}
