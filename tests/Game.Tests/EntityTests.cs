@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,19 +28,17 @@ public class EntityTests : IDisposable
         ""userResources"": { ""mineMet"": 40, ""mineCr"": 0, ""mapMet"": 5, ""mapCr"": 0, ""met"": 900, ""cr"": 3000, ""coins"": 25, ""tokens"": 3, ""workers"": 3 },
         ""userShips"": { ""shipsAmount"": [4, 2, 0, 0, 0, 1], ""defenceFleetType"": 2 },
         ""userCannons"": { ""cannonsInSlots"": [1, 0, 0, 0, 0, 0, 0, 0] },
-        ""shipActiveTask"": { ""shipBuildQueue"": [], ""firstGroupRemainingTimeSeconds"": 0 },
+        ""shipActiveTask"": { ""shipBuildQueue"": [ { ""shipsAmount"": 2, ""groupType"": 1 }, { ""shipsAmount"": 1, ""groupType"": 6 } ],
+            ""firstGroupRemainingTimeSeconds"": 20 },
         ""achievements"": { ""achievementProgressAdapter"": [
             { ""achievementName"": ""Ark3"", ""progressIdentifier"": 2, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 1 } ] },
         ""needUpdateMap"": false, ""league"": 1, ""level"": 3, ""expAmount"": 7, ""ratingAmount"": 50, ""inAppId"": ""1"", ""nick"": ""Tester"",
         ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false], ""loyaltyReward"": false,
         ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
 
-    private static readonly Type[] buildingTables =
+    private static readonly string[] buildingTables =
     {
-        typeof(ResourceBase1Table), typeof(ResourceBase2Table), typeof(ResourceStore1Table), typeof(ResourceStore2Table),
-        typeof(MotherShipTable), typeof(ShipYardTable), typeof(ResearchLabTable), typeof(WarfareCenterTable),
-        typeof(DefencePlatformTable), typeof(PortalStationTable), typeof(SlotTable), typeof(Resource1MapTable),
-        typeof(Resource2MapTable), typeof(HangarTable)
+        "R1M", "R2M", "R1S", "R2S", "MS", "SY", "Lab", "Spell", "DefS", "Port", "TSlot", "MapMetallMine", "MapCrystallMine", "DefenceHangar"
     };
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "entity-tests-" + Guid.NewGuid().ToString("N"));
@@ -56,12 +53,15 @@ public class EntityTests : IDisposable
 
         AdaptersManager adapters = new GameObject("Adapter").AddComponent<AdaptersManager>();
         adapters.InitialInfo = JsonMapper.ToObject<InitialInfoAdapter>(UserData);
-        foreach (Type table in buildingTables)
-        {
-            table.GetField("table").SetValue(null, Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100 * level, time = 60, production = 3600 * level, capacity = 500 * level }).ToList());
-        }
         ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
             type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = 100 * (level + 1) }).ToList());
+        string ship = @"{ ""time"": 60, ""cost"": 10, ""space"": 1, ""ratio"": [100, 100, 100] }";
+        string levels = string.Join(", ", Enumerable.Range(0, 4).Select(level =>
+            @"{ ""Res"": " + 100 * level + @", ""Time"": 60, ""Production"": " + 3600 * level + @", ""Capacity"": " + 500 * level + " }"));
+        adapters.bundle = AssetBundle.LoadFromMemory(System.Text.Encoding.UTF8.GetBytes(
+            @"{ ""Ships"": { ""param"": [" + string.Join(", ", Enumerable.Repeat(ship, 6)) + "] }, "
+            + string.Join(", ", buildingTables.Select(table => @"""" + table + @""": { ""param"": [" + levels + "] }")) + " }"));
+        FleetInfo.InitFleetInfo();
         typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
 
         GameObject camera = new GameObject("Main Camera");
@@ -81,6 +81,10 @@ public class EntityTests : IDisposable
         buildManager.Prefabs = new[] { "Mothership", "ShipYard", "ResBase", "ResBase2", "Storage", "Storage2", "ResearchLab", "WarfareCenter",
             "DefencePlatform", "PortalStation", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Slot7", "Slot8",
             "Resource1MapMine", "Resource2MapMine", "DefenceHangar", "TotemSlot1" }.Select(name => new GameObject(name)).ToArray();
+        ShipBuildGologramContainer holograms = new GameObject("ShipHologram").AddComponent<ShipBuildGologramContainer>();
+        holograms.transform.parent = buildManager.Prefabs[1].transform;
+        holograms.Light1 = new GameObject("Light1");
+        holograms.Heavy3 = new GameObject("Heavy3");
         managers.AddComponent<Queue>();
         managers.AddComponent<ResearchManager>();
         managers.AddComponent<AchievementManager>();
@@ -138,6 +142,11 @@ public class EntityTests : IDisposable
         Assert.Equal(3, UniverseSystemInfo.userLevel);
         Assert.Equal(50, UniverseSystemInfo.rate);
 
+        Assert.Equal(ShipType.Light1, queue.firstShipNode.shipType);
+        Assert.Equal(20, queue.firstShipNode.Time);
+        Assert.Equal(new[] { ShipType.Light1, ShipType.Heavy3 }, queue._buildShipQueue.Select(node => node.shipType));
+        Assert.Equal(new[] { 1, 1 }, queue._buildShipQueue.Select(node => node.amount));
+        Assert.Equal(180, queue.allShipOrderTime);
         Assert.Equal(4, UniverseSystemInfo.Ships[ShipType.Light1]);
         Assert.Equal(1, UniverseSystemInfo.Ships[ShipType.Heavy3]);
         Assert.Equal(ShipType.Light2, UniverseSystemInfo.hangarShipType);
@@ -176,6 +185,8 @@ public class EntityTests : IDisposable
         Assert.Equal(14, BuildManager.buildingObjectControllList.Count);
         Assert.Single(manager.TaskQueue._buildQueue);
         Assert.Single(manager.TaskQueue._researchQueue);
+        Assert.Equal(2, manager.TaskQueue._buildShipQueue.Count);
+        Assert.Equal(180, manager.TaskQueue.allShipOrderTime);
         Assert.Empty(manager.TaskQueue._debrisQueue);
         Assert.Equal(900f, manager.TotalR1InStorages);
     }
