@@ -5,14 +5,14 @@ namespace I2.Loc
     {
         public static string CurrentLanguage = "English";
 
-        public static string GetTermTranslation(string Term, bool FixForRTL = true)
+        public static string GetTermTranslation(string term, bool fixForRTL = true)
         {
-            return Term;
+            return term;
         }
 
-        public static bool HasLanguage(string Language, bool AllowDiscartingRegion = true, bool Initialize = true)
+        public static bool HasLanguage(string language, bool allowRegion, bool initialize)
         {
-            return Language == "English";
+            return language == "English";
         }
     }
 }
