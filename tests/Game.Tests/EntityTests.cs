@@ -7,7 +7,6 @@ using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using LitJson;
 using MyClasses;
 using pumpkin.display;
-using pumpkin.swf;
 using pumpkin.text;
 using UnityEngine;
 using Xunit;
