@@ -10,7 +10,7 @@ public static class XPTable
         table = new int[101];
         for (int level = 0; level < table.Length - 1; level++)
         {
-            table[level] = 10 * level * (level + 1) / 2 + 10;
+            table[level] = 50 * level * (level + 1);
         }
         table[table.Length - 1] = int.MaxValue;
     }
