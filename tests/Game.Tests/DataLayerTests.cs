@@ -100,7 +100,7 @@ public class DataLayerTests : IDisposable
         NWRequest ok = new NWRequest("POST", server + "ok", "{\"userId\":\"7\"}", NWRequestType.Block);
         NWRequest failing = new NWRequest("POST", server + "fail", "{\"userId\":\"7\"}", NWRequestType.Block);
         NWRequest slow = new NWRequest("POST", server + "slow", "{\"userId\":\"7\"}", NWRequestType.Block);
-        slow.Request.timeout = 0.5f;
+        slow.Request.timeout = 1f;
         string answer = null;
         ok.OnRecievedSuccessfullyAction = request => answer = request.Response.Text;
         broker.HandleRequest(ok);
