@@ -71,21 +71,11 @@ public class MapTests : IDisposable
     private readonly GMController gm;
     private readonly PlanetMenu3D menu;
 
-    private static string RepoFile(string path)
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, path)))
-        {
-            dir = Path.GetDirectoryName(dir);
-        }
-        return Path.Combine(dir, path);
-    }
-
     private static int StartServer()
     {
         string data = Path.Combine(Path.GetTempPath(), "map-tests-server-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
-        foreach (string file in Directory.GetFiles(Path.GetDirectoryName(RepoFile("stubs/GameServer/data/map.json"))))
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
         {
             File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
         }
@@ -107,7 +97,7 @@ public class MapTests : IDisposable
         {
             template.Open();
             SqliteCommand schema = template.CreateCommand();
-            schema.CommandText = File.ReadAllText(RepoFile("src/StreamingAssets/GlobalMap.sql"));
+            schema.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GlobalMap.sql"));
             schema.ExecuteNonQuery();
         }
         UniverseSystemInfo.serverIP = "127.0.0.1:" + port;
@@ -219,6 +209,7 @@ public class MapTests : IDisposable
 
     public void Dispose()
     {
+        MonoSingleton<DatabaseManager>.Instance.Close();
         EngineHost.Reset();
         SqliteConnection.ClearAllPools();
         Directory.Delete(folder, true);
@@ -337,6 +328,7 @@ public class MapTests : IDisposable
         Assert.Equal(1, data.wormHoleNumber);
         Assert.True(gm._allSolarSystems[data.placeForHoleNum + 1].SolarSystemData.BlackHole);
         EntityManager.GetInstance().TotalR1InStorages = 1000;
+        typeof(FleetInfo).GetField("paramsTables", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Enumerable.Range(0, 6).Select(i => new AllParamForUnit { space = 1 }).ToList());
 
         gm.Show_Hide_Map();
         Tap(hole);
