@@ -101,7 +101,6 @@ public class MapTests : IDisposable
             schema.ExecuteNonQuery();
         }
         UniverseSystemInfo.serverIP = "127.0.0.1:" + port;
-        UniverseSystemInfo.UID = "7";
         UniverseSystemInfo.visit = false;
 
         AdaptersManager adapters = new GameObject("Adapter").AddComponent<AdaptersManager>();
@@ -112,7 +111,7 @@ public class MapTests : IDisposable
             table.GetField("table").SetValue(null, Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100 * level, time = 60, production = 3600 * level, capacity = 500 * level }).ToList());
         }
         ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
-            type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = level + 2 }).ToList());
+            type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = type == ResearchType.Common8 ? level + 2 : 100 * (level + 1) }).ToList());
         typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
 
         GameObject camera = new GameObject("Main Camera");
@@ -296,21 +295,23 @@ public class MapTests : IDisposable
 
         gm.Show_Hide_Map();
         Tap(gm.debrisPos[0]);
-        Assert.True(menu.stage.contains(menu.debrisMenu));
-        AdaptersManager.Instance().GatherDebris(info);
+        MovieClip debrisMenu = menu.debrisMenu.getChildByName<MovieClip>("info");
+        debrisMenu.getChildByName<MovieClip>("gather").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
         Step(() => info.remTime > 0);
         Assert.Equal(DebrisParam.GetDebrisTime(0), info.remTime);
         Assert.Equal(1000f - cost, entity.TotalR1InStorages);
         Assert.Single(entity.TaskQueue._debrisQueue);
+        Assert.Equal("inProgress", debrisMenu.currentLabel);
 
-        AdaptersManager.Instance().CancelGatheringDebris(info);
+        debrisMenu.getChildByName<MovieClip>("cancel").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
         Step(() => info.remTime == 0);
         Assert.Equal(1000f, entity.TotalR1InStorages);
         Assert.Empty(entity.TaskQueue._debrisQueue);
         Assert.True(gm.debrisPos[0].activeSelf);
 
         float coins = entity.TotalCoins;
-        AdaptersManager.Instance().GatherDebris(info);
+        Tap(gm.debrisPos[0]);
+        debrisMenu.getChildByName<MovieClip>("gather").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
         Step(() => info.remTime > 0);
         EngineHost.FrameSeconds = 5f;
         Step(() => !gm.debrisPos[0].activeSelf);
@@ -328,6 +329,7 @@ public class MapTests : IDisposable
         Assert.Equal(1, data.wormHoleNumber);
         Assert.True(gm._allSolarSystems[data.placeForHoleNum + 1].SolarSystemData.BlackHole);
         EntityManager.GetInstance().TotalR1InStorages = 1000;
+        FleetInfo.InitFleetInfo();
         typeof(FleetInfo).GetField("paramsTables", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Enumerable.Range(0, 6).Select(i => new AllParamForUnit { space = 1 }).ToList());
 
         gm.Show_Hide_Map();
