@@ -46,10 +46,6 @@ namespace GlobalMap
 			_managerProxy = MonoSingleton<NWManagerProxy>.Instance;
 			store = MonoSingleton<DatabaseManager>.Instance;
 			mapHandler = FindObjectOfType<MapHandlerScript>();
-			if (planetMenu == null)
-			{
-				planetMenu = FindObjectOfType<PlanetMenu3D>();
-			}
 			if (store.IsDatabaseExist(Path.Combine(Application.persistentDataPath, DBConstants.kDBPersistentPath)))
 			{
 				LoadMapFromStore();
