@@ -112,6 +112,13 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (GetComponent(required.requiredComponent) == null)
+				{
+					AddComponent(required.requiredComponent);
+				}
+			}
 			Component c = AttachComponent(componentType);
 			c.Refresh();
 			return c;
