@@ -173,9 +173,8 @@ namespace DataLayer
 			}
 			else
 			{
-				// Started as a coroutine, so the copy finishes on later frames and the getter
-				// below returns _database before it is opened. Callers in the same frame get an
-				// unopened handle.
+				// Started as a coroutine from Awake, so the copy finishes on later frames, before
+				// the first answer from the server reaches the store.
 				StartCoroutine(CreateDatabaseFromTemplateInStreamingAssets(DBCreationType.InPersistentPath));			
 			}
 		}
@@ -289,6 +288,7 @@ namespace DataLayer
 		private void Awake()
 		{
         	DontDestroyOnLoad(gameObject);	
+			CreateDatabaseInPersistentPathFromStreamingAssetsTemplate();
     	}
 
     	protected override void Destroy()

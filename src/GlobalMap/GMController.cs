@@ -31,6 +31,7 @@ namespace GlobalMap
 		{
 			instanse = this;
 			mapCamera = GetComponent<Camera>();
+			store = MonoSingleton<DatabaseManager>.Instance;
 			if (_allSolarSystems.Count == 0)
 			{
 				_allSolarSystems.AddRange(moveContainer.GetComponentsInChildren<GMSolarSystemController>(true));
@@ -44,21 +45,16 @@ namespace GlobalMap
 		IEnumerator Start()
 		{
 			_managerProxy = MonoSingleton<NWManagerProxy>.Instance;
-			store = MonoSingleton<DatabaseManager>.Instance;
 			mapHandler = FindObjectOfType<MapHandlerScript>();
 			if (store.IsDatabaseExist(Path.Combine(Application.persistentDataPath, DBConstants.kDBPersistentPath)))
 			{
 				LoadMapFromStore();
 			}
-			else
-			{
-				store.Close();
-			}
 			InitDebris();
 			InitWormHoles();
 			moveContainer.SetActive(false);
-			_managerProxy.RecreateGlobalMapFromScratch();
 			yield return null;
+			_managerProxy.RecreateGlobalMapFromScratch();
 			if (EffectManager.GetInstance() != null)
 			{
 				EffectManager.GetInstance().InitAllEffects();

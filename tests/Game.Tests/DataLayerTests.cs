@@ -22,13 +22,7 @@ public class DataLayerTests : IDisposable
         EngineHost.Reset();
         Directory.CreateDirectory(folder);
         EngineHost.SetFolders(folder, folder, folder);
-        using (SqliteConnection template = new SqliteConnection("Data Source=" + Path.Combine(folder, DBConstants.kDBPersistentPath) + ";Pooling=False"))
-        {
-            template.Open();
-            SqliteCommand create = template.CreateCommand();
-            create.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GlobalMap.sql"));
-            create.ExecuteNonQuery();
-        }
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", DBConstants.kDBStreamingAssetsPath), Path.Combine(folder, DBConstants.kDBPersistentPath));
     }
 
     public void Dispose()
@@ -36,6 +30,26 @@ public class DataLayerTests : IDisposable
         MonoSingleton<DatabaseManager>.Instance.Close();
         EngineHost.Reset();
         Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void ShippedTemplateHoldsTheSchema()
+    {
+        List<string> tables = new List<string>();
+        using (SqliteConnection template = new SqliteConnection("Data Source=" + Path.Combine(folder, DBConstants.kDBPersistentPath) + ";Mode=ReadOnly;Pooling=False"))
+        {
+            template.Open();
+            SqliteCommand schema = template.CreateCommand();
+            schema.CommandText = "SELECT sql FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%' ORDER BY rowid";
+            using (SqliteDataReader reader = schema.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    tables.Add(reader.GetString(0) + ";");
+                }
+            }
+        }
+        Assert.Equal(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GlobalMap.sql")), tables);
     }
 
     [Fact]

@@ -92,14 +92,7 @@ public class MapTests : IDisposable
     {
         EngineHost.Reset();
         Directory.CreateDirectory(folder);
-        EngineHost.SetFolders(folder, folder, folder);
-        using (SqliteConnection template = new SqliteConnection("Data Source=" + Path.Combine(folder, DBConstants.kDBStreamingAssetsPath) + ";Pooling=false"))
-        {
-            template.Open();
-            SqliteCommand schema = template.CreateCommand();
-            schema.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "GlobalMap.sql"));
-            schema.ExecuteNonQuery();
-        }
+        EngineHost.SetFolders(folder, folder, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
         UniverseSystemInfo.serverIP = "127.0.0.1:" + port;
         UniverseSystemInfo.visit = false;
 
