@@ -50,8 +50,7 @@ public class EntityTests : IDisposable
         EngineHost.SetFolders(folder, folder, folder);
         UniverseSystemInfo.visit = false;
 
-        AdaptersManager adapters = new GameObject("Adapter").AddComponent<AdaptersManager>();
-        adapters.InitialInfo = JsonMapper.ToObject<InitialInfoAdapter>(UserData);
+        AdaptersManager adapters = BaseLayout.Adapter(UserData);
         ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
             type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = 100 * (level + 1) }).ToList());
         string ship = @"{ ""time"": 60, ""cost"": 10, ""space"": 1, ""ratio"": [100, 100, 100] }";
@@ -63,31 +62,13 @@ public class EntityTests : IDisposable
         FleetInfo.InitFleetInfo();
         typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
 
-        GameObject camera = new GameObject("Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<CameraFly>().enabled = false;
-        GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
-        hud.AddComponent<MovieClipOverlayCameraBehaviour>();
-        hud.AddComponent<QuickMenuHandlerScript>().enabled = false;
+        BaseLayout.CameraAndHud();
         resources = QuickMenuHandlerScript.quickMenu.resources;
-
-        GameObject container = new GameObject("InteractiveObjects");
-        new GameObject("Research");
-        GameObject managers = new GameObject("Managers");
-        BuildManager buildManager = managers.AddComponent<BuildManager>();
-        buildManager.InteractiveObjectsContainer = container;
-        buildManager.Prefabs = new[] { "Mothership", "ShipYard", "ResBase", "ResBase2", "Storage", "Storage2", "ResearchLab", "WarfareCenter",
-            "DefencePlatform", "PortalStation", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Slot7", "Slot8",
-            "Resource1MapMine", "Resource2MapMine", "DefenceHangar", "TotemSlot1" }.Select(name => new GameObject(name)).ToArray();
+        BuildManager buildManager = BaseLayout.Managers();
         ShipBuildGologramContainer holograms = new GameObject("ShipHologram").AddComponent<ShipBuildGologramContainer>();
         holograms.transform.parent = buildManager.Prefabs[1].transform;
         holograms.Light1 = new GameObject("Light1");
         holograms.Heavy3 = new GameObject("Heavy3");
-        managers.AddComponent<Queue>();
-        managers.AddComponent<ResearchManager>();
-        managers.AddComponent<AchievementManager>();
-        managers.AddComponent<EntityManager>();
 
         EngineHost.Step();
     }

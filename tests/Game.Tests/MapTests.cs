@@ -96,8 +96,7 @@ public class MapTests : IDisposable
         UniverseSystemInfo.serverIP = "127.0.0.1:" + port;
         UniverseSystemInfo.visit = false;
 
-        AdaptersManager adapters = new GameObject("Adapter").AddComponent<AdaptersManager>();
-        adapters.InitialInfo = JsonMapper.ToObject<InitialInfoAdapter>(UserData);
+        AdaptersManager adapters = BaseLayout.Adapter(UserData);
         adapters.Debris = new DebrisInfoAdapter { debrisInfo = new List<DebrisInfo> { new DebrisInfo { debrisType = 0, debrisNum = 0 } } };
         foreach (Type table in buildingTables)
         {
@@ -107,13 +106,7 @@ public class MapTests : IDisposable
             type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = type == ResearchType.Common8 ? level + 2 : 100 * (level + 1) }).ToList());
         typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
 
-        GameObject camera = new GameObject("Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<CameraFly>().enabled = false;
-        GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
-        hud.AddComponent<MovieClipOverlayCameraBehaviour>();
-        hud.AddComponent<QuickMenuHandlerScript>().enabled = false;
+        GameObject hud = BaseLayout.CameraAndHud();
         GameObject flash = new GameObject("FlashGUI");
         flash.AddComponent<MainMovieClipBehaviour>().enabled = false;
         flash.GetComponent<MainMovieClipBehaviour>().OurStage = hud.GetComponent<MovieClipOverlayCameraBehaviour>().stage;
@@ -123,18 +116,7 @@ public class MapTests : IDisposable
         sounds.AddComponent<AudioListButton>();
         sounds.AddComponent<AudioListSystem>();
 
-        GameObject container = new GameObject("InteractiveObjects");
-        new GameObject("Research");
-        GameObject managers = new GameObject("Managers");
-        BuildManager buildManager = managers.AddComponent<BuildManager>();
-        buildManager.InteractiveObjectsContainer = container;
-        buildManager.Prefabs = new[] { "Mothership", "ShipYard", "ResBase", "ResBase2", "Storage", "Storage2", "ResearchLab", "WarfareCenter",
-            "DefencePlatform", "PortalStation", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Slot7", "Slot8",
-            "Resource1MapMine", "Resource2MapMine", "DefenceHangar", "TotemSlot1" }.Select(name => new GameObject(name)).ToArray();
-        managers.AddComponent<Queue>();
-        managers.AddComponent<ResearchManager>();
-        managers.AddComponent<AchievementManager>();
-        managers.AddComponent<EntityManager>();
+        BaseLayout.Managers();
 
         GameObject mapGui = new GameObject("FlashGUI_Map");
         mapGui.AddComponent<MovieClipOverlayCameraBehaviour>();
