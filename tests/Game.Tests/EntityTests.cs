@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Assets.Scripts.PublicEnum;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
-using LitJson;
 using MyClasses;
 using pumpkin.display;
 using pumpkin.text;
