@@ -42,6 +42,19 @@ namespace UnityEngine
 			Application.streamingAssetsPath = streamingAssets;
 		}
 
+		/// <summary>
+		/// Takes a tree that a layout built inactive out of the scene: a prefab, which Instantiate copies as an active object.
+		/// </summary>
+		public static GameObject Prefab(GameObject root)
+		{
+			foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+			{
+				gameObjects.Remove(t.gameObject);
+			}
+			root.activeSelfValue = true;
+			return root;
+		}
+
 		public static void Tap(GameObject target)
 		{
 			Input.pendingTap = target;

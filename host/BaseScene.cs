@@ -1,0 +1,371 @@
+// Stands in for the Unity player's scene "Base": the base, its building prefabs, the camera rig and HUD, the managers, the
+// galaxy map and the battle part, laid out with the components and Inspector values the game reads, blank art in place.
+using System.Collections.Generic;
+using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
+using BattleEnvironment;
+using GlobalMap;
+using UnityEngine;
+using static Host.Scenes;
+
+namespace Host
+{
+    public static class BaseScene
+    {
+        public const int BuildingLayer = 15;
+        public const int MapLayer = 9;
+        public const int CannonLayer = 12;
+        public const int TotemLayer = 14;
+
+        private static readonly string[] buildings =
+        {
+            "Mothership", "ShipYard", "ResBase", "ResBase2", "Storage", "Storage2", "ResearchLab", "WarfareCenter", "DefencePlatform",
+            "PortalStation", "Slot1", "Slot2", "Slot3", "Slot4", "Slot5", "Slot6", "Slot7", "Slot8", "Resource1MapMine",
+            "Resource2MapMine", "DefenceHangar", "TotemSlot1"
+        };
+
+        private static readonly string[] shipTypes = { "Light1", "Light2", "Light3", "Heavy1", "Heavy2", "Heavy3" };
+
+        /// <summary>
+        /// Creation order is the order of Awake and of Start: the base is built (BuildManager, EntityManager) before the camera
+        /// centres on the mothership, the camera before the building menu, the menu before the HUD.
+        /// </summary>
+        public static void Layout()
+        {
+            GameObject baseScenePart = Object("BaseScenePart", null);
+            GameObject interactive = Object("InteractiveObjects", null);
+            Object("CannonContainer", interactive).AddComponent<CannonContainer>().CannonPref = Prefabs("SlotCannon", 6);
+            Object("Research", null);
+            Object("ShipYard", null);
+            Object("shipPoint", baseScenePart);
+            Object("SoundForGui", null).AddComponent<AudioSource>();
+            Object("SoundForButtons", null).AddComponent<AudioSource>();
+
+            GameObject managers = Object("Managers", null);
+            BuildManager buildManager = managers.AddComponent<BuildManager>();
+            buildManager.InteractiveObjectsContainer = interactive;
+            buildManager.Prefabs = BuildingPrefabs();
+            managers.AddComponent<Queue>();
+            managers.AddComponent<ResearchManager>();
+            managers.AddComponent<AchievementManager>();
+            managers.AddComponent<EntityManager>();
+            TutorialBuildingManager tutorial = managers.AddComponent<TutorialBuildingManager>();
+            tutorial.tutorMenuShowSounds = new AudioClip[0];
+            ShopManager shop = managers.AddComponent<ShopManager>();
+            managers.AddComponent<NewItemManager>();
+            LeaderBoardsManger leaderBoards = managers.AddComponent<LeaderBoardsManger>();
+            EffectManager effects = managers.AddComponent<EffectManager>();
+            effects.planetColors = new Color32[16];
+            effects.planet = Object("EffectPlanet", baseScenePart);
+            effects.secondaryPlanets = new GameObject[0];
+            foreach (System.Type list in new[] { typeof(AudioListSystem), typeof(AudioListButton), typeof(AudioListMenu), typeof(AudioListCamera), typeof(AudioListFon) })
+            {
+                GameObject sound = Object(list.Name, null);
+                sound.AddComponent<AudioSource>();
+                sound.AddComponent(list);
+            }
+            GameObject.Find("AudioListMenu").GetComponent<AudioListMenu>().open = new List<AudioClip>();
+
+            GameObject mainCamera = Object("Main Camera", null);
+            mainCamera.tag = "MainCamera";
+            Camera camera = mainCamera.AddComponent<Camera>();
+            CameraFly fly = mainCamera.AddComponent<CameraFly>();
+            fly.InteractiveObjectsContainer = interactive;
+            fly.far = Object("Far", baseScenePart).transform;
+            fly.flyTime = 1f;
+            fly.orbitRadius = 10f;
+            fly.minOrbitRadius = 5f;
+            fly.maxOrbitRadius = 20f;
+            fly.sensivity = 1f;
+            fly.damping = 5f;
+            fly.sensivityZoom = 1f;
+            fly.camPosShiftMenu = 1f;
+            fly.timeHideMenu = 0.5f;
+            fly.speedHideMenu = 1f;
+            animManageCamera manage = mainCamera.AddComponent<animManageCamera>();
+            manage.allTrans = Object("AllPoint", baseScenePart).transform;
+            manage.manageTrans = Object("ManagePoint", baseScenePart).transform;
+            manage.combPos = Object("CombPoint", baseScenePart).transform;
+            mainCamera.AddComponent<selectionController>().blinkFrequency = 1f;
+            mainCamera.AddComponent<RenderContoller>();
+            Animation cameraClips = mainCamera.AddComponent<Animation>();
+            cameraClips.AddClip(Clip("startCam", 2f, Event("CanPressOrTap", 2f, 1)), "startCam");
+            cameraClips.AddClip(Clip("visitCam", 2f, Event("StartAnimVisitCam", 0f), Event("EndAnimVisitCam", 2f)), "visitCam");
+            for (int i = 0; i < 3; i++)
+            {
+                cameraClips.AddClip(Clip("visitCam" + i, 2f, Event("StartAnimVisitCam", 0f), Event("EndAnimVisitCam", 2f)), "visitCam" + i);
+            }
+            cameraClips.clip = cameraClips.GetClip("startCam");
+            cameraClips.playAutomatically = true;
+
+            GameObject flash = Object("FlashGUI", null);
+            MainMovieClipBehaviour mainMenu = flash.AddComponent<MainMovieClipBehaviour>();
+            flash.AddComponent<ShipYardMenu>().customButton = new GUIStyle();
+            flash.AddComponent<DefencePlatformSpecialMenu>();
+            flash.AddComponent<HangarMenu>();
+            flash.AddComponent<ResearchLabMenu>();
+            fly.clip = mainMenu;
+            tutorial.menu = mainMenu;
+
+            GameObject hud = Object("FlashGUI_QuickMenuHandler", mainCamera);
+            hud.AddComponent<Camera>();
+            hud.AddComponent<MovieClipOverlayCameraBehaviour>();
+            QuickMenuHandlerScript quickMenu = hud.AddComponent<QuickMenuHandlerScript>();
+            quickMenu.pointOfView = Object("OverviewPoint", baseScenePart);
+            quickMenu.pointOfView.transform.position = new Vector3(0f, 60f, -60f);
+            quickMenu.lookingObject = Object("OverviewTarget", baseScenePart);
+            hud.AddComponent<MainShopMenu>().shopManager = shop;
+            hud.AddComponent<AchievementMenu>();
+            hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
+            leaderBoards.quickMenu = quickMenu;
+            GameObject helper = Object("Helper", mainCamera);
+            helper.AddComponent<Animator>();
+
+            Map(baseScenePart);
+            Battle(baseScenePart, camera, quickMenu);
+        }
+
+        /// <summary>
+        /// The galaxy map: the map GUI with the planet menu, the map camera with GMController, three systems of three planets,
+        /// the wormhole places and a debris field.
+        /// </summary>
+        private static void Map(GameObject baseScenePart)
+        {
+            GameObject mapGui = Object("FlashGUI_Map", null);
+            mapGui.AddComponent<Camera>();
+            mapGui.AddComponent<MovieClipOverlayCameraBehaviour>();
+            PlanetMenu3D planetMenu = mapGui.AddComponent<PlanetMenu3D>();
+            MapHandlerScript mapHandler = mapGui.AddComponent<MapHandlerScript>();
+            mapHandler.planetMenu = Object("PlanetMenu3D", mapGui);
+            mapHandler.maskForLayer = 1 << MapLayer;
+            planetMenu.maskForPlanet = 1 << MapLayer;
+            planetMenu.maskForPlanetMenu = 1 << MapLayer;
+            planetMenu.selectPref = Object("SelectPlanet", null);
+
+            GameObject mapCamera = Object("MapCamera", null);
+            mapCamera.SetActive(false);
+            planetMenu.mapCamera = mapCamera.AddComponent<Camera>();
+            GameObject moveContainer = Object("MapContainer", null);
+            for (int s = 0; s < 3; s++)
+            {
+                GameObject system = MapObject("System" + s, moveContainer, new Vector3(100 * s, 0, 0));
+                for (int p = 0; p < 3; p++)
+                {
+                    MapObject("Planet" + (3 * s + p), system, new Vector3(100 * s, 0, 10 * (p + 1))).AddComponent<GMPlanetController>();
+                }
+                system.AddComponent<GMSolarSystemController>();
+            }
+            WormHolesContainer holes = Object("WormHoles", moveContainer).AddComponent<WormHolesContainer>();
+            holes.wormHoles = new[] { MapObject("WormHolePlace0", moveContainer, new Vector3(50, 0, 50)).transform, MapObject("WormHolePlace1", moveContainer, new Vector3(150, 0, 50)).transform };
+            holes.wormHolePrefab = EngineHost.Prefab(MapObject("WormHole", null, Vector3.zero));
+            holes.firstName = new List<string> { "Red" };
+            holes.secondName = new List<string> { "Swarm" };
+            GMController gm = mapCamera.AddComponent<GMController>();
+            gm.moveContainer = moveContainer;
+            gm.planetMenu = planetMenu;
+            gm.wormHolesContainer = holes;
+            gm.prefabAmount = 4;
+            GameObject debris = MapObject("Debris0", moveContainer, new Vector3(0, 50, 0));
+            debris.AddComponent<GMDebrisController>();
+            gm.debrisPos = new[] { debris };
+            moveContainer.SetActive(false);
+            mapCamera.SetActive(true);
+        }
+
+        private static GameObject MapObject(string name, GameObject parent, Vector3 position)
+        {
+            GameObject created = Object(name, parent);
+            created.layer = MapLayer;
+            created.transform.position = position;
+            created.AddComponent<BoxCollider>();
+            return created;
+        }
+
+        /// <summary>
+        /// The battle part: the camera container with the battle menu, the battle controller with its prefabs and places, the
+        /// environment, particles and battle sounds. The battle camera is off until a battle starts.
+        /// </summary>
+        private static void Battle(GameObject baseScenePart, Camera mainCamera, QuickMenuHandlerScript quickMenu)
+        {
+            GameObject container = Object("BattleCameraContainer", null);
+            BattleCameraNavigation navigation = container.AddComponent<BattleCameraNavigation>();
+            Animation containerClips = container.AddComponent<Animation>();
+            navigation.origin = Object("BattleOrigin", null).transform;
+            GameObject battleCameraObject = Object("BattleCamera", container);
+            battleCameraObject.tag = "MainCamera";
+            Camera battleCamera = battleCameraObject.AddComponent<Camera>();
+            battleCamera.enabled = false;
+            navigation.camera = battleCamera;
+            battleCameraObject.AddComponent<Animation>();
+            AnimationController fleetAnimation = battleCameraObject.AddComponent<AnimationController>();
+            fleetAnimation.bgFleet1 = Object("BgFleet1", battleCameraObject);
+            fleetAnimation.bgFleet2 = Object("BgFleet2", battleCameraObject);
+            Object("ResultAnimation", container).AddComponent<BattleResultAnimation>().shipPref = new GameObject[0];
+
+            GameObject menuObject = Object("BattleMenu", container);
+            menuObject.tag = "BattleMenu";
+            BattleMenu menu = menuObject.AddComponent<BattleMenu>();
+            menuObject.AddComponent<CannonAndHanngarInfoMenu>().fg = quickMenu;
+            menu.fg = quickMenu;
+            menu.battleCamera = battleCamera;
+            menu.mainCamera = mainCamera;
+            menu.mapCamera = GameObject.Find("MapCamera").GetComponent<Camera>();
+            menu.cameraContainer = container.transform;
+            menu.defCameraPoint = Object("DefCameraPoint", null).transform;
+            menu.attackCameraPoint = Object("AttackCameraPoint", null).transform;
+            menu.baseScenePart = baseScenePart;
+            menu.hangarInBattle = Object("HangarInBattle", null).transform;
+            menu.hangarBattlePrefab = EngineHost.Prefab(Tagged("HangarBattle", "Hangar"));
+            menu.hangarBattlePrefabNPC = EngineHost.Prefab(Tagged("HangarBattleNPC", "Hangar"));
+
+            GameObject environment = Object("BattleEnvironment", null);
+            ChooseEnvironment choose = environment.AddComponent<ChooseEnvironment>();
+            choose.attackEnvironment = Object("AttackEnvironment", environment);
+            choose.attackPlanet = Object("AttackPlanet", choose.attackEnvironment);
+            choose.attackPlanet.AddComponent<MeshRenderer>();
+            choose.ring = Object("Ring", choose.attackEnvironment);
+            choose.wormhole = Object("Wormhole", choose.attackEnvironment);
+            choose.defEnvironment = Object("DefEnvironment", environment);
+            choose.NPCBuildingsContainer = Object("NPCBuildings", environment);
+            choose.opponentBuildingsContainer = Object("OpponentBuildings", environment);
+            choose.textures = new Texture[] { new Texture2D(1, 1) };
+            Transform[] places = new Transform[8];
+            for (int i = 0; i < places.Length; i++)
+            {
+                places[i] = Object("CannonPlace" + i, environment).transform;
+                places[i].position = new Vector3(10 * i, 0, 0);
+            }
+            choose.mainAsteroids = places;
+            menu.environmentController = choose;
+            ParticleContainer particles = environment.AddComponent<ParticleContainer>();
+            particles.prefabShipShots = Prefabs("ShipShot", 6);
+            particles.prefabCannonShots = Prefabs("CannonShot", 6);
+            particles.prefabCapShot = Prefabs("CapShot", 2);
+            environment.AddComponent<AudioListBattle>();
+
+            GameObject battle = Object("BattleController", null);
+            BattleController controller = battle.AddComponent<BattleController>();
+            menu.controll = controller;
+            controller.menu = menu;
+            controller.cannonPlaces = places;
+            controller.cannonsPrefab = Prefabs("Cannon", 6);
+            foreach (GameObject cannon in controller.cannonsPrefab)
+            {
+                cannon.layer = CannonLayer;
+            }
+            controller.slotPrefab = EngineHost.Prefab(Object("SlotBattle", null));
+            controller.agentsPrefabAttacker = Prefabs("AttackerShip", 6);
+            controller.agentsPrefabDefender = Prefabs("DefenderShip", 6);
+            controller.spawn_A = Object("Spawn_A", battle).transform;
+            controller.spawn_D = Object("Spawn_D", battle).transform;
+            controller.massSpellTarget = Object("MassSpellTarget", battle).transform;
+            controller.startSpellTransform = Object("StartSpell", battle).transform;
+            controller.shipsContainer = Object("Ships", battle).transform;
+            controller.cannonsContainer = Object("Cannons", battle).transform;
+            controller.cannonsMask = 1 << CannonLayer;
+            controller.totemMask = 1 << TotemLayer;
+        }
+
+        private static GameObject Tagged(string name, string tag)
+        {
+            GameObject created = Object(name, null);
+            created.tag = tag;
+            created.SetActive(false);
+            return created;
+        }
+
+        private static GameObject[] Prefabs(string name, int count)
+        {
+            GameObject[] prefabs = new GameObject[count];
+            for (int i = 0; i < count; i++)
+            {
+                GameObject prefab = Object(name + (i + 1), null);
+                prefab.SetActive(false);
+                prefabs[i] = EngineHost.Prefab(prefab);
+            }
+            return prefabs;
+        }
+
+        /// <summary>
+        /// One prefab a building, named as BuildManager dispatches on: the tap collider on layer 15 pointing back at the
+        /// building, the camera points, the hologram (Build_Upgrade) with its model, and what each kind of building looks for.
+        /// </summary>
+        private static GameObject[] BuildingPrefabs()
+        {
+            GameObject[] prefabs = new GameObject[buildings.Length];
+            GameObject cannons = null;
+            for (int i = 0; i < buildings.Length; i++)
+            {
+                string name = buildings[i];
+                GameObject root = Object(name, null);
+                root.SetActive(false);
+                root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
+                root.AddComponent<HighlightableObject>();
+                root.AddComponent<GenericPopup>();
+                Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
+                Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);
+                Object("manage point", root).transform.localPosition = new Vector3(0, 3, -6);
+                Object("Initiate", root).AddComponent<Initiate>();
+                GameObject model = Object("Model", root);
+                Build_Upgrade upgrade = model.AddComponent<Build_Upgrade>();
+                upgrade.Gol = Object("Gol", model);
+                upgrade.notGol = Object("NotGol", model);
+                upgrade.notGol.AddComponent<MeshFilter>();
+                upgrade.notGol.AddComponent<MeshRenderer>();
+                upgrade.notGol.AddComponent<Animation>();
+                upgrade.notGol.AddComponent<MeshCollider>();
+                upgrade.notGol.layer = BuildingLayer;
+                upgrade.notGol.AddComponent<buildingRef>().BuildingObject = root;
+                upgrade.normalMaterial = new Material(Shader.Find("Diffuse"));
+                upgrade.FolderName = name;
+                upgrade.ModelName = name;
+                if (name == "Mothership")
+                {
+                    Animated("Loop", root);
+                }
+                else if (name == "Storage" || name == "Storage2")
+                {
+                    root.AddComponent<ResourceFromMapCarrier>().res1 = name == "Storage";
+                }
+                else if (name == "ShipYard" || name == "DefenceHangar")
+                {
+                    ShipGologramContainer golo = Object("ShipHologram", root).AddComponent<ShipGologramContainer>();
+                    golo.Light1 = Object("Light1", golo.gameObject);
+                    golo.Light2 = Object("Light2", golo.gameObject);
+                    golo.Light3 = Object("Light3", golo.gameObject);
+                    golo.Heavy1 = Object("Heavy1", golo.gameObject);
+                    golo.Heavy2 = Object("Heavy2", golo.gameObject);
+                    golo.Heavy3 = Object("Heavy3", golo.gameObject);
+                    golo.conus = Object("Conus", golo.gameObject);
+                    if (name == "ShipYard")
+                    {
+                        ShipBuildGologramContainer build = Object("ShipBuildHologram", root).AddComponent<ShipBuildGologramContainer>();
+                        build.Light1 = Object("Light1", build.gameObject);
+                        build.Light2 = Object("Light2", build.gameObject);
+                        build.Light3 = Object("Light3", build.gameObject);
+                        build.Heavy1 = Object("Heavy1", build.gameObject);
+                        build.Heavy2 = Object("Heavy2", build.gameObject);
+                        build.Heavy3 = Object("Heavy3", build.gameObject);
+                    }
+                }
+                else if (name == "ResearchLab")
+                {
+                    ResearchEffect research = root.AddComponent<ResearchEffect>();
+                    research.ring = Object("Ring", root);
+                    research.ring.AddComponent<Rotation>();
+                    research.ring.AddComponent<MeshFilter>();
+                    research.goloRing = Object("GoloRing", root);
+                    research.goloRing.AddComponent<MeshFilter>();
+                    research.effect = Object("Effect", root);
+                    research.ringMeshes = new[] { new Mesh(), new Mesh() };
+                    research.changeLevels = new[] { 1 };
+                }
+                else if (name == "PortalStation")
+                {
+                    root.AddComponent<TeleportEffect>().goloMaterial = new Material(Shader.Find("Diffuse"));
+                }
+                prefabs[i] = EngineHost.Prefab(root);
+            }
+            return prefabs;
+        }
+    }
+}

@@ -1,0 +1,152 @@
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, tap, key, pause, resume, screen, quit).
+using System;
+using System.IO;
+using System.Linq;
+using pumpkin.display;
+using pumpkin.events;
+using UnityEngine;
+
+namespace Host
+{
+    public class Commands
+    {
+        private readonly TextWriter output;
+
+        public Commands(TextWriter output)
+        {
+            this.output = output;
+        }
+
+        /// <summary>
+        /// Runs one input line; false when the line asks to quit.
+        /// </summary>
+        public bool Run(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return true;
+            }
+            string argument = words.Length > 1 ? words[1].Trim() : string.Empty;
+            int frames;
+            switch (words[0])
+            {
+                case "frames":
+                    Frames(int.TryParse(argument, out frames) ? frames : 1);
+                    break;
+                case "click":
+                    Click(argument);
+                    break;
+                case "tap":
+                    Tap(argument);
+                    break;
+                case "key":
+                    KeyCode key;
+                    if (Enum.TryParse(argument, true, out key))
+                    {
+                        EngineHost.PressKey(key);
+                        Frames(1);
+                    }
+                    else
+                    {
+                        output.WriteLine("no key " + argument);
+                    }
+                    break;
+                case "pause":
+                    EngineHost.Pause(true);
+                    break;
+                case "resume":
+                    EngineHost.Pause(false);
+                    break;
+                case "screen":
+                    Screen();
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+            return !EngineHost.QuitRequested;
+        }
+
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count && !EngineHost.QuitRequested; i++)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        private static MovieClipOverlayCameraBehaviour[] Stages()
+        {
+            return UnityEngine.Object.FindObjectsOfType<MovieClipOverlayCameraBehaviour>().Where(owner => owner.stage.visible && owner.stage.numChildren > 0).ToArray();
+        }
+
+        private void Screen()
+        {
+            foreach (MovieClipOverlayCameraBehaviour owner in Stages())
+            {
+                output.WriteLine("== " + owner.gameObject.name);
+                output.Write(owner.stage.DumpDisplayList());
+            }
+        }
+
+        /// <summary>
+        /// PATH names the clips from a stage's top down, as screen prints them; the first visible match on any stage is
+        /// clicked.
+        /// </summary>
+        private void Click(string path)
+        {
+            string[] names = path.Split('/');
+            foreach (MovieClipOverlayCameraBehaviour owner in Stages())
+            {
+                DisplayObject found = Find(owner.stage, names, 0);
+                if (found != null)
+                {
+                    foreach (string type in new[] { MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.CLICK })
+                    {
+                        found.dispatchEvent(new MouseEvent(type));
+                    }
+                    Frames(1);
+                    return;
+                }
+            }
+            output.WriteLine("no clip " + path);
+        }
+
+        private static DisplayObject Find(DisplayObjectContainer parent, string[] names, int depth)
+        {
+            for (int i = 0; i < parent.numChildren; i++)
+            {
+                DisplayObject child = parent.getChildAt(i);
+                if (child.visible && child.name == names[depth])
+                {
+                    if (depth == names.Length - 1)
+                    {
+                        return child;
+                    }
+                    DisplayObject found = child is DisplayObjectContainer ? Find((DisplayObjectContainer)child, names, depth + 1) : null;
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private void Tap(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            if (target == null)
+            {
+                output.WriteLine("no object " + name);
+                return;
+            }
+            EngineHost.Tap(target);
+            Frames(2);
+        }
+    }
+}
