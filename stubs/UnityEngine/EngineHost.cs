@@ -105,6 +105,7 @@ namespace UnityEngine
 				}
 			}
 			TickCoroutines(false);
+			TickAnimations();
 			Broadcast("LateUpdate");
 			TickCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
@@ -217,6 +218,25 @@ namespace UnityEngine
 				c.Tick(endOfFrame);
 			}
 			coroutines.RemoveAll(c => c.done);
+		}
+
+		private static void TickAnimations()
+		{
+			List<Animation> animations = new List<Animation>();
+			foreach (GameObject go in gameObjects)
+			{
+				foreach (Component c in go.components)
+				{
+					if (c is Animation)
+					{
+						animations.Add((Animation)c);
+					}
+				}
+			}
+			foreach (Animation a in animations)
+			{
+				a.Tick();
+			}
 		}
 
 		private static List<MonoBehaviour> Live()

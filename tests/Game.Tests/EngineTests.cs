@@ -68,6 +68,39 @@ public class EngineTests : IDisposable
 		Assert.True(Vector3.Distance(new Vector3(100f, 10f, 40f), Camera.main.transform.position) < 0.5f);
 	}
 
+	[Fact]
+	public void TheIntroClipsEventPlaysItsSoundAtItsTime()
+	{
+		AudioClip[] sounds = { new AudioClip(), new AudioClip() };
+		AudioSource source = null;
+		Animation logo = null;
+		EngineHost.RegisterScene("Intro", () =>
+		{
+			GameObject soundForAll = new GameObject("SoundForAll");
+			source = soundForAll.AddComponent<AudioSource>();
+			soundForAll.AddComponent<SoundContainer>().sound = sounds;
+			AnimationClip intro = new AnimationClip { name = "intro", length = 1f, legacy = true };
+			intro.AddEvent(new AnimationEvent { functionName = "StartSound", time = 0.5f, intParameter = 1 });
+			GameObject holder = new GameObject("Logo");
+			logo = holder.AddComponent<Animation>();
+			logo.AddClip(intro, intro.name);
+			logo.clip = intro;
+			holder.AddComponent<HollyWoodEffectInAdapter>();
+		});
+		Application.LoadLevel("Intro");
+		EngineHost.Step(11);
+		Assert.True(logo.IsPlaying("intro"));
+		Assert.Null(source.lastPlayed);
+
+		EngineHost.Step(10);
+		Assert.Same(sounds[1], source.lastPlayed);
+		Assert.True(logo.isPlaying);
+
+		EngineHost.Step(11);
+		Assert.False(logo.isPlaying);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	private static HttpListener Serve(string body, out string url)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
