@@ -3,7 +3,9 @@
 using System.Collections.Generic;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using BattleEnvironment;
+using DataLayer;
 using GlobalMap;
+using MyClasses;
 using UnityEngine;
 using static Host.Scenes;
 
@@ -56,6 +58,7 @@ namespace Host
             EffectManager effects = managers.AddComponent<EffectManager>();
             effects.planetColors = new Color32[16];
             effects.planet = Object("EffectPlanet", baseScenePart);
+            effects.planet.AddComponent<MeshRenderer>();
             effects.secondaryPlanets = new GameObject[0];
             foreach (System.Type list in new[] { typeof(AudioListSystem), typeof(AudioListButton), typeof(AudioListMenu), typeof(AudioListCamera), typeof(AudioListFon) })
             {
@@ -125,6 +128,24 @@ namespace Host
         }
 
         /// <summary>
+        /// The prefabs of the game's Resources folder that the code needs components on, built inactive.
+        /// </summary>
+        public static void Resources()
+        {
+            foreach (string name in new[] { "CarrierRes1", "CarrierRes2" })
+            {
+                GameObject carrier = Object(name, null);
+                carrier.SetActive(false);
+                CarrierAnimation animation = Object("Carrier", carrier).AddComponent<CarrierAnimation>();
+                animation.harv = Object("Harvester", animation.gameObject);
+                animation.particleObj = Object("Particles", animation.gameObject);
+                animation.particleObj.AddComponent<ParticleSystem>();
+                animation.flareObj = Object("Flare", animation.gameObject).AddComponent<LensFlare>();
+                EngineHost.AddResource(name, carrier);
+            }
+        }
+
+        /// <summary>
         /// The galaxy map: the map GUI with the planet menu, the map camera with GMController, three systems of three planets,
         /// the wormhole places and a debris field.
         /// </summary>
@@ -152,7 +173,7 @@ namespace Host
                 {
                     MapObject("Planet" + (3 * s + p), system, new Vector3(100 * s, 0, 10 * (p + 1))).AddComponent<GMPlanetController>();
                 }
-                system.AddComponent<GMSolarSystemController>();
+                system.AddComponent<GMSolarSystemController>().SolarSystemData = new DBSolarSystem(s, "System" + s, false, false, 500 * (s + 1));
             }
             WormHolesContainer holes = Object("WormHoles", moveContainer).AddComponent<WormHolesContainer>();
             holes.wormHoles = new[] { MapObject("WormHolePlace0", moveContainer, new Vector3(50, 0, 50)).transform, MapObject("WormHolePlace1", moveContainer, new Vector3(150, 0, 50)).transform };
@@ -167,7 +188,6 @@ namespace Host
             GameObject debris = MapObject("Debris0", moveContainer, new Vector3(0, 50, 0));
             debris.AddComponent<GMDebrisController>();
             gm.debrisPos = new[] { debris };
-            moveContainer.SetActive(false);
             mapCamera.SetActive(true);
         }
 
@@ -198,7 +218,9 @@ namespace Host
             battleCameraObject.AddComponent<Animation>();
             AnimationController fleetAnimation = battleCameraObject.AddComponent<AnimationController>();
             fleetAnimation.bgFleet1 = Object("BgFleet1", battleCameraObject);
+            fleetAnimation.bgFleet1.AddComponent<MeshRenderer>();
             fleetAnimation.bgFleet2 = Object("BgFleet2", battleCameraObject);
+            fleetAnimation.bgFleet2.AddComponent<MeshRenderer>();
             Object("ResultAnimation", container).AddComponent<BattleResultAnimation>().shipPref = new GameObject[0];
 
             GameObject menuObject = Object("BattleMenu", container);
@@ -227,7 +249,7 @@ namespace Host
             choose.defEnvironment = Object("DefEnvironment", environment);
             choose.NPCBuildingsContainer = Object("NPCBuildings", environment);
             choose.opponentBuildingsContainer = Object("OpponentBuildings", environment);
-            choose.textures = new Texture[] { new Texture2D(1, 1) };
+            choose.textures = new Texture[] { new Texture2D() };
             Transform[] places = new Transform[8];
             for (int i = 0; i < places.Length; i++)
             {
@@ -237,9 +259,16 @@ namespace Host
             choose.mainAsteroids = places;
             menu.environmentController = choose;
             ParticleContainer particles = environment.AddComponent<ParticleContainer>();
-            particles.prefabShipShots = Prefabs("ShipShot", 6);
-            particles.prefabCannonShots = Prefabs("CannonShot", 6);
-            particles.prefabCapShot = Prefabs("CapShot", 2);
+            foreach (System.Reflection.FieldInfo field in typeof(ParticleContainer).GetFields())
+            {
+                if (field.FieldType == typeof(GameObject))
+                {
+                    field.SetValue(particles, Prefabs(field.Name, 1, typeof(ParticleSystem))[0]);
+                }
+            }
+            particles.prefabShipShots = Prefabs("ShipShot", 6, typeof(ParticleSystem));
+            particles.prefabCannonShots = Prefabs("CannonShot", 6, typeof(ParticleSystem));
+            particles.prefabCapShot = Prefabs("CapShot", 2, typeof(ParticleSystem));
             environment.AddComponent<AudioListBattle>();
 
             GameObject battle = Object("BattleController", null);
@@ -265,6 +294,14 @@ namespace Host
             controller.totemMask = 1 << TotemLayer;
         }
 
+        /// <summary>
+        /// An Inspector value of a private serialized field.
+        /// </summary>
+        private static void Serialized(object component, string field, object value)
+        {
+            component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(component, value);
+        }
+
         private static GameObject Tagged(string name, string tag)
         {
             GameObject created = Object(name, null);
@@ -273,13 +310,17 @@ namespace Host
             return created;
         }
 
-        private static GameObject[] Prefabs(string name, int count)
+        private static GameObject[] Prefabs(string name, int count, params System.Type[] components)
         {
             GameObject[] prefabs = new GameObject[count];
             for (int i = 0; i < count; i++)
             {
                 GameObject prefab = Object(name + (i + 1), null);
                 prefab.SetActive(false);
+                foreach (System.Type component in components)
+                {
+                    prefab.AddComponent(component);
+                }
                 prefabs[i] = EngineHost.Prefab(prefab);
             }
             return prefabs;
@@ -308,6 +349,8 @@ namespace Host
                 GameObject model = Object("Model", root);
                 Build_Upgrade upgrade = model.AddComponent<Build_Upgrade>();
                 upgrade.Gol = Object("Gol", model);
+                upgrade.Gol.AddComponent<MeshFilter>();
+                upgrade.Gol.AddComponent<MeshRenderer>();
                 upgrade.notGol = Object("NotGol", model);
                 upgrade.notGol.AddComponent<MeshFilter>();
                 upgrade.notGol.AddComponent<MeshRenderer>();
@@ -315,7 +358,7 @@ namespace Host
                 upgrade.notGol.AddComponent<MeshCollider>();
                 upgrade.notGol.layer = BuildingLayer;
                 upgrade.notGol.AddComponent<buildingRef>().BuildingObject = root;
-                upgrade.normalMaterial = new Material(Shader.Find("Diffuse"));
+                upgrade.normalMaterial = new Material();
                 upgrade.FolderName = name;
                 upgrade.ModelName = name;
                 if (name == "Mothership")
@@ -361,7 +404,11 @@ namespace Host
                 }
                 else if (name == "PortalStation")
                 {
-                    root.AddComponent<TeleportEffect>().goloMaterial = new Material(Shader.Find("Diffuse"));
+                    TeleportEffect teleport = root.AddComponent<TeleportEffect>();
+                    teleport.goloMaterial = new Material();
+                    Serialized(teleport, "particles", Object("Particles", root).AddComponent<ParticleSystem>());
+                    Serialized(teleport, "constParticle", Object("ConstParticle", root).AddComponent<ParticleSystem>());
+                    Serialized(teleport, "portalMembrane", Object("PortalMembrane", root));
                 }
                 prefabs[i] = EngineHost.Prefab(root);
             }

@@ -81,7 +81,7 @@ namespace Host
 
         private static MovieClipOverlayCameraBehaviour[] Stages()
         {
-            return UnityEngine.Object.FindObjectsOfType<MovieClipOverlayCameraBehaviour>().Where(owner => owner.stage.visible && owner.stage.numChildren > 0).ToArray();
+            return UnityEngine.Object.FindObjectsOfType(typeof(MovieClipOverlayCameraBehaviour)).Cast<MovieClipOverlayCameraBehaviour>().Where(owner => owner.stage.visible && owner.stage.numChildren > 0).ToArray();
         }
 
         private void Screen()

@@ -44,6 +44,7 @@ namespace Host
             Directory.CreateDirectory(data);
             string assets = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
             EngineHost.SetFolders(data, AppContext.BaseDirectory, assets);
+            BaseScene.Resources();
             EngineHost.RegisterScene("GCenter", Scenes.GCenter);
             EngineHost.RegisterScene("Adapter", Scenes.Adapter);
             EngineHost.RegisterScene("Base", BaseScene.Layout);

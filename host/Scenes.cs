@@ -32,6 +32,7 @@ namespace Host
             adapter.SetActive(false);
             AdaptersManager adapters = adapter.AddComponent<AdaptersManager>();
             adapters.textPause = 0.3f;
+            adapter.AddComponent<InAppTest_Google>();
 
             GameObject loading = Object("LoadingScreen", null);
             loading.AddComponent<Camera>();
@@ -92,7 +93,7 @@ namespace Host
             control.PortalCome = Animated("PortalCome", control.comeObj);
             control.planet = Object("Planet", story);
             control.planet.AddComponent<MeshRenderer>();
-            control.newPlanetMaterial = new Material(Shader.Find("Diffuse"));
+            control.newPlanetMaterial = new Material();
             control.firstMusic = Object("FirstMusic", story).AddComponent<AudioSource>();
             control.loopMusic = Object("LoopMusic", story).AddComponent<AudioSource>();
             control.secondMusic = Object("SecondMusic", story).AddComponent<AudioSource>();

@@ -55,6 +55,14 @@ namespace UnityEngine
 			return root;
 		}
 
+		/// <summary>
+		/// A prefab of the game's Resources folder that Resources.Load returns under its path.
+		/// </summary>
+		public static void AddResource(string path, GameObject prefab)
+		{
+			Resources.Add(path, Prefab(prefab));
+		}
+
 		public static void Tap(GameObject target)
 		{
 			Input.pendingTap = target;

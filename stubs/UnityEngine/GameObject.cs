@@ -120,8 +120,54 @@ namespace UnityEngine
 				}
 			}
 			Component c = AttachComponent(componentType);
+			if (c is MonoBehaviour)
+			{
+				FillSerialized(c, 0);
+			}
 			c.Refresh();
 			return c;
+		}
+
+		/// <summary>
+		/// What Unity's serializer does to a new script: a serialized field left null becomes an empty string, array or list,
+		/// or a new instance of its serializable class.
+		/// </summary>
+		private static void FillSerialized(object target, int depth)
+		{
+			for (Type t = target.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null)
+					{
+						continue;
+					}
+					Type type = f.FieldType;
+					object value = null;
+					if (type == typeof(string))
+					{
+						value = string.Empty;
+					}
+					else if (type.IsArray)
+					{
+						value = Array.CreateInstance(type.GetElementType(), 0);
+					}
+					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+					{
+						value = Activator.CreateInstance(type);
+					}
+					else if (type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !type.IsGenericType && depth < 7
+						&& type.GetConstructor(Type.EmptyTypes) != null)
+					{
+						value = Activator.CreateInstance(type);
+						FillSerialized(value, depth + 1);
+					}
+					if (value != null)
+					{
+						f.SetValue(target, value);
+					}
+				}
+			}
 		}
 
 		public T GetComponent<T>()

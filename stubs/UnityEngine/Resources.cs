@@ -14,6 +14,12 @@ namespace UnityEngine
 			loaded.Clear();
 		}
 
+		internal static void Add(string path, Object asset)
+		{
+			loaded[typeof(Object).FullName + ":" + path] = asset;
+			loaded[asset.GetType().FullName + ":" + path] = asset;
+		}
+
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));

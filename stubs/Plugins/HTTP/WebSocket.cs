@@ -39,7 +39,7 @@ namespace HTTP
             socket = new ClientWebSocket();
             exception = null;
             disconnected = false;
-            connecting = Open(socket, new Uri(url));
+            connecting = Open(socket, new Uri(url.StartsWith("http") ? "ws" + url.Substring(4) : url));
         }
 
         private async Task Open(ClientWebSocket ws, Uri uri)
