@@ -12,9 +12,11 @@ namespace pumpkin.display
         public bool looping { get; set; }
 
         private List<string> labels = new List<string>();
+        private HashSet<string> heads = new HashSet<string>();
         private HashSet<string> waiting = new HashSet<string>();
         private Dictionary<string, MovieClipPlayer.FrameCallback> labelScripts = new Dictionary<string, MovieClipPlayer.FrameCallback>();
         private Dictionary<int, MovieClipPlayer.FrameCallback> frameScripts = new Dictionary<int, MovieClipPlayer.FrameCallback>();
+        private int lead = 1;
         private int frame = 1;
         private int lastFrame = 1;
         private int step;
@@ -36,12 +38,12 @@ namespace pumpkin.display
 
         public string currentLabel
         {
-            get { return frame >= 2 && frame - 2 < labels.Count ? labels[frame - 2] : null; }
+            get { return LabelAt(frame); }
         }
 
         public int totalFrames
         {
-            get { return Math.Max(lastFrame, labels.Count + 1); }
+            get { return Math.Max(lastFrame, lead + labels.Count); }
         }
 
         public int getTotalFrames()
@@ -51,20 +53,26 @@ namespace pumpkin.display
 
         public int getFrameLabel(string label)
         {
-            int index = labels.IndexOf(label);
-            if (index < 0)
-            {
-                labels.Add(label);
-                index = labels.Count - 1;
-            }
-            return index + 2;
+            return EntryFrame(label, false);
         }
 
         public void addFrameScript(string label, MovieClipPlayer.FrameCallback callback)
         {
             if (!labels.Contains(label))
             {
-                labels.Add(label);
+                if (step != 0 || scriptFrame != 0)
+                {
+                    int index = Math.Min(Math.Max(0, frame - lead), labels.Count);
+                    while (index < labels.Count && !heads.Contains(labels[index]))
+                    {
+                        index++;
+                    }
+                    Insert(index, label, false);
+                }
+                else
+                {
+                    Insert(labels.Count, label, labels.Count > 0 && !Continues(label));
+                }
                 waiting.Add(label);
             }
             labelScripts[label] = callback;
@@ -72,47 +80,144 @@ namespace pumpkin.display
 
         public void addFrameScript(int frameNumber, MovieClipPlayer.FrameCallback callback)
         {
-            lastFrame = Math.Max(lastFrame, frameNumber);
+            Number(frameNumber);
             frameScripts[frameNumber] = callback;
         }
 
-        private int EntryFrame(string label)
+        private string LabelAt(int frameNumber)
+        {
+            int index = frameNumber - lead - 1;
+            return index >= 0 && index < labels.Count ? labels[index] : null;
+        }
+
+        private bool StartsSegment(int frameNumber)
+        {
+            string label = LabelAt(frameNumber);
+            return frameNumber == 1 || (label != null && heads.Contains(label));
+        }
+
+        private void Number(int frameNumber)
+        {
+            if (labels.Count == 0)
+            {
+                lead = Math.Max(lead, frameNumber);
+            }
+            lastFrame = Math.Max(lastFrame, frameNumber);
+        }
+
+        private void Insert(int index, string label, bool head)
+        {
+            int at = lead + 1 + index;
+            if (index < labels.Count)
+            {
+                frame += frame >= at ? 1 : 0;
+                lastFrame += lastFrame >= at ? 1 : 0;
+                scriptFrame += scriptFrame >= at ? 1 : 0;
+            }
+            labels.Insert(index, label);
+            if (head)
+            {
+                heads.Add(label);
+            }
+        }
+
+        private bool Continues(string label)
+        {
+            string last = labels[labels.Count - 1];
+            if (!labelScripts.ContainsKey(last) || Closes(last))
+            {
+                return false;
+            }
+            for (int i = labels.Count - 1; i >= 0; i--)
+            {
+                if (FirstWord(labels[i]) == FirstWord(label) && !label.StartsWith(labels[i], StringComparison.OrdinalIgnoreCase))
+                {
+                    return false;
+                }
+                if (heads.Contains(labels[i]))
+                {
+                    break;
+                }
+            }
+            return true;
+        }
+
+        private static string FirstWord(string label)
+        {
+            int length = Math.Min(1, label.Length);
+            while (length < label.Length && char.IsLower(label[length]))
+            {
+                length++;
+            }
+            return label.Substring(0, length).ToLowerInvariant();
+        }
+
+        private static bool Closes(string label)
+        {
+            return FirstWord(label) == "end"
+                || (label.EndsWith("end", StringComparison.OrdinalIgnoreCase) && !char.IsLower(label[label.Length - 3]));
+        }
+
+        private int EntryFrame(string label, bool play)
         {
             int index = labels.IndexOf(label);
             if (index < 0)
             {
-                index = labels.FindIndex(waiting.Contains);
+                index = play ? Orphan(label) : -1;
                 if (index < 0)
                 {
                     index = labels.Count;
                 }
-                labels.Insert(index, label);
-                if (frame >= index + 2)
+                else
                 {
-                    frame++;
+                    heads.Remove(labels[index]);
+                }
+                Insert(index, label, true);
+            }
+            return lead + 1 + index;
+        }
+
+        private int Orphan(string label)
+        {
+            int first = -1;
+            int partner = -1;
+            for (int i = 0; i < labels.Count; i++)
+            {
+                string script = labels[i];
+                if (!waiting.Contains(script) || (i > 0 && !heads.Contains(script)))
+                {
+                    continue;
+                }
+                first = first < 0 ? i : first;
+                if (script.Length > label.Length && script.EndsWith(label, StringComparison.OrdinalIgnoreCase)
+                    && (partner < 0 || script.Length < labels[partner].Length))
+                {
+                    partner = i;
                 }
             }
-            return index + 2;
+            return partner >= 0 ? partner : first;
         }
 
         public void gotoAndStop(string label)
         {
-            gotoAndStop(EntryFrame(label));
+            gotoAndStop(EntryFrame(label, false));
         }
 
         public void gotoAndStop(int frameNumber)
         {
+            Number(frameNumber);
             step = 0;
             Enter(frameNumber);
         }
 
         public void gotoAndPlay(string label)
         {
-            gotoAndPlay(EntryFrame(label));
+            gotoAndPlay(EntryFrame(label, true));
         }
 
         public void gotoAndPlay(int frameNumber)
         {
+            Number(frameNumber);
             step = 1;
             Enter(frameNumber);
         }
@@ -156,11 +261,16 @@ namespace pumpkin.display
                 }
                 next = step > 0 ? 1 : totalFrames;
             }
-            if (next >= 2 && next - 2 < labels.Count)
+            else if (step > 0 && StartsSegment(next))
+            {
+                step = 0;
+                return;
+            }
+            Enter(next);
+            if (step < 0 && StartsSegment(frame))
             {
                 step = 0;
             }
-            Enter(next);
         }
 
         private void Enter(int frameNumber)
