@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using pumpkin.display;
 using pumpkin.events;
+using pumpkin.text;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +32,58 @@ public class SwfTests : System.IDisposable
 
         Assert.Equal("", stage.DumpDisplayList());
         Assert.True(worker.bools["hide"]);
+    }
+
+    [Fact]
+    public void BuildingMenuInfoButtonRunsOnIntoTheInfoMenu()
+    {
+        Stage stage = BaseLayout.CameraAndHud().GetComponent<MovieClipOverlayCameraBehaviour>().stage;
+        GameObject ark = new GameObject("Mothership(Clone)");
+        MainShipController controller = ark.AddComponent<MainShipController>();
+        controller.enabled = false;
+        controller.Model = new MainShipModel(2, 0);
+        controller.Description = "The ark";
+        Camera.main.GetComponent<CameraFly>().newTarget = ark.transform;
+        Camera.main.gameObject.AddComponent<animManageCamera>().curSlot = ark;
+        GameObject sound = new GameObject("SoundForGui");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<AudioListMenu>().open = new List<AudioClip> { new AudioClip() };
+        sound.AddComponent<AudioListButton>().standard = new AudioClip();
+        MainMovieClipBehaviour gui = new GameObject("FlashGUI").AddComponent<MainMovieClipBehaviour>();
+        EngineHost.Step();
+
+        gui.ShowAll();
+        EngineHost.Step(3);
+        MovieClip menu = stage.getChildByName<MovieClip>("Main");
+        Assert.Equal("init2Buttons", menu.currentLabel);
+        menu.getChildByName<MovieClip>("infoButton").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
+        EngineHost.Step(3);
+
+        Assert.Empty(EngineHost.Exceptions);
+        Assert.Equal("init_info", menu.currentLabel);
+        Assert.Equal("The ark", menu.getChildByName<MovieClip>("infoMenu").getChildByName<MovieClip>("infoText").getChildByName<TextField>("buildingText").text);
+        Assert.Contains("Name [end]", stage.DumpDisplayList());
+    }
+
+    [Fact]
+    public void TutorTextBoxRunsFromShowOnToItsButtonAndClosesOnClick()
+    {
+        GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
+        Stage stage = hud.AddComponent<MovieClipOverlayCameraBehaviour>().stage;
+        TutorFlashMenu tutor = hud.AddComponent<TutorFlashMenu>();
+        tutor.tutorManager = new GameObject("Tutorial").AddComponent<TutorialBuildingManager>();
+        tutor.tutorManager.enabled = false;
+        tutor.tutorManager.curText = "Build a mine";
+        EngineHost.Step();
+
+        tutor.OpenTutorMenu();
+        EngineHost.Step(2);
+        Assert.Equal("MainTutor [init]\n  tutText\n    tutorTxt \"Build a mine\"\n  button1\n", stage.DumpDisplayList());
+        tutor.MenuTutor.getChildByName<MovieClip>("button1").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
+        EngineHost.Step(20);
+
+        Assert.Empty(EngineHost.Exceptions);
+        Assert.Equal("", stage.DumpDisplayList());
     }
 
     public void Dispose()
