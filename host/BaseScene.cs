@@ -58,7 +58,8 @@ namespace Host
             EffectManager effects = managers.AddComponent<EffectManager>();
             effects.planetColors = new Color32[16];
             effects.planet = Object("EffectPlanet", baseScenePart);
-            effects.planet.AddComponent<MeshRenderer>();
+            effects.planet.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+            effects.mainPlanet = new Texture2D();
             effects.secondaryPlanets = new GameObject[0];
             foreach (System.Type list in new[] { typeof(AudioListSystem), typeof(AudioListButton), typeof(AudioListMenu), typeof(AudioListCamera), typeof(AudioListFon) })
             {

@@ -1046,6 +1046,10 @@ using I2.Loc;
             yield return new WaitForSeconds(1);
             while (true)
             {
+                if (needUpdateOnOverViewList.Count == 0)
+                {
+                    yield return new WaitForSeconds(1);
+                }
                 foreach (MovieClip item in needUpdateOnOverViewList)
                 {
                     SelectStateForOverViewIcon(item);
