@@ -192,6 +192,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
+			Debug.Log("Loading level " + name);
 			Application.loadedLevelName = name;
 			loading = true;
 			try

@@ -35,6 +35,7 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
+			Debug.Log("WWW " + (postData == null ? "GET " : "POST ") + url);
 			task = Task.Run(() => Fetch(postData, headers));
 		}
 
