@@ -1,7 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Collections.Generic;
+using Host;
 using Assets.Scripts.PublicEnum;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using MyClasses;
@@ -23,7 +24,7 @@ public class EntityTests : IDisposable
         ""researchLevelAdapter"": { ""researchesLevels"": [0, 1, 0, 0, 0, 0, 0, 0, 0] },
         ""activeResearchTasks"": { ""activeResearches"": [ { ""researchType"": 4, ""gradeTimeRemaining"": 120, ""gradeTime"": 300 } ] },
         ""activeBuildingsTasks"": { ""structureName"": [""MetallStorage""], ""status"": [1], ""gradeTimeRemaining"": [50], ""gradeTime"": [100] },
-        ""userResources"": { ""mineMet"": 40, ""mineCr"": 0, ""mapMet"": 5, ""mapCr"": 0, ""met"": 900, ""cr"": 3000, ""coins"": 25, ""tokens"": 3, ""workers"": 3 },
+        ""userResources"": { ""mineMet"": 40, ""mineCr"": 0, ""mapMet"": 5, ""mapCr"": 0, ""met"": 900, ""cr"": 3000, ""coins"": 25, ""tokens"": 3, ""workers"": 4 },
         ""userShips"": { ""shipsAmount"": [4, 2, 0, 0, 0, 1], ""defenceFleetType"": 2 },
         ""userCannons"": { ""cannonsInSlots"": [1, 0, 0, 0, 0, 0, 0, 0] },
         ""shipActiveTask"": { ""shipBuildQueue"": [ { ""shipsAmount"": 2, ""groupType"": 1 }, { ""shipsAmount"": 1, ""groupType"": 6 } ],
@@ -32,50 +33,36 @@ public class EntityTests : IDisposable
             { ""achievementName"": ""Ark3"", ""progressIdentifier"": 2, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 1 } ] },
         ""needUpdateMap"": false, ""league"": 1, ""level"": 3, ""expAmount"": 7, ""ratingAmount"": 50, ""inAppId"": ""1"", ""nick"": ""Tester"",
         ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false], ""loyaltyReward"": false,
-        ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
+        ""userBoosts"": { ""att"": [0, 0], ""def"": [0, 0], ""defBoostEnd"": 0, ""activeDefBoost"": 0 }, ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
 
-    private static readonly string[] buildingTables =
-    {
-        "R1M", "R2M", "R1S", "R2S", "MS", "SY", "Lab", "Spell", "DefS", "Port", "TSlot", "MapMetallMine", "MapCrystallMine", "DefenceHangar"
-    };
+    private static readonly int port = StartTests.StartServer("user", UserData);
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "entity-tests-" + Guid.NewGuid().ToString("N"));
-    private MovieClip resources;
+    private readonly MovieClip resources;
 
     public EntityTests()
     {
-        EngineHost.Reset();
-        Directory.CreateDirectory(folder);
-        EngineHost.SetFolders(folder, folder, folder);
-        UniverseSystemInfo.visit = false;
-
-        AdaptersManager adapters = BaseLayout.Adapter(UserData);
-        ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
-            type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = 100 * (level + 1) }).ToList());
-        string ship = @"{ ""time"": 60, ""cost"": 10, ""space"": 1, ""ratio"": [100, 100, 100] }";
-        string levels = string.Join(", ", Enumerable.Range(0, 4).Select(level =>
-            @"{ ""Res"": " + 100 * level + @", ""Time"": 60, ""Production"": " + 3600 * level + @", ""Capacity"": " + 500 * level + " }"));
-        adapters.bundle = AssetBundle.LoadFromMemory(System.Text.Encoding.UTF8.GetBytes(
-            @"{ ""Ships"": { ""param"": [" + string.Join(", ", Enumerable.Repeat(ship, 6)) + "] }, "
-            + string.Join(", ", buildingTables.Select(table => @"""" + table + @""": { ""param"": [" + levels + "] }")) + " }"));
-        FleetInfo.InitFleetInfo();
-        typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
-
-        BaseLayout.CameraAndHud();
+        StartTests.StartToBase(port, folder, new Commands(TextWriter.Null), true);
         resources = QuickMenuHandlerScript.quickMenu.resources;
-        BuildManager buildManager = BaseLayout.Managers();
-        ShipBuildGologramContainer holograms = new GameObject("ShipHologram").AddComponent<ShipBuildGologramContainer>();
-        holograms.transform.parent = buildManager.Prefabs[1].transform;
-        holograms.Light1 = new GameObject("Light1");
-        holograms.Heavy3 = new GameObject("Heavy3");
+    }
 
-        EngineHost.Step();
+    /// <summary>
+    /// A storage's capacity from the game's tables: the level's capacity scaled by the Common3 research bonus.
+    /// </summary>
+    private static float Capacity(List<PriseAndTime> table, int level, int common3)
+    {
+        return (int)(table[level].capacity * AdaptersManager.Instance().UpgradePriceForResearchLevel(ResearchType.Common3, common3).bonus / 100f);
     }
 
     public void Dispose()
     {
         EngineHost.Reset();
         Directory.Delete(folder, true);
+    }
+
+    private static int ShipTime(ShipType type)
+    {
+        return ((UnitTables)AdaptersManager.Instance().bundle.LoadAsset("Ships", typeof(UnitTables))).param[(int)type - 1].time;
     }
 
     private static string Shown(MovieClip panel, string clip, string text)
@@ -109,10 +96,11 @@ public class EntityTests : IDisposable
         Assert.Equal(ResearchType.Common5, research.researchType);
         Assert.Equal(120, research.Time);
 
-        Assert.Equal(1000f, manager.TotalR1Capacity);
+        float r2Capacity = Capacity(ResourceStore2Table.table, 1, 0);
+        Assert.Equal(Capacity(ResourceStore1Table.table, 2, 0), manager.TotalR1Capacity);
         Assert.Equal(900f, manager.TotalR1InStorages);
-        Assert.Equal(500f, manager.TotalR2InStorages);
-        Assert.Equal("500", Shown(resources, "Crystall", "max"));
+        Assert.Equal(Math.Min(3000f, r2Capacity), manager.TotalR2InStorages);
+        Assert.Equal(r2Capacity.ToString(), Shown(resources, "Crystall", "max"));
         Assert.Equal(25f, manager.TotalCoins);
         Assert.Equal(3, manager.TotalToken);
         Assert.True(manager.CanGatherRes1);
@@ -125,7 +113,7 @@ public class EntityTests : IDisposable
         Assert.Equal(20, queue.firstShipNode.Time);
         Assert.Equal(new[] { ShipType.Light1, ShipType.Heavy3 }, queue._buildShipQueue.Select(node => node.shipType));
         Assert.Equal(new[] { 1, 1 }, queue._buildShipQueue.Select(node => node.amount));
-        Assert.Equal(180, queue.allShipOrderTime);
+        Assert.Equal(2 * ShipTime(ShipType.Light1) + ShipTime(ShipType.Heavy3), queue.allShipOrderTime);
         Assert.Equal(4, UniverseSystemInfo.Ships[ShipType.Light1]);
         Assert.Equal(1, UniverseSystemInfo.Ships[ShipType.Heavy3]);
         Assert.Equal(ShipType.Light2, UniverseSystemInfo.hangarShipType);
@@ -135,8 +123,10 @@ public class EntityTests : IDisposable
         Assert.Equal(2, ark.GetCurrentProgress());
         Assert.Equal(1, ark.cathegory);
 
+        DebrisInfo field = Assert.Single(queue._debrisQueue).DebrisInfo;
+        Assert.Same(AdaptersManager.Instance().Debris.debrisInfo.Single(), field);
         Assert.Equal(1, manager.GetFreeWorkersAmount());
-        Assert.Equal("1/3", Shown(resources, "engineer", "engAmount"));
+        Assert.Equal("1/4", Shown(resources, "engineer", "engAmount"));
     }
 
     [Fact]
@@ -144,9 +134,10 @@ public class EntityTests : IDisposable
     {
         EntityManager manager = EntityManager.GetInstance();
 
-        manager.TotalR1InStorages += 5000;
-        Assert.Equal(1000f, manager.TotalR1InStorages);
-        manager.TotalR1InStorages -= 3000;
+        float capacity = manager.TotalR1Capacity;
+        manager.TotalR1InStorages += capacity;
+        Assert.Equal(capacity, manager.TotalR1InStorages);
+        manager.TotalR1InStorages -= 2 * capacity;
         Assert.Equal(0f, manager.TotalR1InStorages);
 
         DebrisInfo debris = new DebrisInfo { debrisType = 0, debrisNum = 1, remTime = 30 };
@@ -156,7 +147,7 @@ public class EntityTests : IDisposable
         UniverseSystemInfo.researchsLevels[ResearchType.Common3] = 1;
         manager.UpdateAllBuildingsModel();
         AbstractEconomicsObjectModel storage = BuildManager.buildingObjectControllList.OfType<Storage1Controller>().Single().Model;
-        Assert.Equal(2000f, manager.TotalR1Capacity);
+        Assert.Equal(Capacity(ResourceStore1Table.table, 2, 1), manager.TotalR1Capacity);
         Assert.Equal(2, storage.Level);
         Assert.Equal(State.UPGRADING, storage.state);
 
@@ -165,8 +156,8 @@ public class EntityTests : IDisposable
         Assert.Single(manager.TaskQueue._buildQueue);
         Assert.Single(manager.TaskQueue._researchQueue);
         Assert.Equal(2, manager.TaskQueue._buildShipQueue.Count);
-        Assert.Equal(180, manager.TaskQueue.allShipOrderTime);
-        Assert.Empty(manager.TaskQueue._debrisQueue);
+        Assert.Equal(2 * ShipTime(ShipType.Light1) + ShipTime(ShipType.Heavy3), manager.TaskQueue.allShipOrderTime);
+        Assert.NotSame(debris, Assert.Single(manager.TaskQueue._debrisQueue).DebrisInfo);
         Assert.Equal(900f, manager.TotalR1InStorages);
     }
 }

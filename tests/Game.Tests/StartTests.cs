@@ -12,24 +12,43 @@ public class StartTests : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
 
-    public static int StartServer()
+    /// <summary>
+    /// Starts the server stand-in on a copy of its data folder, with the given files (name, JSON) in place of its own.
+    /// </summary>
+    public static int StartServer(params string[] files)
     {
+        string data = Path.Combine(Path.GetTempPath(), "server-data-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+        {
+            File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+        }
+        for (int i = 0; i + 1 < files.Length; i += 2)
+        {
+            File.WriteAllText(Path.Combine(data, files[i] + ".json"), files[i + 1]);
+        }
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int free = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        GameServer.Server.Start(free);
+        GameServer.Server.Start(free, data);
         return free;
     }
 
     private static readonly int port = StartServer();
 
     /// <summary>
-    /// Starts the host in-process on the data folder and runs frames until the base is playable.
+    /// Starts the host in-process on the data folder and runs frames until the base is playable; with seenIntro the
+    /// folder's PlayerPrefs say the intro has been seen.
     /// </summary>
-    public static void StartToBase(int port, string folder, Commands commands)
+    public static void StartToBase(int port, string folder, Commands commands, bool seenIntro = false)
     {
         EngineHost.Reset();
+        if (seenIntro)
+        {
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"), "{\"canSkipRolik\":\"i1\"}");
+        }
         Program.Start("127.0.0.1:" + port, folder);
         for (int i = 0; i < 100 && !(Application.loadedLevelName == "Base" && Camera.main.GetComponent<CameraFly>().isCanPress); i++)
         {
