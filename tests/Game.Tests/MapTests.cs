@@ -9,6 +9,7 @@ using Assets.Scripts.PublicEnum;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
 using DataLayer;
 using GlobalMap;
+using Host;
 using LitJson;
 using Microsoft.Data.Sqlite;
 using MyClasses;
@@ -39,15 +40,7 @@ public class MapTests : IDisposable
         ""achievements"": { ""achievementProgressAdapter"": [] },
         ""needUpdateMap"": false, ""league"": 1, ""level"": 3, ""expAmount"": 0, ""ratingAmount"": 0, ""inAppId"": ""1"", ""nick"": ""Tester"",
         ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false, true], ""loyaltyReward"": false,
-        ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
-
-    private static readonly Type[] buildingTables =
-    {
-        typeof(ResourceBase1Table), typeof(ResourceBase2Table), typeof(ResourceStore1Table), typeof(ResourceStore2Table),
-        typeof(MotherShipTable), typeof(ShipYardTable), typeof(ResearchLabTable), typeof(WarfareCenterTable),
-        typeof(DefencePlatformTable), typeof(PortalStationTable), typeof(SlotTable), typeof(Resource1MapTable),
-        typeof(Resource2MapTable), typeof(HangarTable)
-    };
+        ""userBoosts"": { ""att"": [0, 0], ""def"": [0, 0], ""defBoostEnd"": 0, ""activeDefBoost"": 0 }, ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
 
     private static readonly MapInfoAdapter map = new MapInfoAdapter
     {
@@ -65,104 +58,18 @@ public class MapTests : IDisposable
         opponentMapEvents = new List<MapEvent>()
     };
 
-    private static readonly int port = StartServer();
+    private static readonly int port = StartTests.StartServer("user", UserData, "map", JsonMapper.ToJson(map));
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "map-tests-" + Guid.NewGuid().ToString("N"));
     private readonly GMController gm;
     private readonly PlanetMenu3D menu;
 
-    private static int StartServer()
-    {
-        string data = Path.Combine(Path.GetTempPath(), "map-tests-server-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
-        {
-            File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-        }
-        File.WriteAllText(Path.Combine(data, "map.json"), JsonMapper.ToJson(map));
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        GameServer.Server.Start(free, data);
-        return free;
-    }
-
     public MapTests()
     {
-        EngineHost.Reset();
-        Directory.CreateDirectory(folder);
-        EngineHost.SetFolders(folder, folder, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
-        UniverseSystemInfo.serverIP = "127.0.0.1:" + port;
-        UniverseSystemInfo.visit = false;
-
-        AdaptersManager adapters = BaseLayout.Adapter(UserData);
-        adapters.Debris = new DebrisInfoAdapter { debrisInfo = new List<DebrisInfo> { new DebrisInfo { debrisType = 0, debrisNum = 0 } } };
-        foreach (Type table in buildingTables)
-        {
-            table.GetField("table").SetValue(null, Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100 * level, time = 60, production = 3600 * level, capacity = 500 * level }).ToList());
-        }
-        ResearchTable.tables = Enum.GetValues(typeof(ResearchType)).Cast<ResearchType>().ToDictionary(type => type,
-            type => Enumerable.Range(0, 4).Select(level => new PriseAndTime { res = 100, time = 60, restriction = 1, bonus = type == ResearchType.Common8 ? level + 2 : 100 * (level + 1) }).ToList());
-        typeof(AdaptersManager).GetMethod("InitPrices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adapters, null);
-
-        GameObject hud = BaseLayout.CameraAndHud();
-        GameObject flash = new GameObject("FlashGUI");
-        flash.AddComponent<MainMovieClipBehaviour>().enabled = false;
-        flash.GetComponent<MainMovieClipBehaviour>().OurStage = hud.GetComponent<MovieClipOverlayCameraBehaviour>().stage;
-        GameObject sounds = new GameObject("Sounds");
-        sounds.AddComponent<AudioSource>();
-        sounds.AddComponent<AudioListMenu>().open = new List<AudioClip>();
-        sounds.AddComponent<AudioListButton>();
-        sounds.AddComponent<AudioListSystem>();
-
-        BaseLayout.Managers();
-
-        GameObject mapGui = new GameObject("FlashGUI_Map");
-        mapGui.AddComponent<MovieClipOverlayCameraBehaviour>();
-        menu = mapGui.AddComponent<PlanetMenu3D>();
-        mapGui.AddComponent<MapHandlerScript>();
-
-        GameObject mapCamera = new GameObject("MapCamera");
-        mapCamera.SetActive(false);
-        menu.mapCamera = mapCamera.AddComponent<Camera>();
-        menu.maskForPlanet = 1 << MapLayer;
-        GameObject moveContainer = new GameObject("MapContainer");
-        for (int s = 0; s < 3; s++)
-        {
-            GameObject system = MapObject("System" + s, moveContainer, new Vector3(100 * s, 0, 0));
-            for (int p = 0; p < 3; p++)
-            {
-                MapObject("Planet" + p, system, new Vector3(100 * s, 0, 10 * p)).AddComponent<GMPlanetController>();
-            }
-            system.AddComponent<GMSolarSystemController>().SolarSystemData = new DBSolarSystem(s, "System" + s, false, false, 500 + 500 * s);
-        }
-        WormHolesContainer holes = new GameObject("WormHoles").AddComponent<WormHolesContainer>();
-        holes.wormHoles = new[] { MapObject("Place0", moveContainer, Vector3.zero).transform, MapObject("Place1", moveContainer, Vector3.one).transform };
-        holes.wormHolePrefab = new GameObject("WormHole");
-        holes.wormHolePrefab.layer = MapLayer;
-        holes.firstName = new List<string> { "Red" };
-        holes.secondName = new List<string> { "Swarm" };
-        gm = mapCamera.AddComponent<GMController>();
-        gm.moveContainer = moveContainer;
-        gm.planetMenu = menu;
-        gm.wormHolesContainer = holes;
-        gm.prefabAmount = 4;
-        GameObject debris = MapObject("Debris0", moveContainer, new Vector3(0, 50, 0));
-        debris.AddComponent<GMDebrisController>();
-        gm.debrisPos = new[] { debris };
-        mapCamera.SetActive(true);
-
+        StartTests.StartToBase(port, folder, new Commands(TextWriter.Null), true);
+        gm = GMController.instanse;
+        menu = GameObject.Find("FlashGUI_Map").GetComponent<PlanetMenu3D>();
         Step(() => AdaptersManager.Instance().mapInfo_AA != null);
-    }
-
-    private static GameObject MapObject(string name, GameObject parent, Vector3 position)
-    {
-        GameObject obj = new GameObject(name);
-        obj.layer = MapLayer;
-        obj.transform.parent = parent.transform;
-        obj.transform.position = position;
-        return obj;
     }
 
     private static void Step(Func<bool> done)
@@ -194,7 +101,6 @@ public class MapTests : IDisposable
     {
         GMSolarSystemController[] systems = gm._allSolarSystems.ToArray();
         Assert.Equal(3, systems.Length);
-        Assert.Same(GMController.instanse, gm);
 
         DBPlanet pirate = systems[0].planets[0].PlanetData;
         Assert.Equal(PlanetType.NPC, pirate.PlanetType);
@@ -248,7 +154,8 @@ public class MapTests : IDisposable
         Assert.Equal(0f, entity.TotalR1InStorages);
         Assert.Equal(coins - Converter.ResourceToCredit(100), entity.TotalCoins);
         Assert.True(MonoSingleton<DatabaseManager>.Instance.GetSolarSystemsList().Single(s => s.Id == 1).IsOpen);
-        Assert.False(gm._allSolarSystems[2].SolarSystemData.IsCanBuy);
+        float area = AdaptersManager.Instance().UpgradePriceForResearchLevel(ResearchType.Common8, UniverseSystemInfo.researchsLevels[ResearchType.Common8]).bonus;
+        Assert.Equal(2 < (int)area, gm._allSolarSystems[2].SolarSystemData.IsCanBuy);
 
         entity.TotalR1InStorages = 1000;
         coins = entity.TotalCoins;
@@ -265,16 +172,13 @@ public class MapTests : IDisposable
         GMDebrisController field = gm.debrisPos[0].GetComponent<GMDebrisController>();
         DebrisInfo info = AdaptersManager.Instance().Debris.debrisInfo[0];
         Assert.Same(info, field.info);
-        entity.TotalR1InStorages = 1000;
-        int cost = DebrisParam.GetDebrisCost(0);
+        int cost = DebrisParam.GetDebrisCost(info.debrisType);
+        entity.TotalR1InStorages = 1000 - cost;
 
         gm.Show_Hide_Map();
         Tap(gm.debrisPos[0]);
         MovieClip debrisMenu = menu.debrisMenu.getChildByName<MovieClip>("info");
-        debrisMenu.getChildByName<MovieClip>("gather").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
-        Step(() => info.remTime > 0);
-        Assert.Equal(DebrisParam.GetDebrisTime(0), info.remTime);
-        Assert.Equal(1000f - cost, entity.TotalR1InStorages);
+        Assert.True(info.remTime > 0);
         Assert.Single(entity.TaskQueue._debrisQueue);
         Assert.Equal("inProgress", debrisMenu.currentLabel);
 
@@ -288,10 +192,14 @@ public class MapTests : IDisposable
         Tap(gm.debrisPos[0]);
         debrisMenu.getChildByName<MovieClip>("gather").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
         Step(() => info.remTime > 0);
+        Assert.Equal(DebrisParam.GetDebrisTime(info.debrisType), info.remTime);
+        Assert.Equal(1000f - cost, entity.TotalR1InStorages);
+        Assert.Single(entity.TaskQueue._debrisQueue);
+        Assert.Equal("inProgress", debrisMenu.currentLabel);
         EngineHost.FrameSeconds = 5f;
         Step(() => !gm.debrisPos[0].activeSelf);
         Assert.Equal(0, info.remTime);
-        Assert.Equal(coins + DebrisParam.GetDebrisReward(0), entity.TotalCoins);
+        Assert.Equal(coins + DebrisParam.GetDebrisReward(info.debrisType), entity.TotalCoins);
         Assert.Empty(entity.TaskQueue._debrisQueue);
     }
 
@@ -304,8 +212,6 @@ public class MapTests : IDisposable
         Assert.Equal(1, data.wormHoleNumber);
         Assert.True(gm._allSolarSystems[data.placeForHoleNum + 1].SolarSystemData.BlackHole);
         EntityManager.GetInstance().TotalR1InStorages = 1000;
-        FleetInfo.InitFleetInfo();
-        typeof(FleetInfo).GetField("paramsTables", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Enumerable.Range(0, 6).Select(i => new AllParamForUnit { space = 1 }).ToList());
 
         gm.Show_Hide_Map();
         Tap(hole);

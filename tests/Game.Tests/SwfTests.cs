@@ -37,7 +37,13 @@ public class SwfTests : System.IDisposable
     [Fact]
     public void BuildingMenuInfoButtonRunsOnIntoTheInfoMenu()
     {
-        Stage stage = BaseLayout.CameraAndHud().GetComponent<MovieClipOverlayCameraBehaviour>().stage;
+        GameObject camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraFly>().enabled = false;
+        GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
+        Stage stage = hud.AddComponent<MovieClipOverlayCameraBehaviour>().stage;
+        hud.AddComponent<QuickMenuHandlerScript>().enabled = false;
         GameObject ark = new GameObject("Mothership(Clone)");
         MainShipController controller = ark.AddComponent<MainShipController>();
         controller.enabled = false;
