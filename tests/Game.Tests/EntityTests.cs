@@ -35,7 +35,7 @@ public class EntityTests : IDisposable
         ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false], ""loyaltyReward"": false,
         ""userBoosts"": { ""att"": [0, 0], ""def"": [0, 0], ""defBoostEnd"": 0, ""activeDefBoost"": 0 }, ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
 
-    private static readonly int port = StartTests.StartServer("user", UserData);
+    private readonly int port = StartTests.StartServer("user", UserData);
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "entity-tests-" + Guid.NewGuid().ToString("N"));
     private readonly MovieClip resources;

@@ -58,7 +58,7 @@ public class MapTests : IDisposable
         opponentMapEvents = new List<MapEvent>()
     };
 
-    private static readonly int port = StartTests.StartServer("user", UserData, "map", JsonMapper.ToJson(map));
+    private readonly int port = StartTests.StartServer("user", UserData, "map", JsonMapper.ToJson(map));
 
     private readonly string folder = Path.Combine(Path.GetTempPath(), "map-tests-" + Guid.NewGuid().ToString("N"));
     private readonly GMController gm;

@@ -12,30 +12,37 @@ public class StartTests : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
 
+    private static readonly string data = Path.Combine(Path.GetTempPath(), "server-data-" + Guid.NewGuid().ToString("N"));
+    private static int shared;
+
     /// <summary>
-    /// Starts the server stand-in on a copy of its data folder, with the given files (name, JSON) in place of its own.
+    /// Puts a fresh copy of the server stand-in's data, with the given files (name, JSON) in place of its own, in the folder
+    /// the run's one server stand-in answers from; one server for the run, as the game builds its map addresses
+    /// (NWAPIConstants) once, from the first server it is given.
     /// </summary>
     public static int StartServer(params string[] files)
     {
-        string data = Path.Combine(Path.GetTempPath(), "server-data-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(data);
         foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
         {
-            File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
         }
         for (int i = 0; i + 1 < files.Length; i += 2)
         {
             File.WriteAllText(Path.Combine(data, files[i] + ".json"), files[i + 1]);
         }
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        GameServer.Server.Start(free, data);
-        return free;
+        if (shared == 0)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            shared = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            GameServer.Server.Start(shared, data);
+        }
+        return shared;
     }
 
-    private static readonly int port = StartServer();
+    private readonly int port = StartServer();
 
     /// <summary>
     /// Starts the host in-process on the data folder and runs frames until the base is playable; with seenIntro the
