@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using Assets.Scripts.PublicEnum;
 using Assets.Scripts.ScriptFor3Dmap.GMUIControllers;
@@ -20,8 +18,6 @@ using Xunit;
 
 public class MapTests : IDisposable
 {
-    private const int MapLayer = 9;
-
     private const string UserData = @"{
         ""buildingsLevelAdapter"": {
             ""buildingsMaxLevels"": { ""crystallCollectorMaxLevel"": 3, ""crystallStorageMaxLevel"": 3, ""metallCollectorMaxLevel"": 3,
@@ -101,6 +97,7 @@ public class MapTests : IDisposable
     {
         GMSolarSystemController[] systems = gm._allSolarSystems.ToArray();
         Assert.Equal(3, systems.Length);
+        Assert.Same(GameObject.Find("MapCamera").GetComponent<GMController>(), gm);
 
         DBPlanet pirate = systems[0].planets[0].PlanetData;
         Assert.Equal(PlanetType.NPC, pirate.PlanetType);
