@@ -57,10 +57,23 @@ public class StartTests : IDisposable
             File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"), "{\"canSkipRolik\":\"i1\"}");
         }
         Program.Start("127.0.0.1:" + port, folder);
+        RunToBase(commands);
+    }
+
+    private static void RunToBase(Commands commands)
+    {
         for (int i = 0; i < 100 && !(Application.loadedLevelName == "Base" && Camera.main.GetComponent<CameraFly>().isCanPress); i++)
         {
             commands.Run("frames 30");
         }
+    }
+
+    private void StartInAdapter(Commands commands)
+    {
+        EngineHost.Reset();
+        Program.Start("127.0.0.1:" + port, folder);
+        commands.Run("frames 3");
+        Assert.Equal("Adapter", Application.loadedLevelName);
     }
 
     public void Dispose()
@@ -74,7 +87,9 @@ public class StartTests : IDisposable
     {
         StringWriter output = new StringWriter();
         Commands commands = new Commands(output);
-        StartToBase(port, folder, commands);
+        StartInAdapter(commands);
+        Assert.NotNull(GameObject.Find("IntroCamera"));
+        RunToBase(commands);
 
         Assert.Equal(1, PlayerPrefs.GetInt("canSkipRolik", 0));
         Assert.Equal("Base", Application.loadedLevelName);
@@ -83,11 +98,9 @@ public class StartTests : IDisposable
         Assert.Equal(Converter.resourseFormat(900), resources.getChildByName<MovieClip>("Crystall").getChildByName<TextField>("resourceAmount").text);
         Assert.Empty(EngineHost.Exceptions);
 
-        EngineHost.Reset();
-        Program.Start("127.0.0.1:" + port, folder);
-        commands.Run("frames 2");
+        StartInAdapter(commands);
         Assert.Null(GameObject.Find("IntroCamera"));
-        StartToBase(port, folder, commands);
+        RunToBase(commands);
         Assert.Equal("Base", Application.loadedLevelName);
         Assert.Empty(EngineHost.Exceptions);
     }
