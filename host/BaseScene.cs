@@ -296,6 +296,19 @@ namespace Host
         }
 
         /// <summary>
+        /// A ship hologram container with one model a ship type, in the fields named after the types.
+        /// </summary>
+        private static T Holograms<T>(string name, GameObject parent) where T : Component
+        {
+            T container = Object(name, parent).AddComponent<T>();
+            foreach (string type in shipTypes)
+            {
+                typeof(T).GetField(type).SetValue(container, Object(type, container.gameObject));
+            }
+            return container;
+        }
+
+        /// <summary>
         /// An Inspector value of a private serialized field.
         /// </summary>
         private static void Serialized(object component, string field, object value)
@@ -372,23 +385,11 @@ namespace Host
                 }
                 else if (name == "ShipYard" || name == "DefenceHangar")
                 {
-                    ShipGologramContainer golo = Object("ShipHologram", root).AddComponent<ShipGologramContainer>();
-                    golo.Light1 = Object("Light1", golo.gameObject);
-                    golo.Light2 = Object("Light2", golo.gameObject);
-                    golo.Light3 = Object("Light3", golo.gameObject);
-                    golo.Heavy1 = Object("Heavy1", golo.gameObject);
-                    golo.Heavy2 = Object("Heavy2", golo.gameObject);
-                    golo.Heavy3 = Object("Heavy3", golo.gameObject);
+                    ShipGologramContainer golo = Holograms<ShipGologramContainer>("ShipHologram", root);
                     golo.conus = Object("Conus", golo.gameObject);
                     if (name == "ShipYard")
                     {
-                        ShipBuildGologramContainer build = Object("ShipBuildHologram", root).AddComponent<ShipBuildGologramContainer>();
-                        build.Light1 = Object("Light1", build.gameObject);
-                        build.Light2 = Object("Light2", build.gameObject);
-                        build.Light3 = Object("Light3", build.gameObject);
-                        build.Heavy1 = Object("Heavy1", build.gameObject);
-                        build.Heavy2 = Object("Heavy2", build.gameObject);
-                        build.Heavy3 = Object("Heavy3", build.gameObject);
+                        Holograms<ShipBuildGologramContainer>("ShipBuildHologram", root);
                     }
                 }
                 else if (name == "ResearchLab")
