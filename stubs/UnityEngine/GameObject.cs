@@ -138,7 +138,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null)
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(target) != null)
 					{
 						continue;
 					}
@@ -156,7 +156,7 @@ namespace UnityEngine
 					{
 						value = Activator.CreateInstance(type);
 					}
-					else if (type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && !type.IsGenericType && depth < 7
+					else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && !type.IsGenericType && depth < 7
 						&& type.GetConstructor(Type.EmptyTypes) != null)
 					{
 						value = Activator.CreateInstance(type);
