@@ -31,6 +31,9 @@ namespace GameServer
             { "Resource2MapMine", "motherShipLevel" }, { "DefenceHangar", "hangarLevel" }, { "TotemSlot1", "slots" }
         };
 
+        /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
+        static string userFile;
+
         public static void Main(string[] args)
         {
             int port = 8080;
@@ -39,6 +42,10 @@ namespace GameServer
                 if (args[i] == "--port")
                 {
                     port = int.Parse(args[i + 1]);
+                }
+                else if (args[i] == "--user")
+                {
+                    userFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                 }
             }
             WebApplication app = Start(port);
@@ -61,7 +68,8 @@ namespace GameServer
 
         static JsonNode Load(string dir, string name)
         {
-            return JsonNode.Parse(File.ReadAllText(Path.Combine(dir, name + ".json")));
+            string file = name == "user" && userFile != null ? userFile : Path.Combine(dir, name + ".json");
+            return JsonNode.Parse(File.ReadAllText(file));
         }
 
         static async Task Answer(HttpContext ctx, string dir)
