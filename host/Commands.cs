@@ -1,4 +1,4 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, tap, key, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
@@ -35,7 +35,13 @@ namespace Host
                     Frames(int.TryParse(argument, out frames) ? frames : 1);
                     break;
                 case "click":
-                    Click(argument);
+                    Click(argument, MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.CLICK);
+                    break;
+                case "press":
+                    Click(argument, MouseEvent.MOUSE_DOWN);
+                    break;
+                case "release":
+                    Click(argument, MouseEvent.MOUSE_UP, MouseEvent.CLICK);
                     break;
                 case "tap":
                     Tap(argument);
@@ -95,9 +101,9 @@ namespace Host
 
         /// <summary>
         /// PATH names the clips from a stage's top down, as screen prints them; the first visible match on any stage is
-        /// clicked.
+        /// clicked (press: the button goes down and stays; release: it comes up).
         /// </summary>
-        private void Click(string path)
+        private void Click(string path, params string[] types)
         {
             string[] names = path.Split('/');
             foreach (MovieClipOverlayCameraBehaviour owner in Stages())
@@ -105,7 +111,7 @@ namespace Host
                 DisplayObject found = Find(owner.stage, names, 0);
                 if (found != null)
                 {
-                    foreach (string type in new[] { MouseEvent.MOUSE_DOWN, MouseEvent.MOUSE_UP, MouseEvent.CLICK })
+                    foreach (string type in types)
                     {
                         found.dispatchEvent(new MouseEvent(type));
                     }
