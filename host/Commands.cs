@@ -11,6 +11,7 @@ namespace Host
     public class Commands
     {
         private readonly TextWriter output;
+        private int openedUrls;
 
         public Commands(TextWriter output)
         {
@@ -46,6 +47,9 @@ namespace Host
                 case "tap":
                     Tap(argument);
                     break;
+                case "where":
+                    Where(argument);
+                    break;
                 case "key":
                     KeyCode key;
                     if (Enum.TryParse(argument, true, out key))
@@ -72,6 +76,10 @@ namespace Host
                 default:
                     output.WriteLine("unknown command: " + words[0]);
                     break;
+            }
+            for (; openedUrls < EngineHost.OpenedUrls.Count; openedUrls++)
+            {
+                output.WriteLine("OpenURL " + EngineHost.OpenedUrls[openedUrls]);
             }
             return !EngineHost.QuitRequested;
         }
@@ -141,6 +149,12 @@ namespace Host
                 }
             }
             return null;
+        }
+
+        private void Where(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            output.WriteLine(target == null ? "no object " + name : name + " at " + target.transform.position);
         }
 
         private void Tap(string name)

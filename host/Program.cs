@@ -12,6 +12,7 @@ namespace Host
         {
             string server = "127.0.0.1:18777";
             string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".space-strategy");
+            string scene = "GCenter";
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--server")
@@ -22,8 +23,12 @@ namespace Host
                 {
                     data = args[i + 1];
                 }
+                else if (args[i] == "--scene")
+                {
+                    scene = args[i + 1];
+                }
             }
-            Start(server, data);
+            Start(server, data, scene);
             Commands commands = new Commands(Console.Out);
             string line;
             while ((line = Console.ReadLine()) != null && commands.Run(line))
@@ -34,9 +39,9 @@ namespace Host
         }
 
         /// <summary>
-        /// Everything the player does before the first frame: the addresses, the folders, the scenes, "GCenter" loading.
+        /// Everything the player does before the first frame: the addresses, the folders, the scenes, the first scene loading.
         /// </summary>
-        public static void Start(string server, string data)
+        public static void Start(string server, string data, string scene = "GCenter")
         {
             UniverseSystemInfo.balanser = "http://" + server + "/";
             UniverseSystemInfo.PayServer = "http://" + server;
@@ -48,7 +53,9 @@ namespace Host
             EngineHost.RegisterScene("GCenter", Scenes.GCenter);
             EngineHost.RegisterScene("Adapter", Scenes.Adapter);
             EngineHost.RegisterScene("Base", BaseScene.Layout);
-            Application.LoadLevel("GCenter");
+            EngineHost.RegisterScene("Demo", DemoScene.Layout);
+            EngineHost.RegisterScene("Battlefield", DemoScene.Battlefield);
+            Application.LoadLevel(scene);
             EngineHost.Step();
         }
     }
