@@ -144,6 +144,25 @@ namespace Host
                 animation.flareObj = Object("Flare", animation.gameObject).AddComponent<LensFlare>();
                 EngineHost.AddResource(name, carrier);
             }
+            CutSceneCamera();
+        }
+
+        /// <summary>
+        /// The cut scenes' camera (system opened, debris, wormhole): a clip each that hides the view it starts from and gives
+        /// it back at its end.
+        /// </summary>
+        private static void CutSceneCamera()
+        {
+            GameObject camera = Object("CutSceneCamera", null);
+            camera.SetActive(false);
+            camera.AddComponent<Camera>().enabled = false;
+            Animation clips = camera.AddComponent<Animation>();
+            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole" })
+            {
+                clips.AddClip(Clip(clip, 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), clip);
+            }
+            camera.AddComponent<CutSceneCameraHandler>();
+            EngineHost.AddResource("CutScenes/CutSceneCamera", camera);
         }
 
         /// <summary>
@@ -159,6 +178,7 @@ namespace Host
             MapHandlerScript mapHandler = mapGui.AddComponent<MapHandlerScript>();
             mapHandler.planetMenu = Object("PlanetMenu3D", mapGui);
             mapHandler.maskForLayer = 1 << MapLayer;
+            mapHandler.systemInfo = new pumpkin.display.MovieClip(UISizeFixer.swfPath + "systemInfo");
             planetMenu.maskForPlanet = 1 << MapLayer;
             planetMenu.maskForPlanetMenu = 1 << MapLayer;
             planetMenu.selectPref = Object("SelectPlanet", null);
