@@ -120,6 +120,7 @@ namespace Host
             hud.AddComponent<MainShopMenu>().shopManager = shop;
             hud.AddComponent<AchievementMenu>();
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
+            hud.AddComponent<Assets.Scripts.PopupMenu.PopupMenu>();
             leaderBoards.quickMenu = quickMenu;
             GameObject helper = Object("Helper", mainCamera);
             helper.AddComponent<Animator>();
