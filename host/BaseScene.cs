@@ -35,6 +35,7 @@ namespace Host
         {
             GameObject baseScenePart = Object("BaseScenePart", null);
             GameObject interactive = Object("InteractiveObjects", null);
+            MenuTimelines();
             Object("CannonContainer", interactive).AddComponent<CannonContainer>().CannonPref = Prefabs("SlotCannon", 6);
             Object("Research", null);
             Object("ShipYard", null);
@@ -190,6 +191,24 @@ namespace Host
             debris.AddComponent<GMDebrisController>();
             gm.debrisPos = new[] { debris };
             mapCamera.SetActive(true);
+        }
+
+        /// <summary>
+        /// The movie-clip symbols whose labels the code cannot tell apart by name: the building menu (each opening or
+        /// switch label runs on into its frame script) and the overview icons of the buildings (a timeline of more than one
+        /// frame is an icon).
+        /// </summary>
+        private static void MenuTimelines()
+        {
+            pumpkin.display.MovieClip.Timeline("Main", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "building initFirstbuild", "Special initSpecial", "UpgradingSpecial InitUpgradingSpecial", "info init_info");
+            foreach (string name in buildings)
+            {
+                if (!name.StartsWith("Slot") && !name.StartsWith("TotemSlot"))
+                {
+                    pumpkin.display.MovieClip.Timeline(name, "start switchState");
+                }
+            }
         }
 
         private static GameObject MapObject(string name, GameObject parent, Vector3 position)
@@ -355,6 +374,7 @@ namespace Host
                 root.SetActive(false);
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
+                root.AddComponent<HighlightingController>();
                 root.AddComponent<GenericPopup>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);

@@ -22,9 +22,32 @@ namespace pumpkin.display
         private int step;
         private int scriptFrame;
 
+        private static Dictionary<string, string[]> timelines = new Dictionary<string, string[]>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
+            string[] segments;
+            if (timelines.TryGetValue(name, out segments))
+            {
+                foreach (string segment in segments)
+                {
+                    string[] segmentLabels = segment.Split(' ');
+                    for (int i = 0; i < segmentLabels.Length; i++)
+                    {
+                        Insert(labels.Count, segmentLabels[i], i == 0);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The stand-in's entry for the missing art: the labels of a symbol's timeline, one string a segment (a label, then
+        /// the labels a play runs on into, space-separated); each clip of the symbol made afterwards has them from the start.
+        /// </summary>
+        public static void Timeline(string symbol, params string[] segments)
+        {
+            timelines[symbol] = segments;
         }
 
         internal MovieClip()
