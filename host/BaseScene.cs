@@ -385,6 +385,9 @@ namespace Host
                 upgrade.Gol = Object("Gol", model);
                 upgrade.Gol.AddComponent<MeshFilter>();
                 upgrade.Gol.AddComponent<MeshRenderer>();
+                upgrade.Gol.AddComponent<MeshCollider>();
+                upgrade.Gol.layer = BuildingLayer;
+                upgrade.Gol.AddComponent<buildingRef>().BuildingObject = root;
                 upgrade.notGol = Object("NotGol", model);
                 upgrade.notGol.AddComponent<MeshFilter>();
                 upgrade.notGol.AddComponent<MeshRenderer>();
