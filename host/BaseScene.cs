@@ -140,9 +140,12 @@ namespace Host
                 carrier.SetActive(false);
                 CarrierAnimation animation = Object("Carrier", carrier).AddComponent<CarrierAnimation>();
                 animation.harv = Object("Harvester", animation.gameObject);
+                animation.harv.AddComponent<MeshFilter>();
                 animation.particleObj = Object("Particles", animation.gameObject);
                 animation.particleObj.AddComponent<ParticleSystem>();
                 animation.flareObj = Object("Flare", animation.gameObject).AddComponent<LensFlare>();
+                string flight = "MapRes" + (name == "CarrierRes1" ? 1 : 2) + "Carrier";
+                animation.gameObject.AddComponent<Animation>().AddClip(Clip(flight, 3f, Event("Teleport", 3f)), flight);
                 EngineHost.AddResource(name, carrier);
             }
         }
@@ -431,6 +434,7 @@ namespace Host
                 {
                     TeleportEffect teleport = root.AddComponent<TeleportEffect>();
                     teleport.goloMaterial = new Material();
+                    teleport.movementCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
                     Serialized(teleport, "particles", Object("Particles", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "constParticle", Object("ConstParticle", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "portalMembrane", Object("PortalMembrane", root));
