@@ -197,14 +197,16 @@ namespace Host
         }
 
         /// <summary>
-        /// The movie-clip symbols whose labels the code cannot tell apart by name: the building menu (each opening or
-        /// switch label runs on into its frame script) and the overview icons of the buildings (a timeline of more than one
+        /// The movie-clip symbols whose labels the code cannot tell apart by name: the building and slot menus (each opening
+        /// or switch label runs on into its frame script; the slot menu rests on frame 2) and the overview icons of the buildings (a timeline of more than one
         /// frame is an icon).
         /// </summary>
         private static void MenuTimelines()
         {
             pumpkin.display.MovieClip.Timeline("Main", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
                 "building initFirstbuild", "Special initSpecial", "UpgradingSpecial InitUpgradingSpecial", "info init_info");
+            pumpkin.display.MovieClip.Timeline("MainDef", "2", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "info init_info");
             foreach (string name in buildings)
             {
                 if (!name.StartsWith("Slot") && !name.StartsWith("TotemSlot"))

@@ -32,6 +32,12 @@ namespace pumpkin.display
             {
                 foreach (string segment in segments)
                 {
+                    int frames;
+                    if (int.TryParse(segment, out frames))
+                    {
+                        lead = frames;
+                        continue;
+                    }
                     string[] segmentLabels = segment.Split(' ');
                     for (int i = 0; i < segmentLabels.Length; i++)
                     {
@@ -43,7 +49,8 @@ namespace pumpkin.display
 
         /// <summary>
         /// The stand-in's entry for the missing art: the labels of a symbol's timeline, one string a segment (a label, then
-        /// the labels a play runs on into, space-separated); each clip of the symbol made afterwards has them from the start.
+        /// the labels a play runs on into, space-separated; a number first: the unlabelled frames before them); each clip of
+        /// the symbol made afterwards has them from the start.
         /// </summary>
         public static void Timeline(string symbol, params string[] segments)
         {
