@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using Assets.Scripts.PublicEnum;
+using Host;
+using pumpkin.display;
+using pumpkin.text;
+using UnityEngine;
+using Xunit;
+
+public class BuildingTests : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "building-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly StringWriter log = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+    private readonly Commands commands = new Commands(TextWriter.Null);
+    private MovieClip menu;
+
+    /// <summary>
+    /// Starts on the server stand-in's user.json with the given (text, replacement) pairs and a third worker (the storage
+    /// upgrade and the debris field keep the other two), leaves the overview by its warfare centre icon, then taps the
+    /// building's collider; the game's log from then on is kept.
+    /// </summary>
+    private AbstractEconomicsObjectController Open(string building, params string[] changes)
+    {
+        string user = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "user.json")).Replace("\"workers\": 2", "\"workers\": 3");
+        for (int i = 0; i + 1 < changes.Length; i += 2)
+        {
+            user = user.Replace(changes[i], changes[i + 1]);
+        }
+        StartTests.StartToBase(StartTests.StartServer("user", user), folder, commands, true);
+        commands.Run("frames 30");
+        commands.Run("click WarfareCenter");
+        commands.Run("frames 90");
+        commands.Run("tap BaseScenePart");
+        commands.Run("frames 30");
+        Console.SetOut(log);
+        GameObject model = GameObject.Find("InteractiveObjects/" + building + "(Clone)/Model/NotGol") ?? GameObject.Find("InteractiveObjects/" + building + "(Clone)/Model/Gol");
+        commands.Run("tap InteractiveObjects/" + building + "(Clone)/Model/" + model.name);
+        commands.Run("frames 90");
+        menu = QuickMenuHandlerScript.quickMenu.stage.getChildByName<MovieClip>("Main");
+        return model.transform.parent.parent.GetComponent<AbstractEconomicsObjectController>();
+    }
+
+    private void Run(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            commands.Run(line);
+        }
+    }
+
+    private static int Shown(string resource)
+    {
+        return int.Parse(QuickMenuHandlerScript.quickMenu.resources.getChildByName<MovieClip>(resource).getChildByName<TextField>("resourceAmount").text);
+    }
+
+    private static EntityManager Entities
+    {
+        get { return EntityManager.GetInstance(); }
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        EngineHost.Reset();
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void TappingABuildingOpensItsMenuWithNameAndLevelAndTappingOutsideClosesIt()
+    {
+        AbstractEconomicsObjectController mine = Open("ResBase");
+
+        Assert.Equal("init2Buttons", menu.currentLabel);
+        MovieClip name = menu.getChildByName<MovieClip>("Name");
+        Assert.Equal(mine.Name, name.getChildByName<TextField>("Name").text);
+        Assert.Equal("2", name.getChildByName<MovieClip>("Level_MC").getChildByName<TextField>("Level").text);
+        Assert.Same(mine.transform, Camera.main.GetComponent<CameraFly>().newTarget);
+        Run("tap BaseScenePart", "frames 30");
+        Assert.False(QuickMenuHandlerScript.quickMenu.stage.contains(menu));
+        Assert.Equal(UniverseSystemInfo.SelectionMenuState.Nothing, UniverseSystemInfo.selectionMenuState);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void UpgradeTakesThePriceQueuesTheBuildingAndRaisesItsLevelWhenTheTimeHasRun()
+    {
+        AbstractEconomicsObjectController mine = Open("ResBase");
+        Run("click Main/upgradeButton", "frames 30");
+        MovieClip price = menu.getChildByName<MovieClip>("buildMenu").getChildByName<MovieClip>("Price");
+        Assert.Equal("initBuildMenu", menu.currentLabel);
+        Assert.Equal("600", price.getChildByName<MovieClip>("priceTxt").getChildByName<TextField>("price").text);
+        Assert.Equal("idle", price.getChildByName<MovieClip>("priceTxt").currentLabel);
+        Run("click Main/buildMenu/buttonActiveGrade", "frames 60");
+
+        Assert.Contains("/rest/build/upgrade/", log.ToString());
+        Assert.Equal(State.UPGRADING, mine.Model.state);
+        Assert.Equal(300, Shown("Crystall"));
+        Assert.Contains(Entities.TaskQueue._buildQueue, node => node.NodeObject == mine.Model);
+        Assert.Equal("init3Buttons", menu.currentLabel);
+        Run("frames 5400");
+        Assert.Equal(3, mine.Model.Level);
+        Assert.Equal(((AbstractResourceBaseModel)AdaptersManager.Instance().UpgradeBlueprintForBuildingFromTable(mine.Model.GetType(), 3))._Capacity, ((AbstractResourceBaseModel)mine.Model)._Capacity);
+        Assert.Equal(State.NORMAL, mine.Model.state);
+        Assert.Equal("init2Buttons", menu.currentLabel);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
