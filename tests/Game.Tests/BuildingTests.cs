@@ -105,4 +105,122 @@ public class BuildingTests : IDisposable
         Assert.Equal("init2Buttons", menu.currentLabel);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void TooFewResourcesShowsTheRedPriceAndThePopupWhoseQuickUpgradePaysTheShortfallInCredits()
+    {
+        AbstractEconomicsObjectController centre = Open("WarfareCenter", "\"cr\": 900", "\"cr\": 300");
+        Run("click Main/upgradeButton", "frames 30");
+        Assert.Equal("red", menu.getChildByName<MovieClip>("buildMenu").getChildByName<MovieClip>("Price").getChildByName<MovieClip>("priceTxt").currentLabel);
+        Run("click Main/buildMenu/buttonActiveGrade", "frames 60");
+        MovieClip popup = QuickMenuHandlerScript.quickMenu.stage.getChildByName<MovieClip>("MainPopup");
+        Assert.Equal("end3", popup.currentLabel);
+        Assert.Equal("100", popup.getChildByName<MovieClip>("moreCarb").getChildByName<TextField>("amount").text);
+        Assert.DoesNotContain("/rest/build/", log.ToString());
+        Assert.Equal(State.NORMAL, centre.Model.state);
+
+        Run("click MainPopup/moreCarb", "frames 60");
+        Assert.Contains("/rest/build/upgradeForCredits/", log.ToString());
+        Assert.Equal(State.UPGRADING, centre.Model.state);
+        Assert.Equal(50 - Converter.ResourceToCredit(100), Entities.TotalCoins);
+        Assert.Equal(0, Shown("Crystall"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AMissingMothershipLevelShowsRestrictedAndTheConfirmSendsNothing()
+    {
+        AbstractEconomicsObjectController mine = Open("ResBase", "\"metallCollectorLevel\": 2", "\"metallCollectorLevel\": 3");
+        Run("click Main/upgradeButton", "frames 30", "click Main/buildMenu/buttonActiveGrade", "frames 60");
+
+        MovieClip button = menu.getChildByName<MovieClip>("buildMenu").getChildByName<MovieClip>("buttonActiveGrade");
+        Assert.Equal("restricted", button.currentLabel);
+        Assert.Equal("3", button.getChildByName<MovieClip>("restrictTxt").getChildByName<TextField>("restrict").text);
+        Assert.DoesNotContain("/rest/build/", log.ToString());
+        Assert.Equal(State.NORMAL, mine.Model.state);
+    }
+
+    [Fact]
+    public void FinishNowPaysTheRemainingTimeInCreditsAndAppliesTheLevel()
+    {
+        AbstractEconomicsObjectController storage = Open("Storage");
+        Assert.Equal("init3Buttons", menu.currentLabel);
+        int cost = int.Parse(menu.getChildByName<MovieClip>("finishButton").getChildByName<TextField>("btnText").text);
+        Run("click Main/finishButton", "frames 60");
+
+        Assert.Contains("/rest/build/accelerate/", log.ToString());
+        Assert.Equal(2, storage.Model.Level);
+        Assert.Equal(State.NORMAL, storage.Model.state);
+        Assert.Equal(50 - cost, Entities.TotalCoins);
+        Assert.True(cost > 0);
+        Assert.DoesNotContain(Entities.TaskQueue._buildQueue, node => node.NodeObject == storage.Model);
+        Assert.Equal("init2Buttons", menu.currentLabel);
+    }
+
+    [Fact]
+    public void FinishNowWithTooFewCreditsOpensTheCreditsPopupWithoutARequest()
+    {
+        AbstractEconomicsObjectController storage = Open("Storage", "\"coins\": 50", "\"coins\": 0");
+        Run("click Main/finishButton", "frames 60");
+
+        Assert.Equal("end4", QuickMenuHandlerScript.quickMenu.stage.getChildByName<MovieClip>("MainPopup").currentLabel);
+        Assert.DoesNotContain("/rest/build/", log.ToString());
+        Assert.Equal(State.UPGRADING, storage.Model.state);
+    }
+
+    [Fact]
+    public void CancelAsksFirstThenRefundsHalfThePriceAndEndsTheUpgrade()
+    {
+        AbstractEconomicsObjectController storage = Open("Storage");
+        Run("click Main/cancelButton", "frames 60");
+        Assert.Equal("end5", QuickMenuHandlerScript.quickMenu.stage.getChildByName<MovieClip>("MainPopup").currentLabel);
+        Assert.DoesNotContain("/rest/build/", log.ToString());
+        Run("click MainPopup/cancelBtn", "frames 60");
+
+        Assert.Contains("/rest/build/cancel/", log.ToString());
+        Assert.Equal(900 + 400 / 2, Shown("Crystall"));
+        Assert.Equal(1, storage.Model.Level);
+        Assert.Equal(State.NORMAL, storage.Model.state);
+        Assert.DoesNotContain(Entities.TaskQueue._buildQueue, node => node.NodeObject == storage.Model);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void InfoShowsTheDescriptionAndTheBars()
+    {
+        AbstractEconomicsObjectController mine = Open("ResBase");
+        Run("click Main/infoButton", "frames 60");
+
+        Assert.Equal("init_info", menu.currentLabel);
+        MovieClip info = menu.getChildByName<MovieClip>("infoMenu");
+        Assert.Equal(mine.Description, info.getChildByName<MovieClip>("infoText").getChildByName<TextField>("buildingText").text);
+        Assert.EndsWith(": " + Converter.resourseFormat((int)((AbstractResourceBaseModel)mine.Model).ProductionPerHour), info.getChildByName<MovieClip>("bar1").getChildByName<TextField>("barText").text);
+        Assert.EndsWith(": " + Converter.resourseFormat((int)((AbstractResourceBaseModel)mine.Model).Capacity), info.getChildByName<MovieClip>("bar2").getChildByName<TextField>("barText").text);
+    }
+
+    [Fact]
+    public void CollectingMovesTheCollectorIntoTheStorage()
+    {
+        Open("ResBase");
+        Assert.Equal("full", menu.getChildByName<MovieClip>("gatherRes1").getChildByName<MovieClip>("icon").currentLabel);
+        Run("click Main/gatherRes1/icon", "frames 60");
+
+        Assert.Contains("/rest/common/gatherMetallFromCollector/", log.ToString());
+        Assert.Equal(1500 + 120, Shown("Metall"));
+        Assert.Equal(1500 + 120, (int)Entities._TotalR1InStorages);
+        Assert.Equal(0, (int)Entities.R1InMine);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AFullStorageShowsOverFullAndCollectsNothing()
+    {
+        Open("ResBase", "\"met\": 1500", "\"met\": 3000");
+        MovieClip icon = menu.getChildByName<MovieClip>("gatherRes1").getChildByName<MovieClip>("icon");
+        Assert.Equal("over_full", icon.currentLabel);
+        Run("click Main/gatherRes1/icon", "frames 60");
+
+        Assert.DoesNotContain("/rest/common/gather", log.ToString());
+        Assert.Equal(120, (int)Entities.R1InMine);
+    }
 }
