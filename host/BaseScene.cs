@@ -35,6 +35,7 @@ namespace Host
         {
             GameObject baseScenePart = Object("BaseScenePart", null);
             GameObject interactive = Object("InteractiveObjects", null);
+            MenuTimelines();
             Object("CannonContainer", interactive).AddComponent<CannonContainer>().CannonPref = Prefabs("SlotCannon", 6);
             Object("Research", null);
             Object("ShipYard", null);
@@ -140,9 +141,12 @@ namespace Host
                 carrier.SetActive(false);
                 CarrierAnimation animation = Object("Carrier", carrier).AddComponent<CarrierAnimation>();
                 animation.harv = Object("Harvester", animation.gameObject);
+                animation.harv.AddComponent<MeshFilter>();
                 animation.particleObj = Object("Particles", animation.gameObject);
                 animation.particleObj.AddComponent<ParticleSystem>();
                 animation.flareObj = Object("Flare", animation.gameObject).AddComponent<LensFlare>();
+                string flight = "MapRes" + (name == "CarrierRes1" ? 1 : 2) + "Carrier";
+                animation.gameObject.AddComponent<Animation>().AddClip(Clip(flight, 3f, Event("Teleport", 3f)), flight);
                 EngineHost.AddResource(name, carrier);
             }
             CutSceneCamera();
@@ -211,6 +215,26 @@ namespace Host
             debris.AddComponent<GMDebrisController>();
             gm.debrisPos = new[] { debris };
             mapCamera.SetActive(true);
+        }
+
+        /// <summary>
+        /// The movie-clip symbols whose labels the code cannot tell apart by name: the building and slot menus (each opening
+        /// or switch label runs on into its frame script; the slot menu rests on frame 2) and the overview icons of the buildings (a timeline of more than one
+        /// frame is an icon).
+        /// </summary>
+        private static void MenuTimelines()
+        {
+            pumpkin.display.MovieClip.Timeline("Main", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "building initFirstbuild", "Special initSpecial", "UpgradingSpecial InitUpgradingSpecial", "info init_info");
+            pumpkin.display.MovieClip.Timeline("MainDef", "2", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "info init_info");
+            foreach (string name in buildings)
+            {
+                if (!name.StartsWith("Slot") && !name.StartsWith("TotemSlot"))
+                {
+                    pumpkin.display.MovieClip.Timeline(name, "start switchState");
+                }
+            }
         }
 
         private static GameObject MapObject(string name, GameObject parent, Vector3 position)
@@ -376,6 +400,7 @@ namespace Host
                 root.SetActive(false);
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
+                root.AddComponent<HighlightingController>();
                 root.AddComponent<GenericPopup>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);
@@ -386,6 +411,9 @@ namespace Host
                 upgrade.Gol = Object("Gol", model);
                 upgrade.Gol.AddComponent<MeshFilter>();
                 upgrade.Gol.AddComponent<MeshRenderer>();
+                upgrade.Gol.AddComponent<MeshCollider>();
+                upgrade.Gol.layer = BuildingLayer;
+                upgrade.Gol.AddComponent<buildingRef>().BuildingObject = root;
                 upgrade.notGol = Object("NotGol", model);
                 upgrade.notGol.AddComponent<MeshFilter>();
                 upgrade.notGol.AddComponent<MeshRenderer>();
@@ -429,6 +457,7 @@ namespace Host
                 {
                     TeleportEffect teleport = root.AddComponent<TeleportEffect>();
                     teleport.goloMaterial = new Material();
+                    teleport.movementCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
                     Serialized(teleport, "particles", Object("Particles", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "constParticle", Object("ConstParticle", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "portalMembrane", Object("PortalMembrane", root));
