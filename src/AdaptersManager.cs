@@ -2370,11 +2370,6 @@ public class AdaptersManager : MonoBehaviour
         {
             currentNews = JsonMapper.ToObject<NewsItem>(www.text);
 
-            //for preview
-            currentNews.newsId = "1";
-            currentNews.header = "header";
-            currentNews.text = "Text";
-
             if (!string.IsNullOrEmpty(currentNews.newsId))
             {
                 if (InitNewsMenu != null)
