@@ -126,6 +126,21 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
+            OverviewIcons();
+        }
+
+        /// <summary>
+        /// The overview's icon symbols, one a building prefab but the slots and the totem slot, have art (more than a frame).
+        /// </summary>
+        private static void OverviewIcons()
+        {
+            foreach (string name in buildings)
+            {
+                if (!name.Contains("Slot"))
+                {
+                    pumpkin.swf.Symbols.Drawn.Add(name);
+                }
+            }
         }
 
         /// <summary>

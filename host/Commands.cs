@@ -1,9 +1,10 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, type, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
 using pumpkin.display;
 using pumpkin.events;
+using pumpkin.text;
 using UnityEngine;
 
 namespace Host
@@ -56,6 +57,16 @@ namespace Host
                     else
                     {
                         output.WriteLine("no key " + argument);
+                    }
+                    break;
+                case "type":
+                    if (EngineHost.Type(argument))
+                    {
+                        Frames(1);
+                    }
+                    else
+                    {
+                        output.WriteLine("no keyboard");
                     }
                     break;
                 case "pause":
@@ -115,11 +126,24 @@ namespace Host
                     {
                         found.dispatchEvent(new MouseEvent(type));
                     }
+                    Focus(owner.stage, found as TextField);
                     Frames(1);
                     return;
                 }
             }
             output.WriteLine("no clip " + path);
+        }
+
+        /// <summary>
+        /// A touched text field takes the stage's focus, as an input field does (FOCUS_IN bubbles to its clips).
+        /// </summary>
+        private static void Focus(Stage stage, TextField field)
+        {
+            if (field != null)
+            {
+                stage.focus = field;
+                field.dispatchEvent(new CEvent(FocusEvent.FOCUS_IN, true));
+            }
         }
 
         private static DisplayObject Find(DisplayObjectContainer parent, string[] names, int depth)

@@ -73,6 +73,21 @@ namespace UnityEngine
 			Input.pendingKeys.Add(key);
 		}
 
+		/// <summary>
+		/// Types the text on the on-screen keyboard that is open and closes it (done); false when none is open.
+		/// </summary>
+		public static bool Type(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.shown;
+			if (keyboard == null || !keyboard.active)
+			{
+				return false;
+			}
+			keyboard.text = text;
+			keyboard.active = false;
+			return true;
+		}
+
 		public static void Pause(bool paused)
 		{
 			BroadcastAll("OnApplicationPause", paused);
@@ -161,6 +176,7 @@ namespace UnityEngine
 			loading = false;
 			Exceptions.Clear();
 			OpenedUrls.Clear();
+			TouchScreenKeyboard.shown = null;
 			QuitRequested = false;
 			FrameSeconds = 1f / 30f;
 			Time.Reset();

@@ -25,6 +25,7 @@ namespace pumpkin.display
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
+            lastFrame = Symbols.Drawn.Contains(name) ? 2 : 1;
         }
 
         internal MovieClip()
