@@ -169,6 +169,14 @@ namespace Host
 
         private void Tap(string name)
         {
+            string[] point = name.Split(' ');
+            float x, y;
+            if (point.Length == 2 && float.TryParse(point[0], out x) && float.TryParse(point[1], out y))
+            {
+                EngineHost.TapAt(x, y);
+                Frames(2);
+                return;
+            }
             GameObject target = GameObject.Find(name);
             if (target == null)
             {

@@ -29,6 +29,7 @@ namespace Host
             while ((line = Console.ReadLine()) != null && commands.Run(line))
             {
             }
+            Application.Quit();
             Console.WriteLine("exceptions: " + EngineHost.Exceptions.Count);
             return 0;
         }

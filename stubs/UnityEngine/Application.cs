@@ -27,6 +27,7 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			EngineHost.OpenedUrls.Add(url);
+			Debug.Log("OpenURL " + url);
 		}
 
 		public static void Quit()
@@ -35,6 +36,7 @@ namespace UnityEngine
 			{
 				EngineHost.QuitRequested = true;
 				EngineHost.BroadcastAll("OnApplicationQuit", null);
+				PlayerPrefs.Save();
 			}
 		}
 	}

@@ -68,6 +68,14 @@ namespace UnityEngine
 			Input.pendingTap = target;
 		}
 
+		/// <summary>
+		/// A tap at a screen point (pixels from the bottom left) that touches no object.
+		/// </summary>
+		public static void TapAt(float x, float y)
+		{
+			Input.pendingPoint = new Vector3(x, y, 0f);
+		}
+
 		public static void PressKey(KeyCode key)
 		{
 			Input.pendingKeys.Add(key);

@@ -1,4 +1,5 @@
-// Stands in for the Unity engine: Input, fed by the host (keys, a tap as mouse button and touch).
+// Stands in for the Unity engine: Input, fed by the host (keys, a tap as mouse button and touch, on an object at the
+// screen's centre or at a screen point).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,7 @@ namespace UnityEngine
 	{
 		internal static List<KeyCode> pendingKeys = new List<KeyCode>();
 		internal static GameObject pendingTap;
+		internal static Vector3? pendingPoint;
 		internal static GameObject tapTarget;
 		private static List<KeyCode> keysDown = new List<KeyCode>();
 		private static bool mouseDown;
@@ -25,6 +27,7 @@ namespace UnityEngine
 		{
 			pendingKeys.Clear();
 			pendingTap = null;
+			pendingPoint = null;
 			tapTarget = null;
 			keysDown.Clear();
 			mouseDown = false;
@@ -38,16 +41,18 @@ namespace UnityEngine
 			keysDown = new List<KeyCode>(pendingKeys);
 			pendingKeys.Clear();
 			mouseUp = mouseDown;
-			mouseDown = pendingTap != null;
+			mouseDown = pendingTap != null || pendingPoint != null;
 			if (mouseDown)
 			{
 				tapTarget = pendingTap;
+				mousePosition = pendingPoint ?? new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 			}
 			else if (!mouseUp)
 			{
 				tapTarget = null;
 			}
 			pendingTap = null;
+			pendingPoint = null;
 			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended } } : new Touch[0];
 		}
 
