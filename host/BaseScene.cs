@@ -130,7 +130,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The overview's icon symbols, one a building prefab but the slots and the totem slot, have art (more than a frame).
+        /// The overview's art: an icon symbol a building prefab but the slots and the totem slot, which plays its "start", and
+        /// the overview button, whose "show" ends on "end".
         /// </summary>
         private static void OverviewIcons()
         {
@@ -138,9 +139,10 @@ namespace Host
             {
                 if (!name.Contains("Slot"))
                 {
-                    pumpkin.swf.Symbols.Drawn.Add(name);
+                    pumpkin.swf.Symbols.Timelines[name] = new[] { "start" };
                 }
             }
+            pumpkin.swf.Symbols.Timelines["over_button"] = new[] { "show end" };
         }
 
         /// <summary>
@@ -370,6 +372,7 @@ namespace Host
                 root.SetActive(false);
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
+                root.AddComponent<HighlightingController>();
                 root.AddComponent<GenericPopup>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);

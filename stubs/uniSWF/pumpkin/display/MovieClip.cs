@@ -25,7 +25,18 @@ namespace pumpkin.display
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
-            lastFrame = Symbols.Drawn.Contains(name) ? 2 : 1;
+            string[] segments;
+            if (Symbols.Timelines.TryGetValue(name, out segments))
+            {
+                foreach (string segment in segments)
+                {
+                    string[] named = segment.Split(' ');
+                    for (int i = 0; i < named.Length; i++)
+                    {
+                        Insert(labels.Count, named[i], i == 0);
+                    }
+                }
+            }
         }
 
         internal MovieClip()
