@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static void OpenURL(string url)
 		{
 			EngineHost.OpenedUrls.Add(url);
-			Debug.Log("OpenURL " + url);
 		}
 
 		public static void Quit()
