@@ -235,6 +235,7 @@ namespace Host
                     pumpkin.display.MovieClip.Timeline(name, "start switchState");
                 }
             }
+            pumpkin.display.MovieClip.Timeline("over_button", "show end");
         }
 
         private static GameObject MapObject(string name, GameObject parent, Vector3 position)

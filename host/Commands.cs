@@ -1,9 +1,10 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, type, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
 using pumpkin.display;
 using pumpkin.events;
+using pumpkin.text;
 using UnityEngine;
 
 namespace Host
@@ -60,6 +61,16 @@ namespace Host
                     else
                     {
                         output.WriteLine("no key " + argument);
+                    }
+                    break;
+                case "type":
+                    if (EngineHost.Type(argument))
+                    {
+                        Frames(1);
+                    }
+                    else
+                    {
+                        output.WriteLine("no keyboard");
                     }
                     break;
                 case "pause":
@@ -123,11 +134,24 @@ namespace Host
                     {
                         found.dispatchEvent(new MouseEvent(type));
                     }
+                    Focus(owner.stage, found as TextField);
                     Frames(1);
                     return;
                 }
             }
             output.WriteLine("no clip " + path);
+        }
+
+        /// <summary>
+        /// A touched text field takes the stage's focus, as an input field does (FOCUS_IN bubbles to its clips).
+        /// </summary>
+        private static void Focus(Stage stage, TextField field)
+        {
+            if (field != null)
+            {
+                stage.focus = field;
+                field.dispatchEvent(new CEvent(FocusEvent.FOCUS_IN, true));
+            }
         }
 
         private static DisplayObject Find(DisplayObjectContainer parent, string[] names, int depth)
@@ -159,6 +183,14 @@ namespace Host
 
         private void Tap(string name)
         {
+            string[] point = name.Split(' ');
+            float x, y;
+            if (point.Length == 2 && float.TryParse(point[0], out x) && float.TryParse(point[1], out y))
+            {
+                EngineHost.TapAt(x, y);
+                Frames(2);
+                return;
+            }
             GameObject target = GameObject.Find(name);
             if (target == null)
             {
