@@ -126,6 +126,15 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
+            Shop();
+        }
+
+        /// <summary>
+        /// The shop's art: the boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9.
+        /// </summary>
+        private static void Shop()
+        {
+            pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
         }
 
         /// <summary>

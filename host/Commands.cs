@@ -113,7 +113,15 @@ namespace Host
                 {
                     foreach (string type in types)
                     {
-                        found.dispatchEvent(new MouseEvent(type));
+                        try
+                        {
+                            found.dispatchEvent(new MouseEvent(type));
+                        }
+                        catch (Exception e)
+                        {
+                            EngineHost.Exceptions.Add(e);
+                            Debug.LogError(e.ToString());
+                        }
                     }
                     Frames(1);
                     return;
@@ -145,6 +153,14 @@ namespace Host
 
         private void Tap(string name)
         {
+            string[] point = name.Split(' ');
+            float x, y;
+            if (point.Length == 2 && float.TryParse(point[0], out x) && float.TryParse(point[1], out y))
+            {
+                EngineHost.Tap(new Vector3(x, y, 0f));
+                Frames(2);
+                return;
+            }
             GameObject target = GameObject.Find(name);
             if (target == null)
             {

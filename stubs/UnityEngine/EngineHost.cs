@@ -68,6 +68,14 @@ namespace UnityEngine
 			Input.pendingTap = target;
 		}
 
+		/// <summary>
+		/// A tap on the screen point (pixels from the bottom left) that touches no object.
+		/// </summary>
+		public static void Tap(Vector3 point)
+		{
+			Input.pendingPoint = point;
+		}
+
 		public static void PressKey(KeyCode key)
 		{
 			Input.pendingKeys.Add(key);

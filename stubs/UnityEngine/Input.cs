@@ -7,6 +7,7 @@ namespace UnityEngine
 	{
 		internal static List<KeyCode> pendingKeys = new List<KeyCode>();
 		internal static GameObject pendingTap;
+		internal static Vector3? pendingPoint;
 		internal static GameObject tapTarget;
 		private static List<KeyCode> keysDown = new List<KeyCode>();
 		private static bool mouseDown;
@@ -25,6 +26,7 @@ namespace UnityEngine
 		{
 			pendingKeys.Clear();
 			pendingTap = null;
+			pendingPoint = null;
 			tapTarget = null;
 			keysDown.Clear();
 			mouseDown = false;
@@ -38,16 +40,18 @@ namespace UnityEngine
 			keysDown = new List<KeyCode>(pendingKeys);
 			pendingKeys.Clear();
 			mouseUp = mouseDown;
-			mouseDown = pendingTap != null;
+			mouseDown = pendingTap != null || pendingPoint.HasValue;
 			if (mouseDown)
 			{
 				tapTarget = pendingTap;
+				mousePosition = pendingPoint ?? new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 			}
 			else if (!mouseUp)
 			{
 				tapTarget = null;
 			}
 			pendingTap = null;
+			pendingPoint = null;
 			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended } } : new Touch[0];
 		}
 

@@ -1,4 +1,5 @@
 // Stands in for the uniSWF movie-clip library: an object of the display list (no art: it holds its values, draws nothing).
+using System.Collections.Generic;
 using System.Text;
 using pumpkin.events;
 using pumpkin.text;
@@ -17,6 +18,11 @@ namespace pumpkin.display
         public object userData { get; set; }
 
         internal DisplayObjectContainer container;
+
+        /// <summary>
+        /// The children a symbol's art lacks (symbol name, child names), declared by the host: getChildByName finds none.
+        /// </summary>
+        public static readonly Dictionary<string, HashSet<string>> Absent = new Dictionary<string, HashSet<string>>();
 
         public DisplayObjectContainer parent
         {
@@ -48,6 +54,11 @@ namespace pumpkin.display
                 {
                     return found;
                 }
+            }
+            HashSet<string> absent;
+            if (Absent.TryGetValue(name ?? string.Empty, out absent) && absent.Contains(childName))
+            {
+                return null;
             }
             DisplayObject blank = typeof(T) == typeof(TextField) ? (DisplayObject)new TextField() : new MovieClip();
             blank.name = childName;
