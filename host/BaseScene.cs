@@ -126,15 +126,19 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
-            Shop();
+            MenuArt();
         }
 
         /// <summary>
-        /// The shop's art: the boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9.
+        /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
+        /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected".
         /// </summary>
-        private static void Shop()
+        private static void MenuArt()
         {
             pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
+            string[][] button = { new[] { "hide", "show", "end" }, new[] { "selected" } };
+            pumpkin.display.MovieClip.Timelines["achieve_button"] = button;
+            pumpkin.display.MovieClip.Timelines["ladder_button"] = button;
         }
 
         /// <summary>

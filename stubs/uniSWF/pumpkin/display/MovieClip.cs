@@ -22,9 +22,26 @@ namespace pumpkin.display
         private int step;
         private int scriptFrame;
 
+        /// <summary>
+        /// The timelines the host declares for symbols whose art the code counts on (symbol name, its segments in order,
+        /// each a list of labels a play runs through): a new clip of the symbol starts with them.
+        /// </summary>
+        public static readonly Dictionary<string, string[][]> Timelines = new Dictionary<string, string[][]>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
+            string[][] timeline;
+            if (Timelines.TryGetValue(name, out timeline))
+            {
+                foreach (string[] segment in timeline)
+                {
+                    for (int i = 0; i < segment.Length; i++)
+                    {
+                        Insert(labels.Count, segment[i], i == 0);
+                    }
+                }
+            }
         }
 
         internal MovieClip()
