@@ -128,6 +128,18 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
+            MenuArt();
+        }
+
+        /// <summary>
+        /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
+        /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected".
+        /// </summary>
+        private static void MenuArt()
+        {
+            pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
+            pumpkin.display.MovieClip.Timeline("achieve_button", "hide show end", "selected");
+            pumpkin.display.MovieClip.Timeline("ladder_button", "hide show end", "selected");
         }
 
         /// <summary>

@@ -132,7 +132,15 @@ namespace Host
                 {
                     foreach (string type in types)
                     {
-                        found.dispatchEvent(new MouseEvent(type));
+                        try
+                        {
+                            found.dispatchEvent(new MouseEvent(type));
+                        }
+                        catch (Exception e)
+                        {
+                            EngineHost.Exceptions.Add(e);
+                            Debug.LogError(e.ToString());
+                        }
                     }
                     Focus(owner.stage, found as TextField);
                     Frames(1);

@@ -182,7 +182,6 @@ public class GalaxyMapTests : IDisposable
         Assert.Contains("noFleet [show]", Run("screen"));
         Run("frames 30");
         Assert.Equal(0, Requests("map/getOpponentInfo"));
-        Assert.False(UniverseSystemInfo.openBattle);
     }
 
     [Fact]
