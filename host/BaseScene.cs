@@ -51,7 +51,7 @@ namespace Host
             managers.AddComponent<AchievementManager>();
             managers.AddComponent<EntityManager>();
             TutorialBuildingManager tutorial = managers.AddComponent<TutorialBuildingManager>();
-            tutorial.tutorMenuShowSounds = new AudioClip[0];
+            tutorial.tutorMenuShowSounds = new[] { new AudioClip() };
             ShopManager shop = managers.AddComponent<ShopManager>();
             managers.AddComponent<NewItemManager>();
             LeaderBoardsManger leaderBoards = managers.AddComponent<LeaderBoardsManger>();
@@ -120,12 +120,25 @@ namespace Host
             hud.AddComponent<MainShopMenu>().shopManager = shop;
             hud.AddComponent<AchievementMenu>();
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
+            hud.AddComponent<TutorBoxTimeline>();
             leaderBoards.quickMenu = quickMenu;
             GameObject helper = Object("Helper", mainCamera);
             helper.AddComponent<Animator>();
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
+            OverviewIcons();
+        }
+
+        /// <summary>
+        /// The overview's building icons: in the art each has a timeline from "start" (a one-frame clip counts as none).
+        /// </summary>
+        private static void OverviewIcons()
+        {
+            foreach (string name in buildings)
+            {
+                pumpkin.display.MovieClip.symbolLabels[name] = new[] { "start" };
+            }
         }
 
         /// <summary>
@@ -356,6 +369,7 @@ namespace Host
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
                 root.AddComponent<GenericPopup>();
+                root.AddComponent<HighlightingController>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);
                 Object("manage point", root).transform.localPosition = new Vector3(0, 3, -6);

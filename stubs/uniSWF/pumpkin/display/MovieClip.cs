@@ -22,9 +22,22 @@ namespace pumpkin.display
         private int step;
         private int scriptFrame;
 
+        /// <summary>
+        /// The labels the missing art gives a symbol's timeline before the code names any, by symbol name (the host's).
+        /// </summary>
+        public static readonly Dictionary<string, string[]> symbolLabels = new Dictionary<string, string[]>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
+            string[] declared;
+            if (symbolLabels.TryGetValue(name, out declared))
+            {
+                foreach (string label in declared)
+                {
+                    Insert(labels.Count, label, true);
+                }
+            }
         }
 
         internal MovieClip()
