@@ -69,11 +69,23 @@ public class TutorialTests : IDisposable
     }
 
     [Fact]
-    public void APlayerWithAShipyardAndFewerThanTenLight1ShipsResumesInFirstFleet()
+    public void APlayerWithAShipyardAndFewerThanTenLight1ShipsResumesInFirstFleetAndBuildsItOnToWarfare()
     {
         Start(NewPlayer("\"shipYardLevel\": 0", "\"shipYardLevel\": 1", "\"nick\": \"\"", "\"nick\": \"Tester\""));
-
         Assert.Equal(TutorPhase.FirstFleet, TutorialBuildingManager.phase);
+        Assert.Equal(1, TutorialBuildingManager.curStepNumber);
+
+        Run("click MainTutor", "frames 30", "click Main/specialButton", "frames 90");
+        Assert.Equal(TutorButtons.ShipBtn, TutorialBuildingManager.curBtn);
+        for (int i = 0; i < TutorialBuildingManager.firstFleetCount; i++)
+        {
+            Run("click MainSY/Light1/iconContainer", "frames 5");
+        }
+        Assert.Equal(4, TutorialBuildingManager.curStepNumber);
+        Run("frames 6200");
+
+        Assert.Equal(10, UniverseSystemInfo.Ships[ShipType.Light1]);
+        Assert.Equal(TutorPhase.Warfare, TutorialBuildingManager.phase);
         Assert.Equal(1, TutorialBuildingManager.curStepNumber);
         Assert.Empty(EngineHost.Exceptions);
     }
