@@ -15,6 +15,10 @@ namespace pumpkin.display
 
         public void addChild(DisplayObject child)
         {
+            if (child == null)
+            {
+                return;
+            }
             if (child.container != null)
             {
                 child.container.children.Remove(child);
