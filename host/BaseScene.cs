@@ -52,7 +52,7 @@ namespace Host
             managers.AddComponent<AchievementManager>();
             managers.AddComponent<EntityManager>();
             TutorialBuildingManager tutorial = managers.AddComponent<TutorialBuildingManager>();
-            tutorial.tutorMenuShowSounds = new AudioClip[0];
+            tutorial.tutorMenuShowSounds = new[] { new AudioClip() };
             ShopManager shop = managers.AddComponent<ShopManager>();
             managers.AddComponent<NewItemManager>();
             LeaderBoardsManger leaderBoards = managers.AddComponent<LeaderBoardsManger>();
@@ -248,6 +248,7 @@ namespace Host
                 }
             }
             pumpkin.display.MovieClip.Timeline("over_button", "show end");
+            pumpkin.display.MovieClip.Timeline("MainTutor", "show init end");
         }
 
         private static GameObject MapObject(string name, GameObject parent, Vector3 position)

@@ -74,6 +74,7 @@ public class SwfTests : System.IDisposable
     [Fact]
     public void TutorTextBoxRunsFromShowOnToItsButtonAndClosesOnClick()
     {
+        MovieClip.Timeline("MainTutor", "show init end");
         GameObject hud = new GameObject("FlashGUI_QuickMenuHandler");
         Stage stage = hud.AddComponent<MovieClipOverlayCameraBehaviour>().stage;
         TutorFlashMenu tutor = hud.AddComponent<TutorFlashMenu>();
@@ -83,8 +84,8 @@ public class SwfTests : System.IDisposable
         EngineHost.Step();
 
         tutor.OpenTutorMenu();
-        EngineHost.Step(2);
-        Assert.Equal("MainTutor [init]\n  tutText\n    tutorTxt \"Build a mine\"\n  button1\n", stage.DumpDisplayList());
+        EngineHost.Step(3);
+        Assert.Equal("MainTutor [end]\n  tutText\n    tutorTxt \"Build a mine\"\n  button1\n", stage.DumpDisplayList());
         tutor.MenuTutor.getChildByName<MovieClip>("button1").dispatchEvent(new MouseEvent(MouseEvent.CLICK));
         EngineHost.Step(20);
 
