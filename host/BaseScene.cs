@@ -159,6 +159,7 @@ namespace Host
             MapHandlerScript mapHandler = mapGui.AddComponent<MapHandlerScript>();
             mapHandler.planetMenu = Object("PlanetMenu3D", mapGui);
             mapHandler.maskForLayer = 1 << MapLayer;
+            mapHandler.systemInfo = new pumpkin.display.MovieClip("systemInfo");
             planetMenu.maskForPlanet = 1 << MapLayer;
             planetMenu.maskForPlanetMenu = 1 << MapLayer;
             planetMenu.selectPref = Object("SelectPlanet", null);
