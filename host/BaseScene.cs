@@ -278,14 +278,10 @@ namespace Host
             menu.controll = controller;
             controller.menu = menu;
             controller.cannonPlaces = places;
-            controller.cannonsPrefab = Prefabs("Cannon", 6);
-            foreach (GameObject cannon in controller.cannonsPrefab)
-            {
-                cannon.layer = CannonLayer;
-            }
+            controller.cannonsPrefab = BattleUnits<SimpleCannon>("Cannon", 6, true);
             controller.slotPrefab = EngineHost.Prefab(Object("SlotBattle", null));
-            controller.agentsPrefabAttacker = Prefabs("AttackerShip", 6);
-            controller.agentsPrefabDefender = Prefabs("DefenderShip", 6);
+            controller.agentsPrefabAttacker = BattleUnits<SimpleShip>("AttackerShip", 6, true);
+            controller.agentsPrefabDefender = BattleUnits<SimpleShip>("DefenderShip", 6, false);
             controller.spawn_A = Object("Spawn_A", battle).transform;
             controller.spawn_D = Object("Spawn_D", battle).transform;
             controller.massSpellTarget = Object("MassSpellTarget", battle).transform;
@@ -294,6 +290,117 @@ namespace Host
             controller.cannonsContainer = Object("Cannons", battle).transform;
             controller.cannonsMask = 1 << CannonLayer;
             controller.totemMask = 1 << TotemLayer;
+            BattleResources(menu);
+        }
+
+        /// <summary>
+        /// One battle unit prefab a type (type i + 1 at index i): the unit's collider on the cannon layer (the tap and spell
+        /// mask), its model, health bar, scout info and level labels, a shoot effect with its attack point; a cannon's turret
+        /// and slot with its level meshes.
+        /// </summary>
+        private static GameObject[] BattleUnits<T>(string name, int count, bool attacker) where T : SimpleUnit
+        {
+            GameObject[] prefabs = new GameObject[count];
+            for (int i = 0; i < count; i++)
+            {
+                T unit = BattleUnit<T>(name + (i + 1), attacker);
+                if (unit is SimpleCannon)
+                {
+                    SimpleCannon cannon = unit as SimpleCannon;
+                    cannon.cannonType = (Assets.Scripts.PublicEnum.CannonType)(i + 1);
+                    cannon.CannonObjectTrans = cannon.realModelTransform;
+                    SlotLevelRef slot = Object("Slot", cannon.gameObject).AddComponent<SlotLevelRef>();
+                    slot.slot = Object("SlotModel", slot.gameObject);
+                    slot.slot.AddComponent<MeshFilter>();
+                    slot.slot.AddComponent<MeshRenderer>();
+                    slot.aura = Object("Aura", slot.gameObject);
+                    slot.aura.AddComponent<MeshRenderer>();
+                    slot.meshLevels = new Mesh[16];
+                    for (int level = 0; level < slot.meshLevels.Length; level++)
+                    {
+                        slot.meshLevels[level] = new Mesh();
+                    }
+                }
+                else
+                {
+                    (unit as SimpleShip).shipType = (Assets.Scripts.PublicEnum.ShipType)(i + 1);
+                }
+                prefabs[i] = EngineHost.Prefab(unit.gameObject);
+            }
+            return prefabs;
+        }
+
+        private static T BattleUnit<T>(string name, bool attacker) where T : SimpleUnit
+        {
+            GameObject root = Object(name, null);
+            root.SetActive(false);
+            root.layer = CannonLayer;
+            root.AddComponent<BoxCollider>();
+            T unit = root.AddComponent<T>();
+            unit.attacker = attacker;
+            GameObject model = Object("Model", root);
+            model.AddComponent<MeshFilter>();
+            model.AddComponent<MeshRenderer>();
+            unit.realModelTransform = model.transform;
+            unit.HealthBar = Object("HealthBar", root);
+            unit.health = Object("Focus", unit.HealthBar).transform;
+            unit.health.gameObject.AddComponent<MeshRenderer>();
+            unit.Info = Object("Info", root);
+            unit.Info.SetActive(false);
+            unit.LevelLabels = Object("LevelLabels", root);
+            unit.LevelLabels.AddComponent<MeshRenderer>();
+            unit.LevelLabels.SetActive(false);
+            SimpleShootEffect shoot = Object("ShootEffect", root).AddComponent<SimpleShootEffect>();
+            shoot.attackPoints = new[] { Object("AttackPoint", shoot.gameObject).transform };
+            return unit;
+        }
+
+        /// <summary>
+        /// What the battle loads from the Resources folder: the captains (attacker and defender), the two totems with their
+        /// shield, the spells' flying effects; the hangars take taps on the cannon layer.
+        /// </summary>
+        private static void BattleResources(BattleMenu menu)
+        {
+            foreach (GameObject hangar in new[] { menu.hangarBattlePrefab, menu.hangarBattlePrefabNPC })
+            {
+                hangar.layer = CannonLayer;
+                hangar.AddComponent<BoxCollider>();
+            }
+            for (int i = 0; i < 4; i++)
+            {
+                string name = (i < 2 ? "Capitan" : "Def_Capitan") + (i % 2 + 1);
+                AbstractCap captain = i % 2 == 0 ? (AbstractCap)BattleUnit<Capitan1Ship>(name, i < 2) : BattleUnit<Capitan2Ship>(name, i < 2);
+                captain.shipType = (Assets.Scripts.PublicEnum.CapitanType)(i % 2);
+                if (captain is Capitan2Ship)
+                {
+                    (captain as Capitan2Ship).meshState = new[] { new Mesh(), new Mesh(), new Mesh() };
+                }
+                EngineHost.AddResource("Models/Capitans/" + name, captain.gameObject);
+            }
+            foreach (string name in new[] { "BattleTotemEmp", "BattleTotemKinetic" })
+            {
+                GameObject totem = Tagged(name, "Totem");
+                totem.layer = TotemLayer;
+                totem.AddComponent<BoxCollider>();
+                BattleShieldEffect shield = totem.AddComponent<BattleShieldEffect>();
+                shield.shieldObj = Object("Shield", totem);
+                shield.shieldObj.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+                EngineHost.AddResource("Models/Totems/" + name, totem);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                Assets.Scripts.PublicEnum.SpellType type = (Assets.Scripts.PublicEnum.SpellType)i;
+                GameObject spell = Object(type.ToString(), null);
+                spell.SetActive(false);
+                spell.AddComponent<SpellCastEffect>().spellType = type;
+                spell.AddComponent<ParticleSystem>();
+                spell.AddComponent<LensFlare>();
+                spell.AddComponent<Animation>();
+                EngineHost.AddResource(type.ToString(), spell);
+            }
+            GameObject focus = Object("AdditionalForFocus", null);
+            focus.SetActive(false);
+            EngineHost.AddResource("AdditionalForFocus", focus);
         }
 
         /// <summary>
