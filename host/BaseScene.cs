@@ -341,6 +341,7 @@ namespace Host
             GameObject model = Object("Model", root);
             model.AddComponent<MeshFilter>();
             model.AddComponent<MeshRenderer>();
+            model.AddComponent<HighlightingController>();
             unit.realModelTransform = model.transform;
             unit.HealthBar = Object("HealthBar", root);
             unit.health = Object("Focus", unit.HealthBar).transform;
@@ -365,6 +366,7 @@ namespace Host
             {
                 hangar.layer = CannonLayer;
                 hangar.AddComponent<BoxCollider>();
+                hangar.AddComponent<HighlightingController>();
             }
             for (int i = 0; i < 4; i++)
             {
@@ -382,6 +384,7 @@ namespace Host
                 GameObject totem = Tagged(name, "Totem");
                 totem.layer = TotemLayer;
                 totem.AddComponent<BoxCollider>();
+                totem.AddComponent<HighlightingController>();
                 BattleShieldEffect shield = totem.AddComponent<BattleShieldEffect>();
                 shield.shieldObj = Object("Shield", totem);
                 shield.shieldObj.AddComponent<MeshRenderer>().sharedMaterial = new Material();
