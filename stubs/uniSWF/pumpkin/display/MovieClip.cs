@@ -181,6 +181,7 @@ namespace pumpkin.display
         {
             int first = -1;
             int partner = -1;
+            int closing = -1;
             for (int i = 0; i < labels.Count; i++)
             {
                 string script = labels[i];
@@ -188,14 +189,21 @@ namespace pumpkin.display
                 {
                     continue;
                 }
-                first = first < 0 ? i : first;
+                if (Closes(script))
+                {
+                    closing = closing < 0 ? i : closing;
+                }
+                else
+                {
+                    first = first < 0 ? i : first;
+                }
                 if (script.Length > label.Length && script.EndsWith(label, StringComparison.OrdinalIgnoreCase)
                     && (partner < 0 || script.Length < labels[partner].Length))
                 {
                     partner = i;
                 }
             }
-            return partner >= 0 ? partner : first;
+            return partner >= 0 ? partner : first >= 0 ? first : closing;
         }
 
         public void gotoAndStop(string label)
