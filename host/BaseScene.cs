@@ -271,14 +271,21 @@ namespace Host
             particles.prefabShipShots = Prefabs("ShipShot", 6, typeof(ParticleSystem));
             particles.prefabCannonShots = Prefabs("CannonShot", 6, typeof(ParticleSystem));
             particles.prefabCapShot = Prefabs("CapShot", 2, typeof(ParticleSystem));
-            environment.AddComponent<AudioListBattle>();
+            AudioListBattle sounds = environment.AddComponent<AudioListBattle>();
+            foreach (System.Reflection.FieldInfo field in typeof(AudioListBattle).GetFields())
+            {
+                if (field.FieldType == typeof(List<AudioClip>))
+                {
+                    field.SetValue(sounds, new List<AudioClip> { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() });
+                }
+            }
 
             GameObject battle = Object("BattleController", null);
             BattleController controller = battle.AddComponent<BattleController>();
             menu.controll = controller;
             controller.menu = menu;
             controller.cannonPlaces = places;
-            controller.cannonsPrefab = BattleUnits<SimpleCannon>("Cannon", 6, true);
+            controller.cannonsPrefab = BattleUnits<SimpleCannon>("Cannon", 6, false);
             controller.slotPrefab = EngineHost.Prefab(Object("SlotBattle", null));
             controller.agentsPrefabAttacker = BattleUnits<SimpleShip>("AttackerShip", 6, true);
             controller.agentsPrefabDefender = BattleUnits<SimpleShip>("DefenderShip", 6, false);
@@ -291,6 +298,15 @@ namespace Host
             controller.cannonsMask = 1 << CannonLayer;
             controller.totemMask = 1 << TotemLayer;
             BattleResources(menu);
+            controller.spawn_A.position = new Vector3(35, 0, -60);
+            controller.spawn_D.position = new Vector3(35, 0, 20);
+            for (int i = 0; i < 9; i++)
+            {
+                controller.placePointsAttack.Add(Object("AttackPlace" + i, controller.spawn_A.gameObject).transform);
+                controller.placePointsAttack[i].localPosition = new Vector3(5 * (i % 3 - 1), 0, -5 * (i / 3));
+                controller.placePointsDefence.Add(Object("DefencePlace" + i, controller.spawn_D.gameObject).transform);
+                controller.placePointsDefence[i].localPosition = new Vector3(5 * (i % 3 - 1), 0, 5 * (i / 3));
+            }
         }
 
         /// <summary>
