@@ -411,12 +411,15 @@ namespace Host
                 Assets.Scripts.PublicEnum.SpellType type = (Assets.Scripts.PublicEnum.SpellType)i;
                 GameObject spell = Object(type.ToString(), null);
                 spell.SetActive(false);
-                spell.AddComponent<SpellCastEffect>().spellType = type;
                 spell.AddComponent<ParticleSystem>();
                 spell.AddComponent<LensFlare>();
                 spell.AddComponent<Animation>();
                 EngineHost.AddResource(type.ToString(), spell);
             }
+            GameObject captured = Object("CapturedEffect", null);
+            captured.SetActive(false);
+            captured.AddComponent<FacingToObject>();
+            EngineHost.AddResource("MapEffect/CapturedEffect", captured);
             GameObject focus = Object("AdditionalForFocus", null);
             focus.SetActive(false);
             EngineHost.AddResource("AdditionalForFocus", focus);
