@@ -34,6 +34,11 @@ namespace GameServer
         /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
         static string userFile;
 
+        /// <summary>
+        /// The last JSON body each route received (battle reports), for the tests.
+        /// </summary>
+        public static readonly System.Collections.Concurrent.ConcurrentDictionary<string, string> Received = new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
+
         public static void Main(string[] args)
         {
             int port = 8080;
@@ -91,6 +96,7 @@ namespace GameServer
             IFormCollection form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : null;
             string body = form == null ? await new StreamReader(ctx.Request.Body).ReadToEndAsync() : "";
             Func<string, string> field = key => form != null ? form[key].ToString() : "";
+            Received[route] = body;
             object answer = Route(route, parts, field, body, ctx.Request.Host.Value, dir);
             if (answer == null)
             {
@@ -216,7 +222,12 @@ namespace GameServer
                     }
                     return opponent;
                 case "map/EnterHole":
-                    return Load(dir, "opponent");
+                    JsonNode inHole = Load(dir, "opponent");
+                    JsonArray cannons = inHole["cannonsInSlots"].AsArray(), slots = inHole["slotsLevels"].AsArray();
+                    int[] filled = Enumerable.Range(0, cannons.Count).Where(i => (int)cannons[i] > 0).ToArray();
+                    inHole["cannonsInSlots"] = new JsonArray(filled.Select(i => cannons[i].DeepClone()).ToArray());
+                    inHole["slotsLevels"] = new JsonArray(filled.Select(i => slots[i].DeepClone()).ToArray());
+                    return inHole;
                 case "map/revenge":
                     JsonNode revenge = Load(dir, "opponent");
                     JsonNode ev = Event(user, field("opponentName"), field("eventTime"));
