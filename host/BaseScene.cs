@@ -374,7 +374,8 @@ namespace Host
 
         /// <summary>
         /// What the battle loads from the Resources folder: the captains (attacker and defender), the two totems with their
-        /// shield, the spells' flying effects; the hangars take taps on the cannon layer.
+        /// shield, the spells' flying effects, the cut-scene camera, the map's captured effects (a won wormhole closes with
+        /// its clip); the hangars take taps on the cannon layer.
         /// </summary>
         private static void BattleResources(BattleMenu menu)
         {
@@ -426,6 +427,8 @@ namespace Host
             cutScene.AddComponent<CutSceneCameraHandler>();
             cutScene.AddComponent<Animation>().AddClip(Clip("CameraWormhole", 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), "CameraWormhole");
             EngineHost.AddResource("CutScenes/CutSceneCamera", cutScene);
+            GameObject hole = GameObject.Find("WormHoles").GetComponent<WormHolesContainer>().wormHolePrefab;
+            hole.AddComponent<Animation>().AddClip(Clip("closeWormhole", 1f), "closeWormhole");
             GameObject focus = Object("AdditionalForFocus", null);
             focus.SetActive(false);
             EngineHost.AddResource("AdditionalForFocus", focus);
