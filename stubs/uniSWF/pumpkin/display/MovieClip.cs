@@ -260,7 +260,11 @@ namespace pumpkin.display
                 return;
             }
             int next = frame + step;
-            if (next < 1 || next > totalFrames)
+            if (step > 0 && (next > totalFrames || StartsSegment(next)) && RunsOnToEnd())
+            {
+                next = frame + 1;
+            }
+            else if (next < 1 || next > totalFrames)
             {
                 if (!looping)
                 {
@@ -279,6 +283,28 @@ namespace pumpkin.display
             {
                 step = 0;
             }
+        }
+
+        /// <summary>
+        /// A segment that runs out on a script that does not close runs on into a closing script (end...) named at rest
+        /// before it and not reached yet, which moves there and closes it.
+        /// </summary>
+        private bool RunsOnToEnd()
+        {
+            string current = currentLabel;
+            int closer = labels.FindIndex(label => waiting.Contains(label) && Closes(label) && !heads.Contains(label));
+            if (current == null || closer < 0 || closer > labels.IndexOf(current) || !labelScripts.ContainsKey(current) || Closes(current))
+            {
+                return false;
+            }
+            string name = labels[closer];
+            int at = lead + 1 + closer;
+            labels.RemoveAt(closer);
+            frame -= frame > at ? 1 : 0;
+            lastFrame -= lastFrame > at ? 1 : 0;
+            scriptFrame -= scriptFrame > at ? 1 : 0;
+            Insert(labels.IndexOf(current) + 1, name, false);
+            return true;
         }
 
         private void Enter(int frameNumber)
