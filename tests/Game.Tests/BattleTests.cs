@@ -136,6 +136,20 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ALaterWaveComesThroughTheReopenedPortalWithItsMana()
+    {
+        Run("tap Planet0", "click planet_menu/attack");
+        Deploy(25);
+        Until(() => Screen().Contains("deploy_btn [end]"));
+        int mana = Battle.currentManaAmount;
+        Run("click deploy_btn", "press MainBattle/n1", "frames 20", "release MainBattle/n1", "click deploy_btn", "frames 5");
+        Assert.Equal(2, Battle.currentWaveNumber);
+        Assert.Equal(2, Battle.waveForServer.Count);
+        Assert.True(Battle.currentManaAmount > mana);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void TheBattleEndsInTheReportTheResultsAndTheShipsAndRatingTheyLeave()
     {
         int ships = UniverseSystemInfo.Ships[ShipType.Light1];
