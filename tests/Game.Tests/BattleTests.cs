@@ -95,8 +95,10 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void ScoutShowsTheDefenceWithItsInfoCardsAndTheMapButtonGoesBack()
+    public void ScoutShowsTheDefenceWithItsInfoCardsTotemIncludedAndTheMapButtonGoesBack()
     {
+        string opponent = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "opponent.json"));
+        StartTests.StartServer("replay", Replay, "opponent", opponent.Replace("\"totem\": 0", "\"totem\": 1"));
         Scout();
         Assert.Equal(2, Battle.unitControllsDefender.OfType<SimpleCannon>().Count());
         Assert.Equal(4, Battle.waveDefender.Count);
@@ -107,6 +109,8 @@ public class BattleTests : IDisposable
         Assert.Contains("cannon_info [start]", Screen());
         Run("tap HangarBattleNPC(Clone)", "frames 5");
         Assert.Contains("hangar_info [start]", Screen());
+        Run("tap BattleTotemKinetic(Clone)", "frames 5");
+        Assert.Contains("shield_info [start]", Screen());
 
         Run("click map_button", "frames 30");
         Assert.True(GMController.instanse.moveContainer.activeSelf);
