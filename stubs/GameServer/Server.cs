@@ -222,12 +222,12 @@ namespace GameServer
                     }
                     return opponent;
                 case "map/EnterHole":
-                    JsonNode inHole = Load(dir, "opponent");
-                    JsonArray cannons = inHole["cannonsInSlots"].AsArray(), slots = inHole["slotsLevels"].AsArray();
-                    int[] filled = Enumerable.Range(0, cannons.Count).Where(i => (int)cannons[i] > 0).ToArray();
-                    inHole["cannonsInSlots"] = new JsonArray(filled.Select(i => cannons[i].DeepClone()).ToArray());
-                    inHole["slotsLevels"] = new JsonArray(filled.Select(i => slots[i].DeepClone()).ToArray());
-                    return inHole;
+                    // a hole's opponent lists its cannons only, no empty slots, as BattleGenerator.GenerateOpponent writes it
+                    JsonNode holeOpponent = Load(dir, "opponent");
+                    int[] cannons = holeOpponent["cannonsInSlots"].AsArray().Select(c => (int)c).ToArray();
+                    holeOpponent["slotsLevels"] = new JsonArray(holeOpponent["slotsLevels"].AsArray().Where((l, i) => cannons[i] != 0).Select(l => l.DeepClone()).ToArray());
+                    holeOpponent["cannonsInSlots"] = new JsonArray(cannons.Where(c => c != 0).Select(c => (JsonNode)c).ToArray());
+                    return holeOpponent;
                 case "map/revenge":
                     JsonNode revenge = Load(dir, "opponent");
                     JsonNode ev = Event(user, field("opponentName"), field("eventTime"));
