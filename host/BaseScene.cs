@@ -479,12 +479,6 @@ namespace Host
             captured.SetActive(false);
             captured.AddComponent<FacingToObject>();
             EngineHost.AddResource("MapEffect/CapturedEffect", captured);
-            GameObject cutScene = Object("CutSceneCamera", null);
-            cutScene.SetActive(false);
-            cutScene.AddComponent<Camera>().enabled = false;
-            cutScene.AddComponent<CutSceneCameraHandler>();
-            cutScene.AddComponent<Animation>().AddClip(Clip("CameraWormhole", 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), "CameraWormhole");
-            EngineHost.AddResource("CutScenes/CutSceneCamera", cutScene);
             GameObject hole = GameObject.Find("WormHoles").GetComponent<WormHolesContainer>().wormHolePrefab;
             hole.AddComponent<Animation>().AddClip(Clip("closeWormhole", 1f), "closeWormhole");
             GameObject focus = Object("AdditionalForFocus", null);
