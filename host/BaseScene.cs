@@ -126,6 +126,18 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
+            OverviewIcons();
+        }
+
+        /// <summary>
+        /// The overview's building icons have art (more than one frame), so the overview shows them and a tap flies there.
+        /// </summary>
+        private static void OverviewIcons()
+        {
+            foreach (string name in buildings)
+            {
+                pumpkin.display.MovieClip.Frames[name] = 2;
+            }
         }
 
         /// <summary>
@@ -356,6 +368,7 @@ namespace Host
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
                 root.AddComponent<GenericPopup>();
+                root.AddComponent<HighlightingController>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);
                 Object("manage point", root).transform.localPosition = new Vector3(0, 3, -6);

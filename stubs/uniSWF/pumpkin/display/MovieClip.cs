@@ -22,9 +22,16 @@ namespace pumpkin.display
         private int step;
         private int scriptFrame;
 
+        /// <summary>
+        /// The frame count of the symbols whose art has more than one frame, by symbol name, as the host declares them.
+        /// </summary>
+        public static readonly Dictionary<string, int> Frames = new Dictionary<string, int>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
+            Frames.TryGetValue(name, out lastFrame);
+            lastFrame = Math.Max(1, lastFrame);
         }
 
         internal MovieClip()
