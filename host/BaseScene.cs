@@ -126,18 +126,20 @@ namespace Host
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
-            OverviewIcons();
+            Art();
         }
 
         /// <summary>
-        /// The overview's building icons have art (more than one frame), so the overview shows them and a tap flies there.
+        /// What the missing art has that the code tests: the overview's building icons have more than one frame (so the
+        /// overview shows them and a tap flies there); the ship queue's finish button rests on "idle".
         /// </summary>
-        private static void OverviewIcons()
+        private static void Art()
         {
             foreach (string name in buildings)
             {
                 pumpkin.display.MovieClip.Frames[name] = 2;
             }
+            pumpkin.display.MovieClip.FirstLabels["finish"] = "idle";
         }
 
         /// <summary>

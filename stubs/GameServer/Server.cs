@@ -31,6 +31,9 @@ namespace GameServer
             { "Resource2MapMine", "motherShipLevel" }, { "DefenceHangar", "hangarLevel" }, { "TotemSlot1", "slots" }
         };
 
+        /// <summary>Ships ordered (AddShip) less those cancelled (RemoveShip) over the socket since the user state was last read, by ship type - 1.</summary>
+        static readonly int[] ordered = new int[6];
+
         /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
         static string userFile;
 
@@ -132,6 +135,10 @@ namespace GameServer
                 case "common/getFile":
                     return Encoding.UTF8.GetBytes(Bundle(Load(dir, "economics")).ToJsonString());
                 case "common/getUserAdapter":
+                    lock (ordered)
+                    {
+                        Array.Clear(ordered);
+                    }
                     return user;
                 case "common/getUserInitialAdapter":
                     user["nick"] = field("opponentName");
@@ -397,6 +404,14 @@ namespace GameServer
                 int type = (int)group["groupType"];
                 ships["shipsAmount"][type - 1] = (int)ships["shipsAmount"][type - 1] + (int)group["shipsAmount"];
             }
+            lock (ordered)
+            {
+                for (int i = 0; i < ordered.Length; i++)
+                {
+                    ships["shipsAmount"][i] = (int)ships["shipsAmount"][i] + ordered[i];
+                }
+                Array.Clear(ordered);
+            }
             return ships;
         }
 
@@ -461,8 +476,17 @@ namespace GameServer
                     await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
                     break;
                 }
-                string[] message = Encoding.UTF8.GetString(buffer, 0, result.Count).Split('@');
+                string text = Encoding.UTF8.GetString(buffer, 0, result.Count);
+                Console.WriteLine("socket " + text);
+                string[] message = text.Split('@');
                 bool valid = message.Length == 3 && (message[0] == "Tick" || (message[0] == "AddShip" || message[0] == "RemoveShip") && shipTypes.Contains(message[1]));
+                if (valid && message[0] != "Tick")
+                {
+                    lock (ordered)
+                    {
+                        ordered[shipTypes.IndexOf(message[1])] += message[0] == "AddShip" ? 1 : -1;
+                    }
+                }
                 string reply = valid ? "online@" + message[0] + "@" + message[1] : "false";
                 await socket.SendAsync(Encoding.UTF8.GetBytes(reply), WebSocketMessageType.Text, true, CancellationToken.None);
             }

@@ -52,6 +52,11 @@ namespace pumpkin.display
             DisplayObject blank = typeof(T) == typeof(TextField) ? (DisplayObject)new TextField() : new MovieClip();
             blank.name = childName;
             self.addChild(blank);
+            string label;
+            if (blank is MovieClip && MovieClip.FirstLabels.TryGetValue(childName, out label))
+            {
+                ((MovieClip)blank).gotoAndStop(label);
+            }
             return blank as T;
         }
 

@@ -27,6 +27,11 @@ namespace pumpkin.display
         /// </summary>
         public static readonly Dictionary<string, int> Frames = new Dictionary<string, int>();
 
+        /// <summary>
+        /// The label of the first frame of the child clips whose art labels it, by child name, as the host declares them.
+        /// </summary>
+        public static readonly Dictionary<string, string> FirstLabels = new Dictionary<string, string>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
