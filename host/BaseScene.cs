@@ -419,6 +419,12 @@ namespace Host
                     research.ringMeshes = new[] { new Mesh(), new Mesh() };
                     research.changeLevels = new[] { 1 };
                 }
+                else if (name == "TotemSlot1")
+                {
+                    BaseTotemEffect totem = root.AddComponent<BaseTotemEffect>();
+                    totem.kineticShieldPref = Prefabs("KineticShield", 1)[0];
+                    totem.empShieldPref = Prefabs("EmpShield", 1)[0];
+                }
                 else if (name == "PortalStation")
                 {
                     TeleportEffect teleport = root.AddComponent<TeleportEffect>();
