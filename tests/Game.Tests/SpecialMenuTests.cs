@@ -129,4 +129,62 @@ public class SpecialMenuTests : IDisposable
         Assert.Equal(0, Logged("POST " + Research + "upgrade/"));
         Assert.Empty(EntityManager.GetInstance().TaskQueue._researchQueue);
     }
+
+    private const string Yard = "MainSY/Light1/iconContainer";
+
+    [Fact]
+    public void ShipsOrderedByHoldingGoOverTheSocketIntoTheQueueAndOutToTheFleet()
+    {
+        Open("ShipYard", null, "click Main/specialButton", "frames 60", "press " + Yard, "frames 40", "release " + Yard, "frames 30");
+
+        Assert.Equal(4, Logged("socket AddShip@Light1@local_player"));
+        Queue queue = EntityManager.GetInstance().TaskQueue;
+        Assert.Equal(ShipType.Light1, queue.firstShipNode.shipType);
+        Assert.Equal(6, queue._buildShipQueue.Single().amount);
+        Assert.Equal("7", Text("MainSY/current1/iconSetHead/unitAmount/amount"));
+        Assert.Equal(900 - 4 * 55, EntityManager.GetInstance().TotalR2InStorages);
+        Run("frames 1500");
+        Assert.Equal(13, UniverseSystemInfo.Ships[ShipType.Light1]);
+        Assert.Equal("13", Text("MainSY/n1/unitAmount/amount"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AQueuedShipCancelsForItsPriceTheQueueFinishesForCreditsAndTheInfoShowsTheShip()
+    {
+        Open("ShipYard", null, "click Main/specialButton", "frames 60", "press " + Yard, "frames 40", "release " + Yard, "frames 30",
+            "click MainSY/current1/iconSetHead", "frames 10");
+        Assert.Equal(1, Logged("socket RemoveShip@Light1@local_player"));
+        Assert.Equal(900 - 3 * 55, EntityManager.GetInstance().TotalR2InStorages);
+
+        Run("click MainSY/current1/finish", "frames 60");
+        Assert.Equal(1, Logged("POST /UniverseRush_Flax/rest/fleet/accelerateShipBuildQueue/"));
+        Assert.Equal(12 + 3 + 4 - 1, UniverseSystemInfo.Ships[ShipType.Light1]);
+        Assert.Null(EntityManager.GetInstance().TaskQueue.firstShipNode);
+        Assert.Equal(47, EntityManager.GetInstance().TotalCoins);
+
+        Run("click MainSY/Light2/infoBtn", "frames 30");
+        Assert.Equal("show", Clip("MainSY/infoBuilding").currentLabel);
+        Assert.Equal("M", Clip("MainSY/infoBuilding/defenceType").currentLabel);
+        Assert.Equal("2", Text("MainSY/infoBuilding/spaceTxt/space"));
+        Assert.True(Building<ShipYardController>().GetComponentInChildren<ShipGologramContainer>().Light2.activeSelf);
+    }
+
+    [Fact]
+    public void OrdersWithoutTheRoomOrTheCrystalAreRefusedAndNothingIsSent()
+    {
+        Open("ShipYard", user =>
+        {
+            user["buildingsLevelAdapter"]["shipYardLevel"] = 1;
+            user["userResources"]["cr"] = 2400;
+        }, "click Main/specialButton", "frames 60", "press " + Yard, "frames 150", "release " + Yard, "press " + Yard, "frames 30");
+        Assert.Equal("restricted2", Clip(Yard).currentLabel);
+        Assert.Equal(20, Logged("socket AddShip@Light1@local_player"));
+
+        Open("ShipYard", user => user["userResources"]["cr"] = 0, "click Main/specialButton", "frames 60", "press " + Yard, "frames 10");
+        Stage stage = QuickMenuHandlerScript.quickMenu.GetComponent<MovieClipOverlayCameraBehaviour>().stage;
+        Assert.Contains(Enumerable.Range(0, stage.numChildren), i => stage.getChildAt(i).name == "MainPopup" && stage.getChildAt(i).visible);
+        Assert.Equal(20, Logged("socket AddShip@Light1@local_player"));
+        Assert.Equal(0, EntityManager.GetInstance().TotalR2InStorages);
+    }
 }
