@@ -187,4 +187,50 @@ public class SpecialMenuTests : IDisposable
         Assert.Equal(20, Logged("socket AddShip@Light1@local_player"));
         Assert.Equal(0, EntityManager.GetInstance().TotalR2InStorages);
     }
+
+    [Fact]
+    public void AnEmptySlotTakesTheCannonChosenForItAndALockedOneIsRefused()
+    {
+        Open("DefencePlatform", null, "click MainDef/Slot3", "frames 30", "click MainDef/cannonType/current", "frames 30", "click MainDef/types/type2", "frames 10");
+        Assert.Equal("restricted", Clip("MainDef/types/type2").currentLabel);
+        Assert.Equal("2", Text("MainDef/types/type2/lvl"));
+        Assert.Equal(0, Logged("POST /UniverseRush_Flax/rest/slots/setCannonInSlot/"));
+
+        Run("click MainDef/types/type1", "frames 30");
+        Assert.Equal(1, Logged("POST /UniverseRush_Flax/rest/slots/setCannonInSlot/"));
+        AbstractSlotController slot = GameObject.Find("InteractiveObjects/Slot3(Clone)").GetComponent<AbstractSlotController>();
+        Assert.Equal(CannonType.Cannon1, slot.currentCannon);
+        Assert.Equal("SlotCannon1(Clone)", slot.CurrentCannonObject.name);
+        Assert.Equal("full", Clip("MainDef/cannonType/current/btn").currentLabel);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AShieldBoostFromTheTotemListActivatesTheTotem()
+    {
+        Open("DefencePlatform", null, "click MainDef/Shield", "frames 30");
+        Assert.Equal("2", Text("MainDef/ShieldTypes/type1/amount"));
+
+        Run("click MainDef/ShieldTypes/type1", "frames 10", "click MainDef/ShieldTypes/type1", "frames 30");
+        Assert.Equal(1, Logged("POST /UniverseRush_Flax/rest/fleet/activateBoost"));
+        Assert.Equal(1, AdaptersManager.Instance().InitialInfo.userBoosts.activeDefBoost);
+        Assert.True(Building<TotemSlot1Controller>().lastTimeActive > 0);
+        Assert.Equal("active", Clip("MainDef/ShieldTypes/type1").currentLabel);
+        Assert.Equal("1", Text("MainDef/ShieldTypes/type1/amount"));
+    }
+
+    [Fact]
+    public void TheHangarTakesTheFleetTypePickedOnItsScreen()
+    {
+        Open("DefenceHangar", null, "click Main/specialButton", "frames 60");
+        Assert.Equal("selected1", Clip("MainHangar/type1").currentLabel);
+        Assert.Equal("restricted", Clip("MainHangar/type3").currentLabel);
+
+        Run("click MainHangar/type2", "frames 60");
+        Assert.Equal(1, Logged("POST /UniverseRush_Flax/rest/fleet/setHangarFleet/"));
+        Assert.Equal(ShipType.Light2, UniverseSystemInfo.hangarShipType);
+        Assert.True(Building<HangarController>().GetComponentInChildren<ShipGologramContainer>().Light2.activeSelf);
+        Assert.Equal("selected1", Clip("MainHangar/type2").currentLabel);
+        Assert.Equal("show", Clip("MainHangar/type1").currentLabel);
+    }
 }
