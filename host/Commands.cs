@@ -1,4 +1,4 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, key, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, gui, key, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
@@ -45,6 +45,11 @@ namespace Host
                     break;
                 case "tap":
                     Tap(argument);
+                    break;
+                case "gui":
+                    string[] point = argument.Split(' ');
+                    EngineHost.PressGUI(float.Parse(point[0]), float.Parse(point[point.Length - 1]));
+                    Frames(1);
                     break;
                 case "key":
                     KeyCode key;
@@ -96,6 +101,10 @@ namespace Host
             {
                 output.WriteLine("== " + owner.gameObject.name);
                 output.Write(owner.stage.DumpDisplayList());
+            }
+            foreach (Rect button in GUI.buttons)
+            {
+                output.WriteLine("GUI button " + button.x + " " + button.y + " " + button.width + " " + button.height);
             }
         }
 

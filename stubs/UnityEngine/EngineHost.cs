@@ -68,6 +68,14 @@ namespace UnityEngine
 			Input.pendingTap = target;
 		}
 
+		/// <summary>
+		/// A press on the immediate-mode GUI at (x, y) in GUI coordinates (top left origin), for the next frame's OnGUI.
+		/// </summary>
+		public static void PressGUI(float x, float y)
+		{
+			GUI.press = new Vector2(x, y);
+		}
+
 		public static void PressKey(KeyCode key)
 		{
 			Input.pendingKeys.Add(key);
@@ -128,6 +136,9 @@ namespace UnityEngine
 			TickCoroutines(false);
 			TickAnimations();
 			Broadcast("LateUpdate");
+			GUI.buttons.Clear();
+			Broadcast("OnGUI");
+			GUI.press = null;
 			TickCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 			{
@@ -165,6 +176,8 @@ namespace UnityEngine
 			FrameSeconds = 1f / 30f;
 			Time.Reset();
 			Input.Reset();
+			GUI.buttons.Clear();
+			GUI.press = null;
 			PlayerPrefs.Reset();
 			Resources.Reset();
 			Application.loadedLevelName = string.Empty;

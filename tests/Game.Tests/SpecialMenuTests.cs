@@ -171,6 +171,23 @@ public class SpecialMenuTests : IDisposable
     }
 
     [Fact]
+    public void WhenTheFleetSocketClosesTheReconnectButtonAppearsAndReconnects()
+    {
+        Open("ShipYard", null, "click Main/specialButton", "frames 60");
+        ShipYardMenu yard = UnityEngine.Object.FindObjectOfType<ShipYardMenu>();
+        Assert.Empty(GUI.buttons);
+        yard.ws.Close(HTTP.WebSocket.CloseEventCode.CloseEventCodeNormalClosure, "");
+        Run("frames 200");
+        Assert.Equal(new Rect(764, 643, 520, 250), GUI.buttons.Single());
+
+        Run("gui 1024 768", "frames 60");
+        Assert.True(yard.ws.connected);
+        Assert.Empty(GUI.buttons);
+        Assert.Equal(1, Logged("GET /UniverseRush_Flax/fleetBuildSocket"));
+        Assert.Equal(1, Logged("POST /UniverseRush_Flax/rest/common/getUserAdapter/"));
+    }
+
+    [Fact]
     public void OrdersWithoutTheRoomOrTheCrystalAreRefusedAndNothingIsSent()
     {
         Open("ShipYard", user =>
