@@ -35,6 +35,7 @@ namespace Host
         {
             GameObject baseScenePart = Object("BaseScenePart", null);
             GameObject interactive = Object("InteractiveObjects", null);
+            MenuTimelines();
             Object("CannonContainer", interactive).AddComponent<CannonContainer>().CannonPref = Prefabs("SlotCannon", 6);
             Object("Research", null);
             Object("ShipYard", null);
@@ -120,25 +121,26 @@ namespace Host
             hud.AddComponent<MainShopMenu>().shopManager = shop;
             hud.AddComponent<AchievementMenu>();
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
+            hud.AddComponent<Assets.Scripts.PopupMenu.PopupMenu>();
             leaderBoards.quickMenu = quickMenu;
             GameObject helper = Object("Helper", mainCamera);
             helper.AddComponent<Animator>();
 
             Map(baseScenePart);
             Battle(baseScenePart, camera, quickMenu);
-            Art();
+            MenuArt();
         }
 
         /// <summary>
-        /// What the missing art has that the code tests: the overview's building icons have more than one frame (so the
-        /// overview shows them and a tap flies there); the ship queue's finish button rests on "idle".
+        /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
+        /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected"; the ship
+        /// queue's finish button rests on "idle".
         /// </summary>
-        private static void Art()
+        private static void MenuArt()
         {
-            foreach (string name in buildings)
-            {
-                pumpkin.display.MovieClip.Frames[name] = 2;
-            }
+            pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
+            pumpkin.display.MovieClip.Timeline("achieve_button", "hide show end", "selected");
+            pumpkin.display.MovieClip.Timeline("ladder_button", "hide show end", "selected");
             pumpkin.display.MovieClip.FirstLabels["finish"] = "idle";
         }
 
@@ -153,11 +155,33 @@ namespace Host
                 carrier.SetActive(false);
                 CarrierAnimation animation = Object("Carrier", carrier).AddComponent<CarrierAnimation>();
                 animation.harv = Object("Harvester", animation.gameObject);
+                animation.harv.AddComponent<MeshFilter>();
                 animation.particleObj = Object("Particles", animation.gameObject);
                 animation.particleObj.AddComponent<ParticleSystem>();
                 animation.flareObj = Object("Flare", animation.gameObject).AddComponent<LensFlare>();
+                string flight = "MapRes" + (name == "CarrierRes1" ? 1 : 2) + "Carrier";
+                animation.gameObject.AddComponent<Animation>().AddClip(Clip(flight, 3f, Event("Teleport", 3f)), flight);
                 EngineHost.AddResource(name, carrier);
             }
+            CutSceneCamera();
+        }
+
+        /// <summary>
+        /// The cut scenes' camera (system opened, debris, wormhole): a clip each that hides the view it starts from and gives
+        /// it back at its end.
+        /// </summary>
+        private static void CutSceneCamera()
+        {
+            GameObject camera = Object("CutSceneCamera", null);
+            camera.SetActive(false);
+            camera.AddComponent<Camera>().enabled = false;
+            Animation clips = camera.AddComponent<Animation>();
+            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole" })
+            {
+                clips.AddClip(Clip(clip, 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), clip);
+            }
+            camera.AddComponent<CutSceneCameraHandler>();
+            EngineHost.AddResource("CutScenes/CutSceneCamera", camera);
         }
 
         /// <summary>
@@ -173,6 +197,7 @@ namespace Host
             MapHandlerScript mapHandler = mapGui.AddComponent<MapHandlerScript>();
             mapHandler.planetMenu = Object("PlanetMenu3D", mapGui);
             mapHandler.maskForLayer = 1 << MapLayer;
+            mapHandler.systemInfo = new pumpkin.display.MovieClip("systemInfo");
             planetMenu.maskForPlanet = 1 << MapLayer;
             planetMenu.maskForPlanetMenu = 1 << MapLayer;
             planetMenu.selectPref = Object("SelectPlanet", null);
@@ -204,6 +229,27 @@ namespace Host
             debris.AddComponent<GMDebrisController>();
             gm.debrisPos = new[] { debris };
             mapCamera.SetActive(true);
+        }
+
+        /// <summary>
+        /// The movie-clip symbols whose labels the code cannot tell apart by name: the building and slot menus (each opening
+        /// or switch label runs on into its frame script; the slot menu rests on frame 2) and the overview icons of the buildings (a timeline of more than one
+        /// frame is an icon).
+        /// </summary>
+        private static void MenuTimelines()
+        {
+            pumpkin.display.MovieClip.Timeline("Main", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "building initFirstbuild", "Special initSpecial", "UpgradingSpecial InitUpgradingSpecial", "info init_info");
+            pumpkin.display.MovieClip.Timeline("MainDef", "2", "startMenu init2Buttons", "Upgrading init3Buttons", "upgrade_menu initBuildMenu",
+                "info init_info");
+            foreach (string name in buildings)
+            {
+                if (!name.StartsWith("Slot") && !name.StartsWith("TotemSlot"))
+                {
+                    pumpkin.display.MovieClip.Timeline(name, "start switchState");
+                }
+            }
+            pumpkin.display.MovieClip.Timeline("over_button", "show end");
         }
 
         private static GameObject MapObject(string name, GameObject parent, Vector3 position)
@@ -369,8 +415,8 @@ namespace Host
                 root.SetActive(false);
                 root.transform.position = new Vector3(30 * (i % 6), 0, 30 * (i / 6));
                 root.AddComponent<HighlightableObject>();
-                root.AddComponent<GenericPopup>();
                 root.AddComponent<HighlightingController>();
+                root.AddComponent<GenericPopup>();
                 Object("start point1", root).transform.localPosition = new Vector3(0, 5, -10);
                 Object("start point2", root).transform.localPosition = new Vector3(0, 8, -15);
                 Object("manage point", root).transform.localPosition = new Vector3(0, 3, -6);
@@ -380,6 +426,9 @@ namespace Host
                 upgrade.Gol = Object("Gol", model);
                 upgrade.Gol.AddComponent<MeshFilter>();
                 upgrade.Gol.AddComponent<MeshRenderer>();
+                upgrade.Gol.AddComponent<MeshCollider>();
+                upgrade.Gol.layer = BuildingLayer;
+                upgrade.Gol.AddComponent<buildingRef>().BuildingObject = root;
                 upgrade.notGol = Object("NotGol", model);
                 upgrade.notGol.AddComponent<MeshFilter>();
                 upgrade.notGol.AddComponent<MeshRenderer>();
@@ -429,6 +478,7 @@ namespace Host
                 {
                     TeleportEffect teleport = root.AddComponent<TeleportEffect>();
                     teleport.goloMaterial = new Material();
+                    teleport.movementCurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
                     Serialized(teleport, "particles", Object("Particles", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "constParticle", Object("ConstParticle", root).AddComponent<ParticleSystem>());
                     Serialized(teleport, "portalMembrane", Object("PortalMembrane", root));

@@ -1,9 +1,10 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, gui, key, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, gui, key, type, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
 using pumpkin.display;
 using pumpkin.events;
+using pumpkin.text;
 using UnityEngine;
 
 namespace Host
@@ -11,6 +12,7 @@ namespace Host
     public class Commands
     {
         private readonly TextWriter output;
+        private int openedUrls;
 
         public Commands(TextWriter output)
         {
@@ -51,6 +53,9 @@ namespace Host
                     EngineHost.PressGUI(float.Parse(point[0]), float.Parse(point[point.Length - 1]));
                     Frames(1);
                     break;
+                case "where":
+                    Where(argument);
+                    break;
                 case "key":
                     KeyCode key;
                     if (Enum.TryParse(argument, true, out key))
@@ -61,6 +66,16 @@ namespace Host
                     else
                     {
                         output.WriteLine("no key " + argument);
+                    }
+                    break;
+                case "type":
+                    if (EngineHost.Type(argument))
+                    {
+                        Frames(1);
+                    }
+                    else
+                    {
+                        output.WriteLine("no keyboard");
                     }
                     break;
                 case "pause":
@@ -77,6 +92,10 @@ namespace Host
                 default:
                     output.WriteLine("unknown command: " + words[0]);
                     break;
+            }
+            for (; openedUrls < EngineHost.OpenedUrls.Count; openedUrls++)
+            {
+                output.WriteLine("OpenURL " + EngineHost.OpenedUrls[openedUrls]);
             }
             return !EngineHost.QuitRequested;
         }
@@ -122,13 +141,34 @@ namespace Host
                 {
                     foreach (string type in types)
                     {
-                        found.dispatchEvent(new MouseEvent(type));
+                        try
+                        {
+                            found.dispatchEvent(new MouseEvent(type));
+                        }
+                        catch (Exception e)
+                        {
+                            EngineHost.Exceptions.Add(e);
+                            Debug.LogError(e.ToString());
+                        }
                     }
+                    Focus(owner.stage, found as TextField);
                     Frames(1);
                     return;
                 }
             }
             output.WriteLine("no clip " + path);
+        }
+
+        /// <summary>
+        /// A touched text field takes the stage's focus, as an input field does (FOCUS_IN bubbles to its clips).
+        /// </summary>
+        private static void Focus(Stage stage, TextField field)
+        {
+            if (field != null)
+            {
+                stage.focus = field;
+                field.dispatchEvent(new CEvent(FocusEvent.FOCUS_IN, true));
+            }
         }
 
         private static DisplayObject Find(DisplayObjectContainer parent, string[] names, int depth)
@@ -152,8 +192,22 @@ namespace Host
             return null;
         }
 
+        private void Where(string name)
+        {
+            GameObject target = GameObject.Find(name);
+            output.WriteLine(target == null ? "no object " + name : name + " at " + target.transform.position);
+        }
+
         private void Tap(string name)
         {
+            string[] point = name.Split(' ');
+            float x, y;
+            if (point.Length == 2 && float.TryParse(point[0], out x) && float.TryParse(point[1], out y))
+            {
+                EngineHost.TapAt(x, y);
+                Frames(2);
+                return;
+            }
             GameObject target = GameObject.Find(name);
             if (target == null)
             {

@@ -35,6 +35,7 @@ namespace UnityEngine
 			{
 				EngineHost.QuitRequested = true;
 				EngineHost.BroadcastAll("OnApplicationQuit", null);
+				PlayerPrefs.Save();
 			}
 		}
 	}

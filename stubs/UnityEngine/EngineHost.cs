@@ -76,9 +76,32 @@ namespace UnityEngine
 			GUI.press = new Vector2(x, y);
 		}
 
+		/// <summary>
+		/// A tap at a screen point (pixels from the bottom left) that touches no object.
+		/// </summary>
+		public static void TapAt(float x, float y)
+		{
+			Input.pendingPoint = new Vector3(x, y, 0f);
+		}
+
 		public static void PressKey(KeyCode key)
 		{
 			Input.pendingKeys.Add(key);
+		}
+
+		/// <summary>
+		/// Types the text on the on-screen keyboard that is open and closes it (done); false when none is open.
+		/// </summary>
+		public static bool Type(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.shown;
+			if (keyboard == null || !keyboard.active)
+			{
+				return false;
+			}
+			keyboard.text = text;
+			keyboard.active = false;
+			return true;
 		}
 
 		public static void Pause(bool paused)
@@ -172,6 +195,7 @@ namespace UnityEngine
 			loading = false;
 			Exceptions.Clear();
 			OpenedUrls.Clear();
+			TouchScreenKeyboard.shown = null;
 			QuitRequested = false;
 			FrameSeconds = 1f / 30f;
 			Time.Reset();

@@ -22,10 +22,7 @@ namespace pumpkin.display
         private int step;
         private int scriptFrame;
 
-        /// <summary>
-        /// The frame count of the symbols whose art has more than one frame, by symbol name, as the host declares them.
-        /// </summary>
-        public static readonly Dictionary<string, int> Frames = new Dictionary<string, int>();
+        private static Dictionary<string, string[]> timelines = new Dictionary<string, string[]>();
 
         /// <summary>
         /// The label of the first frame of the child clips whose art labels it, by child name, as the host declares them.
@@ -35,8 +32,34 @@ namespace pumpkin.display
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
-            Frames.TryGetValue(name, out lastFrame);
-            lastFrame = Math.Max(1, lastFrame);
+            string[] segments;
+            if (timelines.TryGetValue(name, out segments))
+            {
+                foreach (string segment in segments)
+                {
+                    int frames;
+                    if (int.TryParse(segment, out frames))
+                    {
+                        lead = frames;
+                        continue;
+                    }
+                    string[] segmentLabels = segment.Split(' ');
+                    for (int i = 0; i < segmentLabels.Length; i++)
+                    {
+                        Insert(labels.Count, segmentLabels[i], i == 0);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The stand-in's entry for the missing art: the labels of a symbol's timeline, one string a segment (a label, then
+        /// the labels a play runs on into, space-separated; a number first: the unlabelled frames before them); each clip of
+        /// the symbol made afterwards has them from the start.
+        /// </summary>
+        public static void Timeline(string symbol, params string[] segments)
+        {
+            timelines[symbol] = segments;
         }
 
         internal MovieClip()
