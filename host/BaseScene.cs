@@ -133,13 +133,15 @@ namespace Host
 
         /// <summary>
         /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
-        /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected".
+        /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected"; the ship
+        /// queue's finish button rests on "idle".
         /// </summary>
         private static void MenuArt()
         {
             pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
             pumpkin.display.MovieClip.Timeline("achieve_button", "hide show end", "selected");
             pumpkin.display.MovieClip.Timeline("ladder_button", "hide show end", "selected");
+            pumpkin.display.MovieClip.FirstLabels["finish"] = "idle";
         }
 
         /// <summary>
@@ -598,6 +600,12 @@ namespace Host
                     research.effect = Object("Effect", root);
                     research.ringMeshes = new[] { new Mesh(), new Mesh() };
                     research.changeLevels = new[] { 1 };
+                }
+                else if (name == "TotemSlot1")
+                {
+                    BaseTotemEffect totem = root.AddComponent<BaseTotemEffect>();
+                    totem.kineticShieldPref = Prefabs("KineticShield", 1)[0];
+                    totem.empShieldPref = Prefabs("EmpShield", 1)[0];
                 }
                 else if (name == "PortalStation")
                 {

@@ -69,6 +69,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// A press on the immediate-mode GUI at (x, y) in GUI coordinates (top left origin), for the next frame's OnGUI.
+		/// </summary>
+		public static void PressGUI(float x, float y)
+		{
+			GUI.press = new Vector2(x, y);
+		}
+
+		/// <summary>
 		/// A tap at a screen point (pixels from the bottom left) that touches no object.
 		/// </summary>
 		public static void TapAt(float x, float y)
@@ -151,6 +159,9 @@ namespace UnityEngine
 			TickCoroutines(false);
 			TickAnimations();
 			Broadcast("LateUpdate");
+			GUI.buttons.Clear();
+			Broadcast("OnGUI");
+			GUI.press = null;
 			TickCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 			{
@@ -189,6 +200,8 @@ namespace UnityEngine
 			FrameSeconds = 1f / 30f;
 			Time.Reset();
 			Input.Reset();
+			GUI.buttons.Clear();
+			GUI.press = null;
 			PlayerPrefs.Reset();
 			Resources.Reset();
 			Application.loadedLevelName = string.Empty;
