@@ -190,6 +190,7 @@ public class SpecialMenuTests : IDisposable
     [Fact]
     public void OrdersWithoutTheRoomOrTheCrystalAreRefusedAndNothingIsSent()
     {
+        UniverseSystemInfo.shipYardQueueAmount = 0;
         Open("ShipYard", user =>
         {
             user["buildingsLevelAdapter"]["shipYardLevel"] = 1;
