@@ -178,7 +178,9 @@ namespace GameServer
                 case "common/buyCrystallPack":
                     return Totals(res, 0, Number(field("amount")));
                 case "common/addCoins":
+                    return Totals(res, 0, 0);
                 case "common/getLoyaltyReward":
+                    res["coins"] = (int)res["coins"] + (int)user["loyaltyRewards"][(int)user["dayNumber"]];
                     return Totals(res, 0, 0);
                 case "fleet/buyBoost":
                     return Boosts(user["userBoosts"], field("boost"), 1, 0);

@@ -94,7 +94,7 @@ public class StartupDialogTests : IDisposable
         Run("click loyalty_menu/position3/statusClip/gatherBtn", "frames 30");
         Assert.Null(Shown("loyalty_menu"));
         Assert.Equal(1, Received("common/getLoyaltyReward"));
-        Assert.Equal(50, (int)manager.TotalCoins);
+        Assert.Equal(80, (int)manager.TotalCoins);
         Assert.Equal(1500, (int)manager.TotalR1InStorages);
         Assert.True(CameraFly.view && QuickMenuHandlerScript.quickMenu.change);
         Assert.NotNull(Shown("ResBase"));
