@@ -134,7 +134,8 @@ namespace Host
         /// <summary>
         /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
         /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected"; the ship
-        /// queue's finish button rests on "idle".
+        /// queue's finish button, the shop's back button and credit packs rest on "idle"; the leaders window's rows are each
+        /// board frame's own clips; the aim circle plays from "show" (frame 2) on to "idle", and back from "idle" to "show".
         /// </summary>
         private static void MenuArt()
         {
@@ -142,6 +143,17 @@ namespace Host
             pumpkin.display.MovieClip.Timeline("achieve_button", "hide show end", "selected");
             pumpkin.display.MovieClip.Timeline("ladder_button", "hide show end", "selected");
             pumpkin.display.MovieClip.FirstLabels["finish"] = "idle";
+            foreach (string name in new[] { "backBtn", "credits1", "credits2", "credits3", "credits4", "credits5", "credits6" })
+            {
+                pumpkin.display.MovieClip.FirstLabels[name] = "idle";
+            }
+            HashSet<string> rows = new HashSet<string> { "neighbors" };
+            for (int i = 1; i <= 10; i++)
+            {
+                rows.Add("position" + i);
+            }
+            pumpkin.display.MovieClip.FrameChildren["leaderboard"] = rows;
+            pumpkin.display.MovieClip.Timeline("Aim_Circle", "show idle");
         }
 
         /// <summary>

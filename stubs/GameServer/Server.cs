@@ -151,8 +151,8 @@ namespace GameServer
                     return Visit(user);
                 case "common/showUserFromRatings":
                 case "common/showUserFromLeagues":
-                    user["nick"] = BoardName(server[route.EndsWith("Ratings") ? "leaderBoard" : "leagueBoard"], field("position"));
-                    return Visit(user);
+                    JsonNode row = BoardRow(server[route.EndsWith("Ratings") ? "leaderBoard" : "leagueBoard"], field("position"));
+                    return row == null ? null : Visit(Visited(dir, server, row, field("league")));
                 case "map/getDebrisInfo":
                     return server["debris"];
                 case "build/upgrade": case "build/upgradeForCredits": case "build/accelerate": case "build/cancel":
@@ -433,12 +433,39 @@ namespace GameServer
             return user;
         }
 
-        static string BoardName(JsonNode board, string position)
+        static JsonNode BoardRow(JsonNode board, string position)
         {
             int pos = Number(position);
             JsonNode neighbor = board["neighbors"].AsArray().FirstOrDefault(n => (int)n["pos"] == pos);
             JsonArray top = board["top"].AsArray();
-            return neighbor != null ? (string)neighbor["name"] : pos >= 0 && pos < top.Count ? (string)top[pos]["name"] : "";
+            return neighbor ?? (pos >= 0 && pos < top.Count ? top[pos] : null);
+        }
+
+        /// <summary>
+        /// A board row's player as a visit shows them: a base without tasks or events (new-player.json) with the row's name,
+        /// rating and league (a league board's row: the league asked), the level of their planet in map.json and the parts of
+        /// their state in server.json's "bases" (building levels, tasks under way).
+        /// </summary>
+        static JsonNode Visited(string dir, JsonNode server, JsonNode row, string league)
+        {
+            JsonNode visited = Load(dir, "new-player");
+            string name = (string)row["name"];
+            visited["nick"] = name;
+            visited["ratingAmount"] = row["rat"].DeepClone();
+            visited["league"] = row["league"]?.DeepClone() ?? Number(league);
+            JsonNode planet = Load(dir, "map")["userMap"].AsArray().FirstOrDefault(p => (string)p["inhabitantName"] == name);
+            if (planet != null)
+            {
+                visited["level"] = planet["inhabitantLevel"].DeepClone();
+            }
+            foreach (KeyValuePair<string, JsonNode> part in server["bases"]?[name]?.AsObject() ?? new JsonObject())
+            {
+                foreach (KeyValuePair<string, JsonNode> value in part.Value.AsObject())
+                {
+                    visited[part.Key][value.Key] = value.Value.DeepClone();
+                }
+            }
+            return visited;
         }
 
         static JsonNode Planet(JsonNode map, string system, string planet)

@@ -29,6 +29,12 @@ namespace pumpkin.display
         /// </summary>
         public static readonly Dictionary<string, string> FirstLabels = new Dictionary<string, string>();
 
+        /// <summary>
+        /// The children a symbol's art places anew on each labelled frame (symbol name, child names), declared by the host:
+        /// a clip entering another label drops them, so the next lookup makes new clips without the old listeners.
+        /// </summary>
+        public static readonly Dictionary<string, HashSet<string>> FrameChildren = new Dictionary<string, HashSet<string>>();
+
         public MovieClip(string symbol)
         {
             name = symbol.Substring(symbol.LastIndexOf(':') + 1);
@@ -344,9 +350,15 @@ namespace pumpkin.display
 
         private void Enter(int frameNumber)
         {
+            string before = currentLabel;
             frame = Math.Max(1, frameNumber);
             lastFrame = Math.Max(lastFrame, frame);
             string label = currentLabel;
+            HashSet<string> own;
+            if (label != before && FrameChildren.TryGetValue(name ?? string.Empty, out own))
+            {
+                children.FindAll(child => own.Contains(child.name)).ForEach(removeChild);
+            }
             MovieClipPlayer.FrameCallback callback = null;
             if (label != null)
             {
