@@ -71,7 +71,7 @@ public class ShopTests : IDisposable
         Run("click shopButton", "frames 30");
         Assert.Equal("endDefault", Shop().currentLabel);
 
-        Run("click Buildingmenu/boosts", "frames 30", "click Buildingmenu/backBtn", "frames 30");
+        Run("click Buildingmenu/buildings", "frames 30", "click Buildingmenu/backBtn", "frames 30");
         Assert.Equal("endDefault", Shop().currentLabel);
 
         Run("tap 10 10", "frames 30");
@@ -160,6 +160,7 @@ public class ShopTests : IDisposable
         UniverseSystemInfo.PayServer = "http://127.0.0.1:1";
         Run("frames 30", "click shopButton", "frames 30", "click Buildingmenu/credits", "frames 30");
         Assert.Equal("serverDown", Shop().currentLabel);
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
@@ -196,18 +197,43 @@ public class ShopTests : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    private static int Level(string building)
+    {
+        return BuildManager.buildingObjectControllList.Find(controll => controll.name.Contains(building)).Model.Level;
+    }
+
     [Fact]
-    public void ViewingARowVisitsThatBaseAndTheBackButtonReturnsHome()
+    public void ViewingARowVisitsThatPlayersBaseWithItsMenuLockedAndTheBackButtonReturnsHome()
     {
         Start();
-        Run("click ladder_button", "frames 60", "click leaderboard/position1/view", "frames 90");
+        Run("click ladder_button", "frames 60", "click leaderboard/position1/view", "frames 120");
         Assert.Contains("common/showUserFromRatings/", log.ToString());
         Assert.True(UniverseSystemInfo.visit);
-        Assert.Equal("Opponent", Clip(QuickMenuHandlerScript.quickMenu.stage, "enemy").currentLabel);
+        MovieClip enemy = Clip(QuickMenuHandlerScript.quickMenu.stage, "enemy");
+        Assert.Equal("Opponent", enemy.currentLabel);
+        Assert.Equal("WARLORD", enemy.getChildByName<TextField>("player").text);
+        Assert.Equal(4, Level("ShipYard"));
+
+        Run("tap InteractiveObjects/ShipYard(Clone)/Model/Gol", "frames 90", "click Main/cancelButton", "click Main/finishButton", "frames 30");
+        Assert.Equal("InitUpgradingSpecial", Clip(QuickMenuHandlerScript.quickMenu.stage, "Main").currentLabel);
+        Assert.DoesNotContain("build/", log.ToString());
 
         Run("click map_button", "frames 200");
         Assert.False(UniverseSystemInfo.visit);
+        Assert.Equal(1, Level("ShipYard"));
         Assert.Contains("ResourcesPanel", QuickMenuHandlerScript.quickMenu.stage.DumpDisplayList());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ViewingALeagueRowAsksOnlyForThatPlayer()
+    {
+        Start();
+        Run("click ladder_button", "frames 60", "click leaderboard/leagueLabel", "frames 60", "click leaderboard/position1/view", "frames 120");
+        Assert.DoesNotContain("showUserFromRatings", log.ToString());
+        Assert.Contains("common/showUserFromLeagues/", log.ToString());
+        Assert.Equal("NOMAD", Clip(QuickMenuHandlerScript.quickMenu.stage, "enemy").getChildByName<TextField>("player").text);
+        Assert.Equal(2, Level("ShipYard"));
         Assert.Empty(EngineHost.Exceptions);
     }
 }
