@@ -26,6 +26,7 @@ public class TutorialTests : IDisposable
 
     private void Start(string user)
     {
+        UniverseSystemInfo.shipYardQueueAmount = 0;
         port = StartTests.StartServer("user", user);
         StartTests.StartToBase(port, folder, commands, true);
         commands.Run("frames 300");
