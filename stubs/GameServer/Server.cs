@@ -217,7 +217,7 @@ namespace GameServer
                 case "map/changeOpponent":
                     JsonNode map = Load(dir, "map");
                     JsonNode planet = Planet(map, field("systemNumber"), field("planetNumber"));
-                    map["userMap"] = planet == null ? new JsonArray() : new JsonArray(planet.DeepClone());
+                    map["userMap"] = planet == null ? new JsonArray() : new JsonArray(NewOpponent(map, planet));
                     return map;
                 case "map/getOpponentInfo":
                     JsonNode opponent = Load(dir, "opponent");
@@ -444,6 +444,18 @@ namespace GameServer
         static JsonNode Planet(JsonNode map, string system, string planet)
         {
             return map["userMap"].AsArray().FirstOrDefault(p => p["systemNumber"].ToString() == system && p["planetNumber"].ToString() == planet);
+        }
+
+        /// <summary>The planet with another opponent of the map: the first planet of its type held by another name lends its inhabitant.</summary>
+        static JsonNode NewOpponent(JsonNode map, JsonNode planet)
+        {
+            JsonNode changed = planet.DeepClone();
+            JsonNode other = map["userMap"].AsArray().FirstOrDefault(p => (int)p["planetTypeInt"] == (int)planet["planetTypeInt"] && (string)p["inhabitantName"] != (string)planet["inhabitantName"]);
+            foreach (string key in other == null ? new string[0] : new[] { "inhabitantName", "inhabitantLevel", "presetNumber", "league" })
+            {
+                changed[key] = other[key].DeepClone();
+            }
+            return changed;
         }
 
         static JsonNode Event(JsonNode user, string opponentName, string eventTime)

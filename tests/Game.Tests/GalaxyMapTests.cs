@@ -188,13 +188,9 @@ public class GalaxyMapTests : IDisposable
     public void FindNewOpponentReplacesThePlanetsOpponentFromTheAnswer()
     {
         Run("tap Planet5");
-        JsonNode map = Map(null);
-        map["userMap"][5]["inhabitantName"] = "Drifter";
-        map["userMap"][5]["inhabitantLevel"] = 6;
-        StartTests.StartServer("map", map.ToJsonString());
         Run("click planet_menu/opponent/find");
-        Step(() => Planet(1, 2).PlanetData.Name == "Drifter");
-        Assert.Equal(6, MonoSingleton<DatabaseManager>.Instance.GetPlanetData(2, 1).Level);
+        Step(() => Planet(1, 2).PlanetData.Name == "Raider");
+        Assert.Equal(3, MonoSingleton<DatabaseManager>.Instance.GetPlanetData(2, 1).Level);
         Assert.Equal(1, Requests("map/changeOpponent"));
         Assert.DoesNotContain("planet_menu", Run("screen"));
     }
