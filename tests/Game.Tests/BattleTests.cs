@@ -10,16 +10,7 @@ using Xunit;
 
 public class BattleTests : IDisposable
 {
-    private const string Replay = @"{ ""randomsIndex"": 5, ""clientBattleRequest"": {
-        ""waveList"": [{ ""ships"": [1, 1, 1, 2], ""waveStartTimeMS"": 0 }],
-        ""boosts"": [{ ""fireTimeMS"": 2000, ""spellType"": 0, ""targetNumber"": 601, ""success"": true, ""spellActivated"": true }],
-        ""retreatTimeStamp"": 4000, ""systemNumber"": 1, ""planetNumber"": 0, ""userId"": ""Raider"", ""win"": false,
-        ""captains"": [{ ""captain"": 0, ""wave"": 1 }] },
-        ""attackerShipResearches"": [1, 0, 0, 0, 0, 0], ""attackerSpellResearches"": [1, 0, 0, 0, 0],
-        ""defenderCannonResearches"": [1, 0, 0, 0, 0, 0], ""defenderFleetResearches"": [1, 0, 0, 0, 0, 0], ""commanderResearches"": [1, 0],
-        ""defenderFleet"": [1, 1, 2], ""cannons"": [1, 2, 0, 0, 0, 0, 0, 0], ""slotsLevels"": [1, 1, 0, 0, 0, 0, 0, 0], ""totem"": 0 }";
-
-    private readonly int port = StartTests.StartServer("replay", Replay);
+    private readonly int port = StartTests.StartServer();
     private readonly string folder = Path.Combine(Path.GetTempPath(), "battle-tests-" + Guid.NewGuid().ToString("N"));
     private readonly StringWriter output = new StringWriter();
     private readonly Commands commands;
@@ -98,7 +89,7 @@ public class BattleTests : IDisposable
     public void ScoutShowsTheDefenceWithItsInfoCardsTotemIncludedAndTheMapButtonGoesBack()
     {
         string opponent = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "opponent.json"));
-        StartTests.StartServer("replay", Replay, "opponent", opponent.Replace("\"totem\": 0", "\"totem\": 1"));
+        StartTests.StartServer("opponent", opponent.Replace("\"totem\": 0", "\"totem\": 1"));
         Scout();
         Assert.Equal(2, Battle.unitControllsDefender.OfType<SimpleCannon>().Count());
         Assert.Equal(4, Battle.waveDefender.Count);
