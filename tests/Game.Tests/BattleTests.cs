@@ -94,7 +94,8 @@ public class BattleTests : IDisposable
         Assert.Equal(2, Battle.unitControllsDefender.OfType<SimpleCannon>().Count());
         Assert.Equal(4, Battle.waveDefender.Count);
         Assert.Contains("attackCost \"50\"", Screen());
-        Assert.Contains("scout_fleet [show]", Screen());
+        Assert.Contains("scout_fleet [show]\n  n1 [show]\n    unitAmount [show]\n      amount \"" + UniverseSystemInfo.Ships[ShipType.Light1] + "\"", Screen());
+        Assert.Contains("cap1 [show]\n    unitAmount [show]\n      amount \"" + AdaptersManager.Instance().InitialInfo.userBoosts.att[0] + "\"", Screen());
 
         Run("tap Cannon1(Clone)", "frames 5");
         Assert.Contains("cannon_info [start]", Screen());
