@@ -123,7 +123,7 @@ namespace Host
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
             hud.AddComponent<Assets.Scripts.PopupMenu.PopupMenu>();
             leaderBoards.quickMenu = quickMenu;
-            GameObject helper = Object("Helper", mainCamera);
+            GameObject helper = Object("Helper", Object("HelperRig", mainCamera));
             helper.AddComponent<Animator>();
 
             Map(baseScenePart);
@@ -358,6 +358,7 @@ namespace Host
             controller.cannonsMask = 1 << CannonLayer;
             controller.totemMask = 1 << TotemLayer;
             BattleResources(menu);
+            TutorialBattles(containerClips, controller);
             controller.spawn_A.position = new Vector3(35, 0, -60);
             controller.spawn_D.position = new Vector3(35, 0, 20);
             for (int i = 0; i < 9; i++)
@@ -367,6 +368,23 @@ namespace Host
                 controller.placePointsDefence.Add(Object("DefencePlace" + i, controller.spawn_D.gameObject).transform);
                 controller.placePointsDefence[i].localPosition = new Vector3(5 * (i % 3 - 1), 0, 5 * (i / 3));
             }
+        }
+
+        /// <summary>
+        /// The tutorial's scripted battles: the container's "fake battle cam" clip (Fake) and the Fake2 Inspector lists, three
+        /// Heavy1 ships sent by the reinforce button against one level 1 Cannon1 and no defending ships.
+        /// </summary>
+        private static void TutorialBattles(Animation containerClips, BattleController controller)
+        {
+            containerClips.AddClip(Clip("fake battle cam", 20f), "fake battle cam");
+            System.Type type = typeof(BattleController);
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            type.GetField("attackerWaveFake2", flags).SetValue(controller, new List<Assets.Scripts.PublicEnum.ShipType>
+            {
+                Assets.Scripts.PublicEnum.ShipType.Heavy1, Assets.Scripts.PublicEnum.ShipType.Heavy1, Assets.Scripts.PublicEnum.ShipType.Heavy1
+            });
+            type.GetField("defenderCannonFake2", flags).SetValue(controller, new[] { Assets.Scripts.PublicEnum.CannonType.Cannon1 });
+            type.GetField("defenderSlotLevelFake2", flags).SetValue(controller, new List<byte> { 1 });
         }
 
         /// <summary>
