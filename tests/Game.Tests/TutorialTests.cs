@@ -26,6 +26,7 @@ public class TutorialTests : IDisposable
 
     private void Start(string user)
     {
+        UniverseSystemInfo.shipYardQueueAmount = 0;
         port = StartTests.StartServer("user", user);
         StartTests.StartToBase(port, folder, commands, true);
         commands.Run("frames 300");
@@ -46,8 +47,17 @@ public class TutorialTests : IDisposable
         Directory.Delete(folder, true);
     }
 
+    private void Build(string building, TutorPhase next)
+    {
+        Run("click MainTutor", "frames 60", "click shopButton", "frames 60", "click Buildingmenu/buildings", "frames 60",
+            "click Buildingmenu/" + building + "/iconContainer", "frames 120", "click Main/buildMenu/buttonActiveGrade", "frames 120",
+            "click Main/finishButton", "frames 200");
+        Assert.Equal(1, BuildManager.buildingObjectControllList.Find(b => b.name.Contains(building)).Model.Level);
+        Assert.Equal(next, TutorialBuildingManager.phase);
+    }
+
     [Fact]
-    public void NewPlayerPlacesTheFirstCannonAndGoesOnToTheFakeBattle()
+    public void NewPlayerGoesFromTheFirstCannonThroughTheScriptedBattlesAndTheFirstBuildingsToRevenge()
     {
         Console.SetOut(log);
         Start(NewPlayer());
@@ -59,12 +69,35 @@ public class TutorialTests : IDisposable
         Assert.Equal(TutorButtons.DefOverBtn, TutorialBuildingManager.curBtn);
         Run("click DefencePlatform", "frames 100", "click MainDef/Slot1", "frames 60", "click MainDef/cannonType/current", "frames 60");
         Assert.Equal(TutorButtons.CurCannon, TutorialBuildingManager.curBtn);
-        Run("click MainDef/types/type1", "frames 30");
-
+        Run("click MainDef/types/type1", "frames 200");
         Assert.Equal(TutorPhase.FakeBattle, TutorialBuildingManager.phase);
         Assert.Equal(CannonType.Cannon1, ((AbstractSlotController)BuildManager.slotObjectControllList[0]).currentCannon);
+
+        Run("click MainTutor", "frames 700");
+        Assert.Equal(BattleController.BattleType.Fake, BattleController.battleType);
+        Assert.Equal(3, TutorialBuildingManager.curStepNumber);
+        Run("click MainTutor", "frames 60", "click deploy_btn", "frames 1500");
+        Assert.Equal(BattleController.BattleType.Fake2, BattleController.battleType);
+        Assert.True(BattleController.attackerWin);
+        Run("click results_window/backBtn", "frames 200", "click MainTutor", "frames 150");
+        Assert.Equal(TutorPhase.Shipyard, TutorialBuildingManager.phase);
+
+        Build("ShipYard", TutorPhase.FirstFleet);
+        Run("click MainTutor", "frames 30", "click Main/specialButton", "frames 90");
+        for (int i = 0; i < TutorialBuildingManager.firstFleetCount; i++)
+        {
+            Run("click MainSY/Light1/iconContainer", "frames 5");
+        }
+        Run("frames 60", "click MainSY/current1/finish", "frames 200");
+        Assert.Equal(10, UniverseSystemInfo.Ships[ShipType.Light1]);
+        Assert.Equal(TutorPhase.Warfare, TutorialBuildingManager.phase);
+        Build("WarfareCenter", TutorPhase.Portal);
+        Build("PortalStation", TutorPhase.Revenge);
+
         Assert.Contains("WWW POST http://127.0.0.1:" + port + "/updateCustomName", log.ToString());
         Assert.Contains("/rest/slots/setCannonInSlot/", log.ToString());
+        Assert.Contains("/rest/fleet/accelerateShipBuildQueue/", log.ToString());
+        Assert.Contains("/rest/build/accelerate/", log.ToString());
         Assert.Empty(EngineHost.Exceptions);
     }
 
