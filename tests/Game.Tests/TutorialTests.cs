@@ -122,4 +122,17 @@ public class TutorialTests : IDisposable
         Assert.Equal(1, TutorialBuildingManager.curStepNumber);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Theory]
+    [InlineData(TutorPhase.FakeBattle, "\"cannonsInSlots\": [\n      0", "\"cannonsInSlots\": [\n      1")]
+    [InlineData(TutorPhase.Shipyard, "\"structureName\": []", "\"structureName\": [\"ShipYard\"]", "\"status\": []", "\"status\": [1]",
+        "\"gradeTimeRemaining\": []", "\"gradeTimeRemaining\": [30]", "\"gradeTime\": []", "\"gradeTime\": [60]")]
+    [InlineData(TutorPhase.Warfare, "\"shipYardLevel\": 0", "\"shipYardLevel\": 1", "\"shipsAmount\": [\n      0", "\"shipsAmount\": [\n      10")]
+    [InlineData(TutorPhase.Portal, "\"warfareCenterLevel\": 0", "\"warfareCenterLevel\": 1")]
+    public void AResumedPlayerEntersThePhaseItsBaseHasReached(TutorPhase phase, params string[] changes)
+    {
+        Start(NewPlayer(changes));
+        Assert.Equal(phase, TutorialBuildingManager.phase);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }
