@@ -225,6 +225,10 @@ namespace GlobalMap
 			GMSolarSystemController system = target.GetComponentInParent<GMSolarSystemController>();
 			if (planet != null)
 			{
+				if (TutorialBuildingManager.curBtn == TutorButtons.CurPlanet)
+				{
+					TutorialBuildingManager.manager.ScriptRevengeTutorial(5);
+				}
 				SelectCurPlanet(planet.transform);
 				return;
 			}

@@ -37,6 +37,9 @@ namespace GameServer
         /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
         static string userFile;
 
+        /// <summary>The galaxy map file (--map, as --user, e.g. data/new-player-map.json); null: data/map.json.</summary>
+        static string mapFile;
+
         /// <summary>
         /// The last JSON body each route received (battle reports), for the tests.
         /// </summary>
@@ -54,6 +57,10 @@ namespace GameServer
                 else if (args[i] == "--user")
                 {
                     userFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
+                }
+                else if (args[i] == "--map")
+                {
+                    mapFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                 }
             }
             WebApplication app = Start(port);
@@ -76,7 +83,7 @@ namespace GameServer
 
         static JsonNode Load(string dir, string name)
         {
-            string file = name == "user" && userFile != null ? userFile : Path.Combine(dir, name + ".json");
+            string file = name == "user" && userFile != null ? userFile : name == "map" && mapFile != null ? mapFile : Path.Combine(dir, name + ".json");
             return JsonNode.Parse(File.ReadAllText(file));
         }
 
