@@ -123,7 +123,8 @@ namespace Host
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
             hud.AddComponent<Assets.Scripts.PopupMenu.PopupMenu>();
             leaderBoards.quickMenu = quickMenu;
-            GameObject helper = Object("Helper", mainCamera);
+            // the helper sits in a rig under the camera: ChangeCamForWorker moves and reparents the helper's parent
+            GameObject helper = Object("Helper", Object("HelperRig", mainCamera));
             helper.AddComponent<Animator>();
 
             Map(baseScenePart);
@@ -167,8 +168,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The cut scenes' camera (system opened, debris, wormhole): a clip each that hides the view it starts from and gives
-        /// it back at its end.
+        /// The cut scenes' camera (system opened, debris, wormhole, the tutorial's reinforcements through the portal): a clip
+        /// each that hides the view it starts from and gives it back at its end; the portal scene's ships with their clip.
         /// </summary>
         private static void CutSceneCamera()
         {
@@ -176,12 +177,16 @@ namespace Host
             camera.SetActive(false);
             camera.AddComponent<Camera>().enabled = false;
             Animation clips = camera.AddComponent<Animation>();
-            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole" })
+            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole", "CameraWarpInPortal" })
             {
                 clips.AddClip(Clip(clip, 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), clip);
             }
             camera.AddComponent<CutSceneCameraHandler>();
             EngineHost.AddResource("CutScenes/CutSceneCamera", camera);
+            GameObject portal = Object("PortalCutScene", null);
+            portal.SetActive(false);
+            portal.AddComponent<Animation>().AddClip(Clip("mosqitosWarpInPortal", 3f), "mosqitosWarpInPortal");
+            EngineHost.AddResource("CutScenes/PortalCutScene", portal);
         }
 
         /// <summary>

@@ -37,8 +37,8 @@ namespace GameServer
         /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
         static string userFile;
 
-        /// <summary>The galaxy map file (--map, as --user, e.g. data/new-player-map.json); null: data/map.json.</summary>
-        static string mapFile;
+        /// <summary>Other data files given by name (--map, --opponent FILE, as --user, e.g. data/new-player-map.json); else data/NAME.json.</summary>
+        static readonly Dictionary<string, string> files = new Dictionary<string, string>();
 
         /// <summary>
         /// The last JSON body each route received (battle reports), for the tests.
@@ -58,9 +58,9 @@ namespace GameServer
                 {
                     userFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                 }
-                else if (args[i] == "--map")
+                else if (args[i] == "--map" || args[i] == "--opponent")
                 {
-                    mapFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
+                    files[args[i].Substring(2)] = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                 }
             }
             WebApplication app = Start(port);
@@ -83,7 +83,7 @@ namespace GameServer
 
         static JsonNode Load(string dir, string name)
         {
-            string file = name == "user" && userFile != null ? userFile : name == "map" && mapFile != null ? mapFile : Path.Combine(dir, name + ".json");
+            string file = name == "user" && userFile != null ? userFile : files.ContainsKey(name) ? files[name] : Path.Combine(dir, name + ".json");
             return JsonNode.Parse(File.ReadAllText(file));
         }
 
