@@ -82,7 +82,9 @@ namespace Host
             fly.maxOrbitRadius = 20f;
             fly.sensivity = 1f;
             fly.damping = 5f;
-            fly.sensivityZoom = 1f;
+            // the pinch's change of finger distance is divided by the screen width and scaled by the frame time: a pinch over
+            // half the screen zooms by about 10
+            fly.sensivityZoom = 500f;
             fly.camPosShiftMenu = 1f;
             fly.timeHideMenu = 0.5f;
             fly.speedHideMenu = 1f;

@@ -1,4 +1,4 @@
-// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, gui, key, type, pause, resume, screen, quit).
+// Stands in for the Unity player's input: runs the host's input commands (frames, click, press, release, tap, gui, drag, pinch, key, type, pause, resume, screen, quit).
 using System;
 using System.IO;
 using System.Linq;
@@ -52,6 +52,15 @@ namespace Host
                     string[] point = argument.Split(' ');
                     EngineHost.PressGUI(float.Parse(point[0]), float.Parse(point[point.Length - 1]));
                     Frames(1);
+                    break;
+                case "drag":
+                    float[] drag = argument.Split(' ').Select(float.Parse).ToArray();
+                    Touches(new[] { new Vector2(drag[0], drag[1]) }, new[] { new Vector2(drag[2], drag[3]) });
+                    break;
+                case "pinch":
+                    float[] pinch = argument.Split(' ').Select(float.Parse).ToArray();
+                    Vector2 centre = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+                    Touches(new[] { centre - Vector2.right * pinch[0] / 2f, centre + Vector2.right * pinch[0] / 2f }, new[] { centre - Vector2.right * pinch[1] / 2f, centre + Vector2.right * pinch[1] / 2f });
                     break;
                 case "where":
                     Where(argument);
@@ -107,6 +116,20 @@ namespace Host
                 EngineHost.Step();
                 System.Threading.Thread.Sleep(1);
             }
+        }
+
+        /// <summary>
+        /// Fingers down at their points for a frame, moved in 10 frames to theirs, then lifted (drag, pinch).
+        /// </summary>
+        private static void Touches(Vector2[] from, Vector2[] to)
+        {
+            for (int frame = 0; frame <= 10; frame++)
+            {
+                EngineHost.HoldTouches(from.Select((point, i) => point + (to[i] - point) * (frame / 10f)).ToArray());
+                Frames(1);
+            }
+            EngineHost.HoldTouches();
+            Frames(1);
         }
 
         private static MovieClipOverlayCameraBehaviour[] Stages()

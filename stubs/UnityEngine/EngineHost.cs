@@ -84,6 +84,15 @@ namespace UnityEngine
 			Input.pendingPoint = new Vector3(x, y, 0f);
 		}
 
+		/// <summary>
+		/// Fingers held on the screen (pixels from the bottom left) from the next frame on, each touch Began, Moved or
+		/// Stationary against the last frame's; none lifts them (a frame of Ended).
+		/// </summary>
+		public static void HoldTouches(params Vector2[] fingers)
+		{
+			Input.fingers = fingers;
+		}
+
 		public static void PressKey(KeyCode key)
 		{
 			Input.pendingKeys.Add(key);

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Input, fed by the host (keys, a tap as mouse button and touch, on an object at the
-// screen's centre or at a screen point).
+// screen's centre or at a screen point, fingers held and moved as touches).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,6 +14,8 @@ namespace UnityEngine
 		private static bool mouseDown;
 		private static bool mouseUp;
 		private static Touch[] touches = new Touch[0];
+		internal static Vector2[] fingers = new Vector2[0];
+		private static Vector2[] held = new Vector2[0];
 
 		public static Vector3 mousePosition { get; private set; }
 		public static int touchCount { get { return touches.Length; } }
@@ -33,6 +35,8 @@ namespace UnityEngine
 			mouseDown = false;
 			mouseUp = false;
 			touches = new Touch[0];
+			fingers = new Vector2[0];
+			held = new Vector2[0];
 			mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 		}
 
@@ -54,6 +58,19 @@ namespace UnityEngine
 			pendingTap = null;
 			pendingPoint = null;
 			touches = mouseDown || mouseUp ? new Touch[] { new Touch { position = mousePosition, phase = mouseDown ? TouchPhase.Began : TouchPhase.Ended } } : new Touch[0];
+			if (fingers.Length > 0 || held.Length > 0)
+			{
+				// held fingers (a drag, a pinch): each touch against the last frame's, a frame of Ended when lifted
+				Vector2[] now = fingers.Length > 0 ? fingers : held;
+				touches = new Touch[now.Length];
+				for (int i = 0; i < now.Length; i++)
+				{
+					bool before = i < held.Length;
+					TouchPhase phase = fingers.Length == 0 ? TouchPhase.Ended : !before ? TouchPhase.Began : now[i] == held[i] ? TouchPhase.Stationary : TouchPhase.Moved;
+					touches[i] = new Touch { position = now[i], deltaPosition = before ? now[i] - held[i] : Vector2.zero, phase = phase };
+				}
+				held = fingers;
+			}
 		}
 
 		public static bool GetKey(KeyCode key)
