@@ -71,6 +71,7 @@ public class TutorialTests : IDisposable
     [Fact]
     public void APlayerWithAShipyardAndFewerThanTenLight1ShipsResumesInFirstFleetAndBuildsItOnToWarfare()
     {
+        UniverseSystemInfo.shipYardQueueAmount = 0;
         Start(NewPlayer("\"shipYardLevel\": 0", "\"shipYardLevel\": 1", "\"nick\": \"\"", "\"nick\": \"Tester\""));
         Assert.Equal(TutorPhase.FirstFleet, TutorialBuildingManager.phase);
         Assert.Equal(1, TutorialBuildingManager.curStepNumber);
