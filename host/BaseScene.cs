@@ -82,7 +82,9 @@ namespace Host
             fly.maxOrbitRadius = 20f;
             fly.sensivity = 1f;
             fly.damping = 5f;
-            fly.sensivityZoom = 1f;
+            // the pinch's change of finger distance is divided by the screen width and scaled by the frame time: a pinch over
+            // half the screen zooms by about 10
+            fly.sensivityZoom = 500f;
             fly.camPosShiftMenu = 1f;
             fly.timeHideMenu = 0.5f;
             fly.speedHideMenu = 1f;
@@ -123,6 +125,7 @@ namespace Host
             hud.AddComponent<TutorFlashMenu>().tutorManager = tutorial;
             hud.AddComponent<Assets.Scripts.PopupMenu.PopupMenu>();
             leaderBoards.quickMenu = quickMenu;
+            // the helper sits in a rig under the camera: ChangeCamForWorker moves and reparents the helper's parent
             GameObject helper = Object("Helper", Object("HelperRig", mainCamera));
             helper.AddComponent<Animator>();
 
@@ -179,8 +182,8 @@ namespace Host
         }
 
         /// <summary>
-        /// The cut scenes' camera (system opened, debris, wormhole): a clip each that hides the view it starts from and gives
-        /// it back at its end.
+        /// The cut scenes' camera (system opened, debris, wormhole, the tutorial's reinforcements through the portal): a clip
+        /// each that hides the view it starts from and gives it back at its end; the portal scene's ships with their clip.
         /// </summary>
         private static void CutSceneCamera()
         {
@@ -188,12 +191,16 @@ namespace Host
             camera.SetActive(false);
             camera.AddComponent<Camera>().enabled = false;
             Animation clips = camera.AddComponent<Animation>();
-            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole" })
+            foreach (string clip in new[] { "CameraOpenSystemPart1", "CameraDebris", "CameraWormhole", "CameraWarpInPortal" })
             {
                 clips.AddClip(Clip(clip, 3f, Event("StartCutScene", 0f), Event("EndCutScene", 3f)), clip);
             }
             camera.AddComponent<CutSceneCameraHandler>();
             EngineHost.AddResource("CutScenes/CutSceneCamera", camera);
+            GameObject portal = Object("PortalCutScene", null);
+            portal.SetActive(false);
+            portal.AddComponent<Animation>().AddClip(Clip("mosqitosWarpInPortal", 3f), "mosqitosWarpInPortal");
+            EngineHost.AddResource("CutScenes/PortalCutScene", portal);
         }
 
         /// <summary>
