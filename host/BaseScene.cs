@@ -145,8 +145,7 @@ namespace Host
             pumpkin.display.DisplayObject.Absent["Buildingmenu"] = new HashSet<string> { "boost5", "boost6", "boost7", "boost8", "boost9" };
             pumpkin.display.MovieClip.Timeline("achieve_button", "hide show end", "selected");
             pumpkin.display.MovieClip.Timeline("ladder_button", "hide show end", "selected");
-            pumpkin.display.MovieClip.FirstLabels["finish"] = "idle";
-            foreach (string name in new[] { "backBtn", "credits1", "credits2", "credits3", "credits4", "credits5", "credits6" })
+            foreach (string name in new[] { "finish", "backBtn", "credits1", "credits2", "credits3", "credits4", "credits5", "credits6" })
             {
                 pumpkin.display.MovieClip.FirstLabels[name] = "idle";
             }
@@ -252,8 +251,8 @@ namespace Host
 
         /// <summary>
         /// The movie-clip symbols whose labels the code cannot tell apart by name: the building and slot menus (each opening
-        /// or switch label runs on into its frame script; the slot menu rests on frame 2) and the overview icons of the buildings (a timeline of more than one
-        /// frame is an icon).
+        /// or switch label runs on into its frame script; the slot menu rests on frame 2), the overview icons of the buildings
+        /// (a timeline of more than one frame is an icon) and button, the tutor box.
         /// </summary>
         private static void MenuTimelines()
         {
@@ -396,14 +395,12 @@ namespace Host
         private static void TutorialBattles(Animation containerClips, BattleController controller)
         {
             containerClips.AddClip(Clip("fake battle cam", 20f), "fake battle cam");
-            System.Type type = typeof(BattleController);
-            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-            type.GetField("attackerWaveFake2", flags).SetValue(controller, new List<Assets.Scripts.PublicEnum.ShipType>
+            Serialized(controller, "attackerWaveFake2", new List<Assets.Scripts.PublicEnum.ShipType>
             {
                 Assets.Scripts.PublicEnum.ShipType.Heavy1, Assets.Scripts.PublicEnum.ShipType.Heavy1, Assets.Scripts.PublicEnum.ShipType.Heavy1
             });
-            type.GetField("defenderCannonFake2", flags).SetValue(controller, new[] { Assets.Scripts.PublicEnum.CannonType.Cannon1 });
-            type.GetField("defenderSlotLevelFake2", flags).SetValue(controller, new List<byte> { 1 });
+            Serialized(controller, "defenderCannonFake2", new[] { Assets.Scripts.PublicEnum.CannonType.Cannon1 });
+            Serialized(controller, "defenderSlotLevelFake2", new List<byte> { 1 });
         }
 
         /// <summary>

@@ -34,10 +34,10 @@ namespace GameServer
         /// <summary>Ships ordered (AddShip) less those cancelled (RemoveShip) over the socket since the user state was last read, by ship type - 1.</summary>
         static readonly int[] ordered = new int[6];
 
-        /// <summary>The player's state file (--user, a path or one under the server's folder, e.g. data/new-player.json); null: data/user.json.</summary>
-        static string userFile;
-
-        /// <summary>Other data files given by name (--map, --opponent FILE, as --user, e.g. data/new-player-map.json); else data/NAME.json.</summary>
+        /// <summary>
+        /// The data files given by name (--user, --map, --opponent FILE: a path or one under the server's folder, e.g.
+        /// data/new-player.json); else data/NAME.json.
+        /// </summary>
         static readonly Dictionary<string, string> files = new Dictionary<string, string>();
 
         /// <summary>
@@ -54,11 +54,7 @@ namespace GameServer
                 {
                     port = int.Parse(args[i + 1]);
                 }
-                else if (args[i] == "--user")
-                {
-                    userFile = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
-                }
-                else if (args[i] == "--map" || args[i] == "--opponent")
+                else if (args[i] == "--user" || args[i] == "--map" || args[i] == "--opponent")
                 {
                     files[args[i].Substring(2)] = File.Exists(args[i + 1]) ? Path.GetFullPath(args[i + 1]) : Path.Combine(AppContext.BaseDirectory, args[i + 1]);
                 }
@@ -83,7 +79,7 @@ namespace GameServer
 
         static JsonNode Load(string dir, string name)
         {
-            string file = name == "user" && userFile != null ? userFile : files.ContainsKey(name) ? files[name] : Path.Combine(dir, name + ".json");
+            string file = files.ContainsKey(name) ? files[name] : Path.Combine(dir, name + ".json");
             return JsonNode.Parse(File.ReadAllText(file));
         }
 

@@ -15,10 +15,6 @@ namespace pumpkin.display
 
         public void addChild(DisplayObject child)
         {
-            if (child == null)
-            {
-                return;
-            }
             if (child.container != null)
             {
                 child.container.children.Remove(child);
