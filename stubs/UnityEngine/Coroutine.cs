@@ -42,6 +42,10 @@ namespace UnityEngine
 			{
 				return;
 			}
+			if (waitFor is CustomYieldInstruction && ((CustomYieldInstruction)waitFor).keepWaiting)
+			{
+				return;
+			}
 			Run();
 		}
 
@@ -68,7 +72,7 @@ namespace UnityEngine
 					continue;
 				}
 				object value = top.Current;
-				if (value is IEnumerator)
+				if (value is IEnumerator && !(value is CustomYieldInstruction))
 				{
 					stack.Push((IEnumerator)value);
 					continue;

@@ -158,6 +158,7 @@ public class StartupDialogTests : IDisposable
         Run("click ResBase", "frames 30");
         Assert.Equal(1, Received("common/gatherMetallFromCollector"));
         Assert.Equal(1620, (int)EntityManager.GetInstance().TotalR1InStorages);
+        Assert.Equal("+120", Text(Shown("ResBase"), "gatherIcon/gatherEmpty/amountGathered/gathered"));
         Assert.True(QuickMenuHandlerScript.quickMenu.change);
 
         Run("click ShipYard", "frames 60");
