@@ -1446,7 +1446,7 @@ public class AdaptersManager : MonoBehaviour
 
             _selectedWormHoleData.opponent = opponentInfo;
 
-            EntityManager.GetInstance()._TotalR1InStorages -= Converter.AttackWormHoleToCoins();
+            EntityManager.GetInstance().TotalR1InStorages -= Converter.AttackWormHoleToCoins();
 
             UniverseSystemInfo.defendersResearchLevels = new Dictionary<ResearchType, int>();
 
@@ -1666,7 +1666,7 @@ public class AdaptersManager : MonoBehaviour
             opponentInfo = JsonMapper.ToObject<OpponentInfoAdapter>(www.text);
             _revengeEvent = mapEvent;
 
-            EntityManager.GetInstance()._TotalR1InStorages -= Converter.AttackWormHoleToCoins();
+            EntityManager.GetInstance().TotalR1InStorages -= Converter.AttackWormHoleToCoins();
 
             UniverseSystemInfo.defendersResearchLevels = new Dictionary<ResearchType, int>();
 
