@@ -227,6 +227,10 @@ namespace GlobalMap
 			{
 				if (TutorialBuildingManager.curBtn == TutorButtons.CurPlanet)
 				{
+					if (selection == null || selection.transform.parent != planet.transform)
+					{
+						return;
+					}
 					TutorialBuildingManager.manager.ScriptRevengeTutorial(5);
 				}
 				SelectCurPlanet(planet.transform);

@@ -62,6 +62,10 @@ public class TutorialEndTests : IDisposable
         Assert.Equal(TutorPhase.Revenge, TutorialBuildingManager.phase);
         Run("click MainTutor", "frames 60", "click map_button1", "frames 200", "click MainTutor", "frames 120");
         Assert.Equal(TutorButtons.CurPlanet, TutorialBuildingManager.curBtn);
+        int step = TutorialBuildingManager.curStepNumber;
+        Run("tap Planet0");
+        Assert.Equal(TutorButtons.CurPlanet, TutorialBuildingManager.curBtn);
+        Assert.Equal(step, TutorialBuildingManager.curStepNumber);
         Run("tap Planet1");
         Assert.Equal(TutorButtons.Attack, TutorialBuildingManager.curBtn);
         Run("click planet_menu/attack", "frames 200", "click MainTutor", "frames 60", "press MainBattle/n1", "frames 60", "release MainBattle/n1", "frames 130");
