@@ -177,9 +177,9 @@ namespace GameServer
                 case "common/fillStorages":
                     return FillStorages(user, Load(dir, "economics"), field("resourceType"), field("fillType"));
                 case "common/buyMetallPack":
-                    return Totals(res, Number(field("amount")), 0);
+                    return Totals(res, Number(field("amount")), 0, Price(Number(field("amount"))));
                 case "common/buyCrystallPack":
-                    return Totals(res, 0, Number(field("amount")));
+                    return Totals(res, 0, Number(field("amount")), Price(Number(field("amount"))));
                 case "common/addCoins":
                     return Totals(res, 0, 0);
                 case "common/getLoyaltyReward":
@@ -375,13 +375,21 @@ namespace GameServer
             return new JsonObject { ["resourceInCollector"] = inCollector, ["resourceInStorage"] = inStorage };
         }
 
-        static JsonObject Totals(JsonNode res, int addMet, int addCr)
+        static JsonObject Totals(JsonNode res, int addMet, int addCr, int price = 0)
         {
             return new JsonObject
             {
                 ["r1_Amount"] = (int)res["met"] + addMet, ["r2_Amount"] = (int)res["cr"] + addCr,
-                ["coinsAmount"] = res["coins"].DeepClone(), ["tokens"] = res["tokens"].DeepClone()
+                ["coinsAmount"] = (int)res["coins"] - price, ["tokens"] = res["tokens"].DeepClone()
             };
+        }
+
+        /// <summary>The credits an amount of resources costs: 1 up to 250, then bands meeting at 3 for 2500, 20 for 25000, 100 for 250000.</summary>
+        static int Price(int count)
+        {
+            float credits = count <= 0 ? 0 : count <= 250 ? 1 : count <= 2500 ? 0.0008888889f * (count - 250) + 1
+                : count <= 25000 ? 0.0007555556f * (count - 2500) + 3 : count <= 250000 ? 0.00035555556f * (count - 25000) + 20 : 0.00026666667f * (count - 250000) + 100;
+            return (int)Math.Round(credits);
         }
 
         static JsonObject FillStorages(JsonNode user, JsonNode economics, string resourceType, string fillType)
@@ -392,8 +400,9 @@ namespace GameServer
             int capacity = (int)Bundle(economics)[metall ? "R1S" : "R2S"]["param"][level]["Capacity"];
             int percent = fillType == "TenPercent" ? 10 : fillType == "FiftyPercent" ? 50 : fillType == "HundredPercent" ? 100 : 0;
             int current = (int)res[metall ? "met" : "cr"];
-            int added = Math.Max(0, capacity * percent / 100 - current);
-            return Totals(res, metall ? added : 0, metall ? 0 : added);
+            int amount = percent == 100 ? capacity - current : capacity * percent / 100;
+            int added = Math.Max(0, Math.Min(amount, capacity - current));
+            return Totals(res, metall ? added : 0, metall ? 0 : added, Price(amount));
         }
 
         static JsonNode Boosts(JsonNode boosts, string name, int change, int seconds)

@@ -131,13 +131,26 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void AResourcePackFillsTheStorageFromTheAnswer()
+    public void AResourcePackAddsItsShareOrFillsTheStorageForTheShownPrice()
     {
-        Start();
-        Run("click shopButton", "frames 30", "click Buildingmenu/resources", "frames 30", "click Buildingmenu/res1pack3", "frames 30");
+        Start(user =>
+        {
+            user["userResources"]["met"] = 1234;
+            user["userResources"]["coins"] = 1777;
+            user["buildingsLevelAdapter"]["metallStorageLevel"] = 2;
+        });
+        Run("click shopButton", "frames 30", "click Buildingmenu/resources", "frames 30");
+        Assert.Equal("1", Clip(Shop(), "res1pack1").getChildByName<TextField>("price").text);
+        Run("click Buildingmenu/res1pack1", "frames 30");
         Assert.Contains("common/fillStorages", log.ToString());
-        Assert.Equal(3000, (int)Entity.TotalR1InStorages);
-        Assert.Equal(Converter.resourseFormat(3000), Clip(QuickMenuHandlerScript.quickMenu.resources, "Metall").getChildByName<TextField>("resourceAmount").text);
+        Assert.Equal(1734, (int)Entity.TotalR1InStorages);
+        Assert.Equal(1776, Entity.TotalCoins);
+
+        int price = int.Parse(Clip(Shop(), "res1pack3").getChildByName<TextField>("price").text);
+        Run("click Buildingmenu/res1pack3", "frames 30");
+        Assert.Equal(5000, (int)Entity.TotalR1InStorages);
+        Assert.Equal(1777 - price, Entity.TotalCoins);
+        Assert.Equal(Converter.resourseFormat(5000), Clip(QuickMenuHandlerScript.quickMenu.resources, "Metall").getChildByName<TextField>("resourceAmount").text);
     }
 
     [Fact]
