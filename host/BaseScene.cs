@@ -138,7 +138,8 @@ namespace Host
         /// The menus' art the code counts on: the shop's boosts tab has boost1..boost4, not the unimplemented Boost5..Boost9;
         /// the missions and leaders buttons come in from "hide" or "show" and rest on "end", pressed on "selected"; the ship
         /// queue's finish button, the shop's back button and credit packs rest on "idle"; the leaders window's rows are each
-        /// board frame's own clips; the aim circle plays from "show" (frame 2) on to "idle", and back from "idle" to "show".
+        /// board frame's own clips, and a row's visit button ("view", leaders) and collect button ("credits", missions) are
+        /// its frame's own; the aim circle plays from "show" (frame 2) on to "idle", and back from "idle" to "show".
         /// </summary>
         private static void MenuArt()
         {
@@ -153,6 +154,7 @@ namespace Host
             for (int i = 1; i <= 10; i++)
             {
                 rows.Add("position" + i);
+                pumpkin.display.MovieClip.FrameChildren["position" + i] = new HashSet<string> { "view", "credits" };
             }
             pumpkin.display.MovieClip.FrameChildren["leaderboard"] = rows;
             pumpkin.display.MovieClip.Timeline("Aim_Circle", "show idle");

@@ -190,6 +190,8 @@ public class ShopTests : IDisposable
         Assert.True(Entity._achievementManager.GetAchievementByType(AchievementType.MetallStorage1).rewardCollected);
         Assert.Equal(55, Entity.TotalCoins);
         Assert.Equal("inProgress", Clip(window, "position1").currentLabel);
+        Run("click achievements_window/position1/credits", "frames 30");
+        Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("WWW POST") && line.Contains("common/collectAchievementReward/"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -208,6 +210,24 @@ public class ShopTests : IDisposable
         Assert.Equal("you", Clip(board, "position2").currentLabel);
         Assert.Equal("league1", Clip(board, "leagueBadge2").currentLabel);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheOwnRowOnTheNextPageHasNoVisitButtonLeftFromTheFirstPage()
+    {
+        Start();
+        JsonNode server = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "server.json")));
+        JsonArray top = new JsonArray();
+        for (int i = 0; i < 13; i++)
+        {
+            top.Add(new JsonObject { ["rat"] = 1000 - i, ["name"] = "Player" + i, ["serv"] = 0, ["league"] = 1 });
+        }
+        server["leaderBoard"]["top"] = top;
+        server["leaderBoard"]["myPosition"] = 12;
+        StartTests.StartServer("server", server.ToJsonString());
+        Run("click ladder_button", "frames 60", "click leaderboard/forward", "frames 30", "click leaderboard/position3/view", "frames 60");
+        Assert.DoesNotContain("showUserFromRatings", log.ToString());
+        Assert.Equal("you", Clip(QuickMenuHandlerScript.quickMenu.stage, "leaderboard/position3").currentLabel);
     }
 
     private static int Level(string building)
