@@ -44,6 +44,7 @@ using I2.Loc;
         private List<MovieClip> needUpdateOnOverViewList;
         private Dictionary<MovieClip, AbstractEconomicsObjectController> movieClip_Controller_Pair;
         private MovieClip levelUPEffect;
+        private int shownXP;
         private MovieClip overViewButton;
         private MovieClip loyaltyMenu;
         private MovieClip inputText;
@@ -502,6 +503,7 @@ using I2.Loc;
             // XPTable is indexed by the current level and gives the XP needed for the next one.
             int needXP = XPTable.table[UniverseSystemInfo.userLevel];
             int curXP = UniverseSystemInfo.userXP;
+            shownXP = curXP;
 
             bar.getChildByName<TextField>("xp").text = Converter.resourseFormat(UniverseSystemInfo.userXP) + "/" + Converter.resourseFormat(needXP);
 
@@ -1637,6 +1639,21 @@ using I2.Loc;
         void Update()
         {
             Keyboard();
+            // A finished upgrade or research raised the XP (UniverseSystemInfo.AddXP): the panel shows the gain or the new level.
+            if (UniverseSystemInfo.xpEvent != UniverseSystemInfo.XPEvent.None)
+            {
+                if (UniverseSystemInfo.xpEvent == UniverseSystemInfo.XPEvent.LevelUP)
+                {
+                    InitPlayerInfoPanel();
+                    LevelUPEffect();
+                }
+                else
+                {
+                    XPAdditionalEffect(UniverseSystemInfo.userXP - shownXP);
+                }
+                InitPlayerInfoBar();
+                UniverseSystemInfo.xpEvent = UniverseSystemInfo.XPEvent.None;
+            }
             // A tap outside the dialog closes it only when a nickname already exists, so a
             // first-time player cannot skip naming.
             if (openNickNameMenu && Input.GetMouseButtonDown(0) && !String.IsNullOrEmpty(AdaptersManager.Instance().InitialInfo.nick))

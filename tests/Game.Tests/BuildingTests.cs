@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Assets.Scripts.PublicEnum;
 using Host;
 using pumpkin.display;
@@ -54,6 +55,12 @@ public class BuildingTests : IDisposable
         return int.Parse(QuickMenuHandlerScript.quickMenu.resources.getChildByName<MovieClip>(resource).getChildByName<TextField>("resourceAmount").text);
     }
 
+    private static MovieClip Panel(string name = "player_panel")
+    {
+        Stage stage = QuickMenuHandlerScript.quickMenu.stage;
+        return Enumerable.Range(0, stage.numChildren).Select(stage.getChildAt).OfType<MovieClip>().FirstOrDefault(clip => clip.name == name);
+    }
+
     private static EntityManager Entities
     {
         get { return EntityManager.GetInstance(); }
@@ -100,6 +107,9 @@ public class BuildingTests : IDisposable
         Assert.Equal("init3Buttons", menu.currentLabel);
         Run("frames 5400");
         Assert.Equal(3, mine.Model.Level);
+        Assert.True(UniverseSystemInfo.userXP > 120);
+        Assert.Equal(UniverseSystemInfo.userXP + "/600", Panel().getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
+        Assert.Equal("+" + (UniverseSystemInfo.userXP - 120) + " Interface/exp", Panel().getChildByName<MovieClip>("plusXP").getChildByName<MovieClip>("exp").getChildByName<TextField>("expAmount").text);
         Assert.Equal(((AbstractResourceBaseModel)AdaptersManager.Instance().UpgradeBlueprintForBuildingFromTable(mine.Model.GetType(), 3))._Capacity, ((AbstractResourceBaseModel)mine.Model)._Capacity);
         Assert.Equal(State.NORMAL, mine.Model.state);
         Assert.Equal("init2Buttons", menu.currentLabel);
@@ -155,6 +165,22 @@ public class BuildingTests : IDisposable
         Assert.True(cost > 0);
         Assert.DoesNotContain(Entities.TaskQueue._buildQueue, node => node.NodeObject == storage.Model);
         Assert.Equal("init2Buttons", menu.currentLabel);
+    }
+
+    [Fact]
+    public void AFinishOverTheLevelsXPBoundShowsTheNewLevelAndTheLevelUpEffectUntilItsEnd()
+    {
+        Open("Storage", "\"expAmount\": 120", "\"expAmount\": 599");
+        Run("click Main/finishButton");
+        for (int i = 0; i < 60 && Panel().getChildByName<TextField>("level").text != "4"; i++)
+        {
+            Run("frames 1");
+        }
+        Assert.Equal("4", Panel().getChildByName<TextField>("level").text);
+        Assert.Equal(UniverseSystemInfo.userXP + "/1000", Panel().getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
+        Assert.NotNull(Panel("lvlup_effect"));
+        Run("frames 5");
+        Assert.Null(Panel("lvlup_effect"));
     }
 
     [Fact]
