@@ -222,7 +222,7 @@ public class BattleTests : IDisposable
     {
         Run("click journal_btn", "click journal/position2", "click planet_menu_journal/info/revengeButton");
         Until(() => BattleController.battleType == BattleController.BattleType.RevengeScout && Screen().Contains("to_battle_btn"));
-        Assert.Equal(Converter.resourseFormat(1500 - 100), QuickMenuHandlerScript.quickMenu.resources.getChildByName<pumpkin.display.MovieClip>("Metall").getChildByName<pumpkin.text.TextField>("resourceAmount").text); // a revenge costs what a hole does: 100 at mothership level 2
+        Assert.Equal(1500 - 100, BuildingTests.Shown("Metall")); // a revenge costs what a hole does: 100 at mothership level 2
         Run("click to_battle_btn");
         Until(() => BattleController.battleType == BattleController.BattleType.RevengeAttack);
         Deploy(45);

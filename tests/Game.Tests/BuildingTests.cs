@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Assets.Scripts.PublicEnum;
 using Host;
 using pumpkin.display;
@@ -50,15 +49,9 @@ public class BuildingTests : IDisposable
         }
     }
 
-    private static int Shown(string resource)
+    internal static int Shown(string resource)
     {
         return int.Parse(QuickMenuHandlerScript.quickMenu.resources.getChildByName<MovieClip>(resource).getChildByName<TextField>("resourceAmount").text);
-    }
-
-    private static MovieClip Panel(string name = "player_panel")
-    {
-        Stage stage = QuickMenuHandlerScript.quickMenu.stage;
-        return Enumerable.Range(0, stage.numChildren).Select(stage.getChildAt).OfType<MovieClip>().FirstOrDefault(clip => clip.name == name);
     }
 
     private static EntityManager Entities
@@ -108,8 +101,8 @@ public class BuildingTests : IDisposable
         Run("frames 5400");
         Assert.Equal(3, mine.Model.Level);
         Assert.True(UniverseSystemInfo.userXP > 120);
-        Assert.Equal(UniverseSystemInfo.userXP + "/600", Panel().getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
-        Assert.Equal("+" + (UniverseSystemInfo.userXP - 120) + " Interface/exp", Panel().getChildByName<MovieClip>("plusXP").getChildByName<MovieClip>("exp").getChildByName<TextField>("expAmount").text);
+        Assert.Equal(UniverseSystemInfo.userXP + "/600", StartupDialogTests.Shown("player_panel").getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
+        Assert.Equal("+" + (UniverseSystemInfo.userXP - 120) + " Interface/exp", StartupDialogTests.Shown("player_panel").getChildByName<MovieClip>("plusXP").getChildByName<MovieClip>("exp").getChildByName<TextField>("expAmount").text);
         Assert.Equal(((AbstractResourceBaseModel)AdaptersManager.Instance().UpgradeBlueprintForBuildingFromTable(mine.Model.GetType(), 3))._Capacity, ((AbstractResourceBaseModel)mine.Model)._Capacity);
         Assert.Equal(State.NORMAL, mine.Model.state);
         Assert.Equal("init2Buttons", menu.currentLabel);
@@ -172,15 +165,15 @@ public class BuildingTests : IDisposable
     {
         Open("Storage", "\"expAmount\": 120", "\"expAmount\": 599");
         Run("click Main/finishButton");
-        for (int i = 0; i < 60 && Panel().getChildByName<TextField>("level").text != "4"; i++)
+        for (int i = 0; i < 60 && StartupDialogTests.Shown("player_panel").getChildByName<TextField>("level").text != "4"; i++)
         {
             Run("frames 1");
         }
-        Assert.Equal("4", Panel().getChildByName<TextField>("level").text);
-        Assert.Equal(UniverseSystemInfo.userXP + "/1000", Panel().getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
-        Assert.NotNull(Panel("lvlup_effect"));
+        Assert.Equal("4", StartupDialogTests.Shown("player_panel").getChildByName<TextField>("level").text);
+        Assert.Equal(UniverseSystemInfo.userXP + "/1000", StartupDialogTests.Shown("player_panel").getChildByName<MovieClip>("bar").getChildByName<TextField>("xp").text);
+        Assert.NotNull(StartupDialogTests.Shown("lvlup_effect"));
         Run("frames 5");
-        Assert.Null(Panel("lvlup_effect"));
+        Assert.Null(StartupDialogTests.Shown("lvlup_effect"));
     }
 
     [Fact]

@@ -222,7 +222,7 @@ public class GalaxyMapTests : IDisposable
         Assert.Equal(hole.holeName, BattleController.selectedForActionsPlanet.Name);
         Assert.Equal(4, BattleController.GetInstance().waveDefender.Count);
         Assert.Equal(metal - HoleCost, entity.TotalR1InStorages);
-        Assert.Equal(Converter.resourseFormat((int)metal - HoleCost), QuickMenuHandlerScript.quickMenu.resources.getChildByName<pumpkin.display.MovieClip>("Metall").getChildByName<pumpkin.text.TextField>("resourceAmount").text);
+        Assert.Equal((int)metal - HoleCost, BuildingTests.Shown("Metall"));
         Assert.Equal(1, Requests("map/EnterHole"));
     }
 

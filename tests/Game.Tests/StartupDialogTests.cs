@@ -56,7 +56,7 @@ public class StartupDialogTests : IDisposable
         return log.ToString().Split('\n').Count(line => line.TrimEnd() == "POST /UniverseRush_Flax/rest/" + route + "/" || line.TrimEnd() == "POST /" + route);
     }
 
-    private static MovieClip Shown(string name)
+    internal static MovieClip Shown(string name)
     {
         Stage stage = QuickMenuHandlerScript.quickMenu.stage;
         return Enumerable.Range(0, stage.numChildren).Select(stage.getChildAt).OfType<MovieClip>().FirstOrDefault(clip => clip.name == name);
