@@ -40,8 +40,8 @@ public abstract class AbstractResourceBaseModel : AbstractBuilding
 
     public virtual float Capacity
     {
-        get { return 100; }
-        set { _Capacity = 500; }
+        get { return _Capacity; }
+        set { _Capacity = value; }
     }
 
     /*
