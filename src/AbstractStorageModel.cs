@@ -22,8 +22,8 @@ public abstract class AbstractStorageModel : AbstractBuilding
 
     public virtual int Capacity
     {
-        get { return 100; }
-        set { _Capacity = 500; }
+        get { return _Capacity; }
+        set { _Capacity = value; }
     }
 
     public override string[] UpgradingProperties
