@@ -210,13 +210,15 @@ public class AchievementMenu : MonoBehaviour
         {
             MovieClip back = achievments.getChildByName<MovieClip>("back");
             back.gotoAndStop("idle");
-            // Listeners are added again on every refresh, so back and forward can end up with
-            // several handlers each.
+            // The page listener is removed before it is added again on every refresh, so back
+            // and forward keep one page handler each.
+            back.removeEventListener(MouseEvent.CLICK, minusPage);
             back.addEventListener(MouseEvent.CLICK, minusPage);
             MainMovieClipBehaviour.AddSelectionOnButton(back);
 
             MovieClip forward = achievments.getChildByName<MovieClip>("forward");
             forward.gotoAndStop("idle");
+            forward.removeEventListener(MouseEvent.CLICK, plusPage);
             forward.addEventListener(MouseEvent.CLICK, plusPage);
             MainMovieClipBehaviour.AddSelectionOnButton(forward);
 
