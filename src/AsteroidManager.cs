@@ -9,8 +9,8 @@ using UnityEngine;
 public class AsteroidManager : MonoBehaviour
 {
 	/// <summary>
-	/// Static, so asteroids from every AsteroidManager share this list and it outlives scene
-	/// reloads.
+	/// Static; cleared at the start of each Generate, so it holds only the asteroids of the
+	/// current call.
 	/// </summary>
 	private static readonly List<GameObject> Instances = new List<GameObject>();
 
@@ -55,6 +55,7 @@ public class AsteroidManager : MonoBehaviour
 	/// </summary>
 	private void Generate(GameObject parent)
 	{
+		Instances.Clear();
 		for (int i = 0; i < LayerDistances.Length; i++)
 		{
 			GenerateLayer(i, parent);
