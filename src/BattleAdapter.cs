@@ -74,7 +74,14 @@ public class BattleAdapter : MonoBehaviour
         UnityEngine.Debug.Log(www.text);
         if (www.error == null)
         {
-            battleInfo = JsonMapper.ToObject<BattleInfoAdapter>(www.text);
+            try
+            {
+                battleInfo = JsonMapper.ToObject<BattleInfoAdapter>(www.text);
+            }
+            catch (System.Exception e)
+            {
+                UnityEngine.Debug.Log(e.Message);
+            }
         }
         else
         {
@@ -99,14 +106,20 @@ public class BattleAdapter : MonoBehaviour
     private IEnumerator LoadBattleReport(string url)
     {
         coroutineGo = true;
-        // This clears battleInfo, not battleReport, so an earlier report stays readable until it
-        // is replaced.
-        battleInfo = null;
+        // Cleared first so a poller never reads the previous report while the new one loads.
+        battleReport = null;
         WWW www = new WWW(url);
         yield return www;
         if (www.error == null)
         {
-            battleReport = JsonMapper.ToObject<BattleReportAdapter>(www.text);
+            try
+            {
+                battleReport = JsonMapper.ToObject<BattleReportAdapter>(www.text);
+            }
+            catch (System.Exception e)
+            {
+                UnityEngine.Debug.Log(e.Message);
+            }
         }
         else
         {
