@@ -241,6 +241,8 @@ public class BattleCameraNavigation : MonoBehaviour
 		{
 			// Enabling resets the camera to origin.
 			this.movePosition = Vector3.zero;
+			this.oldYPos = 0f;
+			this.newYPos = 0f;
 			this.isZooming = false;
 		}
 	}
