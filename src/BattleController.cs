@@ -2285,6 +2285,11 @@ public class BattleController : MonoBehaviour
 				Statistic.LogEvent(Statistic.EventNames.attackSpellsInfo, spellInfo.ToArray());
 			}
 		}
+		else
+		{
+			wasErrorInBattle = true;
+			battleReallyEnd = true;
+		}
 	}
 
 	private IEnumerator SendAllWavesToServ_Hole()
@@ -2316,6 +2321,11 @@ public class BattleController : MonoBehaviour
 			
 			Statistic.LogEvent(Statistic.EventNames.attackFleetInfo, fleetInfo.ToArray());
 			Statistic.LogEvent(Statistic.EventNames.attackSpellsInfo, spellInfo.ToArray());
+		}
+		else
+		{
+			wasErrorInBattle = true;
+			battleReallyEnd = true;
 		}
 	}
 
@@ -2361,6 +2371,11 @@ public class BattleController : MonoBehaviour
 			{
 				BeginFirstWave(randomIndex);
 			}
+		}
+		else
+		{
+			wasErrorInBattle = true;
+			battleReallyEnd = true;
 		}
 	}
 

@@ -170,6 +170,18 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ABattleWhoseReportCannotBeSentEndsInTheFailurePopup()
+    {
+        Run("tap Planet0", "click planet_menu/attack");
+        Deploy(45);
+        Until(() => Battle.unitControllsAttacker.Count > 0);
+        UniverseSystemInfo.serverIP = "127.0.0.1:" + StartTests.FreePort();
+        Until(() => Screen().Contains("bad_result_header"));
+        Assert.True(BattleController.wasErrorInBattle);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void AWonWormholeClaimsTheChosenReward()
     {
         Run("tap WormHole(Clone)", "click hole_menu/enter");

@@ -33,13 +33,22 @@ public class StartTests : IDisposable
         }
         if (shared == 0)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            shared = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            shared = FreePort();
             GameServer.Server.Start(shared, data);
         }
         return shared;
+    }
+
+    /// <summary>
+    /// A port on this machine that nothing listens on.
+    /// </summary>
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     private readonly int port = StartServer();
