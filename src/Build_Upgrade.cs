@@ -148,7 +148,9 @@ public class Build_Upgrade : MonoBehaviour {
 	IEnumerator Upgrade_and_InitWorkers_Cor(AbstractEconomicsObjectController controll) {
 		notGol.SetActive(true);
 		SetNeededMesh(notGol, controll.Model, false);
-		normalMaterial.shader = alphaShader;
+		if(normalMaterial != null) {
+			normalMaterial.shader = alphaShader;
+		}
 		moreTransparent = true;
 		needChange = true;
 		// At level 0 there is no built model to fade out, so alpha starts at 0 and the "Open" clip
@@ -308,6 +310,7 @@ public class Build_Upgrade : MonoBehaviour {
 					else if(model.Model.state == State.UPGRADING) {
 						normalMaterial.shader = alphaShader;
 						if(levelBuilding > 0) {
+							SetNeededMesh(Gol, model.Model, true);
 							notGol.SetActive(true);
 							SetNeededMesh(notGol, model.Model, false);
 							moreTransparent = true;
