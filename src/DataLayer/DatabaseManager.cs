@@ -219,6 +219,10 @@ namespace DataLayer
 			
 			string dbpath = Application.streamingAssetsPath +
 				Path.DirectorySeparatorChar + DBConstants.kDBStreamingAssetsPath;
+			if(!dbpath.Contains("://"))
+			{
+				dbpath = "file://" + dbpath;
+			}
 			
 			WWW www = new WWW (dbpath);			
 			// Waits for the bundled template to finish loading, because on some platforms
@@ -226,7 +230,7 @@ namespace DataLayer
 			yield return StartCoroutine(Download(www));
 			bytes = www.bytes;
 			
-			if (bytes != null)
+			if (bytes != null && bytes.Length > 0)
 			{
 				try
 				{
