@@ -17,7 +17,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
     private GameObject container;
     /// <summary>
     /// Slot controller the open menu acts on; InitializeBtnSlot, OpenMenuSlot and InitTypeButtons
-    /// each overwrite it, and the cannon request reads it after its response arrives.
+    /// each overwrite it, and the cannon request reads it when it starts.
     /// </summary>
     private AbstractSlotController controll;
     /// <summary>
@@ -119,9 +119,8 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
     public void Open(MovieClip  clip,int number)
     {
-        // The menu's active controller is the first DefencePlatformController in the build list;
-        // InitTypeButtons later casts this to AbstractSlotController, so the platform controller
-        // must derive from it.
+        // The menu's active controller is the first DefencePlatformController in the build list
+        // until a slot's menu frame scripts set it to that slot, which InitTypeButtons reads.
         mainMenu.controll = BuildManager.buildingObjectControllList.Find(item => item.GetType().Equals(typeof(DefencePlatformController)));
         clip.gotoAndStop(2);
         mainMenu.OurStage.addChild(clip);
@@ -465,8 +464,8 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
         // localization term all use the numeric value i of CannonType.
         int count = 6;
         curBtn.addFrameScript("endTypes", AddListenerTypeButtons);
-        // controll is replaced with the menu's shared controller, which Open sets to the platform
-        // controller, not the slot last clicked.
+        // controll is replaced with the menu's shared controller, which the slot menu's frame
+        // scripts set (GetControll) to the slot the camera flew to.
         controll = (AbstractSlotController)mainMenu.controll;
         for (int i = 1; i <= count; i++)
         {
@@ -806,6 +805,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
     IEnumerator GetRequestCannon(string url, CannonType type, string slotType)
     {
         coroutineGo = true;
+        AbstractSlotController requestedSlot = controll;
         print(url);
         WWWForm form = new WWWForm();
         form.AddField("userId", UniverseSystemInfo.UID);
@@ -822,7 +822,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
             // The achievement counts only when the slot was empty before this change and is not
             // Slot1; the check must come before currentCannon is overwritten below.
-            if (controll.currentCannon == CannonType.Null && !slotType.Equals("Slot1"))
+            if (requestedSlot.currentCannon == CannonType.Null && !slotType.Equals("Slot1"))
             {
                 MyClasses.AchievementManager.achieveManager.SetProgressToAchievement(MyClasses.AchievementType.PlaceCannonToSlot, 1);
             }
@@ -868,8 +868,8 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
 
             // Local state changes only after the server accepts the request; on an error the slot
             // keeps its old cannon.
-            controll.currentCannon = type;
-            controll.InitCannon();
+            requestedSlot.currentCannon = type;
+            requestedSlot.InitCannon();
             mainMenu.defendPlatformSpecial.getChildByName<MovieClip>("types").gotoAndStop("idle");
             mainMenu.openTypes = false;
 
