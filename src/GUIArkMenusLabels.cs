@@ -28,10 +28,10 @@ public class GUIArkMenusLabels {
 	/// label arrays.
 	/// </summary>
 	private RightMenuState[] rightMenuStates = {
-		RightMenuState.FourButtons,
+		RightMenuState.SixButtons,
 		RightMenuState.TreeButtons,
 		RightMenuState.FiveButtons,
-		RightMenuState.TreeButtons
+		RightMenuState.FourButtons
 	};
 	
 	

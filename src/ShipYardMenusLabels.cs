@@ -49,10 +49,10 @@ public class ShipYardMenusLabels{
 
         // One state per left-menu entry, in the same order as rightMenuLables.
         rightMenuStates = new RightMenuState[4] {
-            RightMenuState.FourButtons
-            , RightMenuState.TreeButtons
-            , RightMenuState.FiveButtons
-            , RightMenuState.TreeButtons
+            RightMenuState.TreeButtons
+            , RightMenuState.FourButtons
+            , RightMenuState.FourButtons
+            , RightMenuState.SixButtons
         };
     }
 
