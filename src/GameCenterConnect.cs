@@ -15,6 +15,10 @@ public class GameCenterConnect : MonoBehaviour {
 
 	}
 
+	void OnDestroy () {
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+	}
+
 	public void Start() {
 
 		if (Application.platform == RuntimePlatform.Android) {
