@@ -93,7 +93,7 @@ public class GenericPopup : MonoBehaviour
 			// Resources are deducted only when the server accepts the order.
 			if (answ.mAnswer)
 			{
-				Price cena = AdaptersManager.Instance().UpgradePriceForShip(num, 0);
+				Price cena = AdaptersManager.Instance().UpgradePriceForShip(num, amount);
 				EntityManager.GetInstance().TotalR2InStorages -= cena.ResAmount;
 				Debug.Log("new Time - " + cena.Time);
 			}
