@@ -236,11 +236,13 @@ public class LeaderBoardsManger : MonoBehaviour
 
             MovieClip back = boardsMovieClip.getChildByName<MovieClip>("back");
             back.gotoAndStop("idle");
+            back.removeEventListener(MouseEvent.CLICK, minusPage);
             back.addEventListener(MouseEvent.CLICK, minusPage);
             MainMovieClipBehaviour.AddSelectionOnButton(back);
 
             MovieClip forward = boardsMovieClip.getChildByName<MovieClip>("forward");
             forward.gotoAndStop("idle");
+            forward.removeEventListener(MouseEvent.CLICK, plusPage);
             forward.addEventListener(MouseEvent.CLICK, plusPage);
             MainMovieClipBehaviour.AddSelectionOnButton(forward);
 
@@ -329,9 +331,10 @@ public class LeaderBoardsManger : MonoBehaviour
     {
         if (stage.contains(boardsMovieClip) && leagueBoardsData != null)
         {
-            // Re-stopping on "end2" re-fires this frame script. The guard above only stops it when
-            // data or the stage is missing.
-            boardsMovieClip.gotoAndStop("end2");
+            // Re-stopping on "end2" re-fires this frame script, so it is only done when the clip
+            // is not already on "end2".
+            if (boardsMovieClip.currentLabel == null || !boardsMovieClip.currentLabel.Equals("end2"))
+                boardsMovieClip.gotoAndStop("end2");
             boardsMovieClip.getChildByName<TextField>("refreshTxt").text = ScriptLocalization.League.leagueboards_refresh;
             boardsMovieClip.getChildByName<TextField>("earnedTxt").text = ScriptLocalization.League.leagueboards_explain;
             boardsMovieClip.getChildByName<TextField>("rewardText").text = ScriptLocalization.Interface.reward + ":";
