@@ -175,8 +175,8 @@ public class EntityManager : GenericPopup
             UniverseSystemInfo.SetLeague(info.league);
             if (readSavedEvents)
             {
-                UniverseSystemInfo.mapPirateEvents = LocalEventSaves.ReadMapEventsFromFile() ?? new List<MapEvent>();
-                UniverseSystemInfo.mapOpponentEvents = LocalEventSaves.ReadBaseEventsFromFile() ?? new List<MapEvent>();
+                UniverseSystemInfo.mapPirateEvents = LocalEventSaves.ReadMapEventsFromFile();
+                UniverseSystemInfo.mapOpponentEvents = LocalEventSaves.ReadBaseEventsFromFile();
             }
         }
 

@@ -37,7 +37,7 @@ public class LocalEventSaves
             }
 
         }
-        if (text != null)
+        if (!string.IsNullOrEmpty(text))
         {
             res = JsonMapper.ToObject<List<MapEvent>>(text);
         }
@@ -63,7 +63,7 @@ public class LocalEventSaves
 			}
 			
 		}
-		if (text != null)
+		if (!string.IsNullOrEmpty(text))
 		{
 			res = JsonMapper.ToObject<List<MapEvent>>(text);
 		}
@@ -128,7 +128,7 @@ public class LocalEventSaves
         string path = Application.persistentDataPath + "/" + FILE_NAME_BASE + "_" + UniverseSystemInfo.UID.Replace(':', '_');
         string textJson = JsonMapper.ToJson(opponents);
         using (FileStream fileStream
-		                         = new FileStream(path, FileMode.OpenOrCreate))
+		                         = new FileStream(path, FileMode.Create))
         {
             using (StreamWriter writer = new StreamWriter(fileStream))
             {
