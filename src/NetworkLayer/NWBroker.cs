@@ -118,6 +118,7 @@ namespace NetworkLayer
 			{
 				case NWRequestType.Auth:
 					BlockRequestsCount--;
+					_isAuthorizing = false;
 					break;
 					
 				case NWRequestType.Typical:
@@ -136,6 +137,7 @@ namespace NetworkLayer
 					break;
 					
 				case NWRequestType.AuthOnStart:
+					_isAuthorizing = false;
 					break;
 					
 				case NWRequestType.BlockQueue:
@@ -146,11 +148,13 @@ namespace NetworkLayer
 						BlockRequestsCount--;
 					}
 					
+					_requestQueue.DequeueRequest();
 					_isQueueRequestInWork = false;
 					break;
 					
 				case NWRequestType.BlockQueueImmediate:
 					BlockRequestsCount--;
+					_requestQueue.DequeueRequest();
 					_isQueueRequestInWork = false;
 					break;
 			}
@@ -468,8 +472,9 @@ namespace NetworkLayer
 					
 				case NWRequestType.Auth:
 				case NWRequestType.AuthOnStart:
-					// Failed authorization is not retried here and keeps _isAuthorizing set until
+					// Failed authorization is retried and keeps _isAuthorizing set until
 					// the try limit is passed.
+					request.Send();
 					break;
 					
 				case NWRequestType.BlockQueue:
