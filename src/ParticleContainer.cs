@@ -135,7 +135,7 @@ public class ParticleContainer : MonoBehaviour
 
         // If the system's max particles limit the emit, fewer appear, and the loop also changes
         // older particles.
-        for (int i = particles.Length - 1; i >= particles.Length - particleAmount; i--)
+        for (int i = particles.Length - 1; i >= Mathf.Max(0, particles.Length - particleAmount); i--)
         {
             if (size > 0f)
             {
@@ -158,7 +158,7 @@ public class ParticleContainer : MonoBehaviour
         ParticleSystem.Particle[] particles = new ParticleSystem.Particle[particleSys.particleCount];
         particleSys.GetParticles(particles);
 
-        for (int i = particles.Length - 1; i >= particles.Length - particleAmount; i--)
+        for (int i = particles.Length - 1; i >= Mathf.Max(0, particles.Length - particleAmount); i--)
         {
             particles[i].position = position;
             particles[i].velocity = velocity;
@@ -172,7 +172,7 @@ public class ParticleContainer : MonoBehaviour
         ParticleSystem.Particle[] particles = new ParticleSystem.Particle[particleSys.particleCount];
         int vertex = 0;
         particleSys.GetParticles(particles);
-        for (int i = particles.Length - 1; i >= particles.Length - particleCount; i--)
+        for (int i = particles.Length - 1; i >= Mathf.Max(0, particles.Length - particleCount); i--)
         {
             // Each particle starts on a random vertex, moved into world space by the model
             // transform.

@@ -108,7 +108,7 @@ public class ParticleShootEffect : SimpleShootEffect
 				this.curParticleSys.GetParticles(particles);
 				// Only the last col particles are the fresh ones; older ones keep flying
 				// untouched.
-				for (int i = particles.Length - 1; i >= particles.Length - col; i--)
+				for (int i = particles.Length - 1; i >= Mathf.Max(0, particles.Length - col); i--)
 				{
 					if (this.attackPoints[startBoint] != null)
 					{
