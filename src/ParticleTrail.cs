@@ -22,10 +22,10 @@ public class ParticleTrail : MonoBehaviour {
 		speed = _speed * koefSpeed;
 		particles = new ParticleSystem.Particle[particleSys.particleCount];
 		particleSys.GetParticles(particles);
-		// Only particles within 0.05 s of their start lifetime, i.e. just born, are moved to a
+		// Only particles within one frame of their start lifetime, i.e. just born, are moved to a
 		// spawn point and scaled by speed.
 		for (int i = 0; i < particles.Length; i++) {
-			if(particles[i].lifetime > particles[i].startLifetime - 0.05f) {
+			if(particles[i].lifetime > particles[i].startLifetime - Time.deltaTime) {
 				SetParticlePosition(ref particles[i]);
 			}
 		}
