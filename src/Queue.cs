@@ -730,7 +730,7 @@ public class Queue : MonoBehaviour {
         // The research queue uses the current interval as its cap instead of 100, so once the
         // interval drops it never grows back, even after long research ends.
         delta = queue.Select(node => (float)node.Time).Concat(new float[] { delta }).Min();
-        if (delta < 0)
+        if (delta <= 0)
             delta = 1;
         startTime = Time.time;
     }

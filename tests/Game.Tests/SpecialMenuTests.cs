@@ -88,7 +88,8 @@ public class SpecialMenuTests : IDisposable
     [Fact]
     public void AResearchRunsItsTimeAndRisesALevelOnTheLabScreen()
     {
-        Open("ResearchLab", null, "click Main/specialButton", "frames 60", "click MainRL/r1", "frames 30", "click MainRL/current1/buttonActiveGrade", "frames 60");
+        // A research that finished while the player was away comes back with no time left; it must not stop the clock.
+        Open("ResearchLab", user => user["activeResearchTasks"]["activeResearches"] = JsonNode.Parse("[{\"researchType\": 4, \"gradeTimeRemaining\": 0, \"gradeTime\": 300}]"), "click Main/specialButton", "frames 60", "click MainRL/r1", "frames 30", "click MainRL/current1/buttonActiveGrade", "frames 60");
 
         Assert.Equal(1, Logged("POST " + Research + "upgrade/"));
         Assert.Equal(ResearchType.Common8, EntityManager.GetInstance().TaskQueue._researchQueue.Single().researchType);
