@@ -562,7 +562,7 @@ public class ResearchLabMenu : MonoBehaviour {
                     bar1MaxLevelParam = (int)(bar1StartParamOnUpgrade * storageResearchMax4.BonusConstant / 100f);
                     bar1Name = I2.Loc.ScriptLocalization.Interface.storage_parameter + ": " + Converter.resourseFormat(bar1StartParam);
                     bar1Label = "r2Capacity";
-                    AbstractEconomicsObjectController baseController4 = BuildManager.buildingObjectControllList.Find(item => item.GetType().Equals(typeof(ResourceBase1Controller)));
+                    AbstractEconomicsObjectController baseController4 = BuildManager.buildingObjectControllList.Find(item => item.GetType().Equals(typeof(ResourceBase2Controller)));
                     AbstractEconomicsObjectModel baseModel4 = baseController4.Model;
                     bar2StartParamOnUpgrade = ResourceBase2Table.table[baseModel4.Level].capacity;
                     bar2StartParam = (int)(bar2StartParamOnUpgrade * storageResearch4.BonusConstant / 100f);
