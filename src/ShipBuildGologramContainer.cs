@@ -43,7 +43,9 @@ public class ShipBuildGologramContainer : MonoBehaviour {
 								break;
 
 				}
-				curentActive.SetActive (true);
+				if (curentActive != null) {
+						curentActive.SetActive (true);
+				}
 		}
 
 		public void HideAllGolo() {
