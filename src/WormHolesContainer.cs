@@ -65,6 +65,7 @@ public class WormHolesContainer : MonoBehaviour
 	public void DeleteWormHole(int wormHoleNumber)
 	{
 		int pholenum = currentWormHoles [wormHoleNumber].GetComponent<WormHoleController> ().wormHoleData.placeForHoleNum;
+		GlobalMap.GMController.instanse._allSolarSystems [pholenum + 1].SolarSystemData.ChangeBlackHoleStatus (false);
 		DestroyImmediate (currentWormHoles [wormHoleNumber]);
 		BattleController.selectedWormHole = null;
 	}
