@@ -1118,7 +1118,7 @@ public class AdaptersManager : MonoBehaviour
         }
         else
         {
-            return new Price((int)0, (float)0);
+            return new Price(0, 0f);
         }
 	}
 	/// <summary>

@@ -215,7 +215,7 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
         curBtn.addEventListener(MouseEvent.MOUSE_DOWN, SelectCurSlotBtn);
         curBtn.addEventListener(MouseEvent.MOUSE_LEAVE, RemoveCurSlotBtnSelect);
         curBtn.addEventListener(MouseEvent.MOUSE_UP, RemoveCurSlotBtnSelect);
-        AbstractSlotController curControll = (AbstractSlotController)container.transform.FindChild(curBtn.name + "(Clone)").GetComponent<AbstractSlotController>();
+        AbstractSlotController curControll = container.transform.FindChild(curBtn.name + "(Clone)").GetComponent<AbstractSlotController>();
         // A NORMAL slot shows the idle layout with an upgrade arrow when the next level's
         // conditions are met; any other state shows the upgrading layout, whose end2 label
         // UpdateTimer checks for.

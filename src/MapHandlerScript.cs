@@ -275,7 +275,7 @@ public class MapHandlerScript : MonoBehaviour {
 		}
 		selectedEventMovieClip = curEventMC;
 		selectedEventMovieClip.gotoAndStop("selected");
-		GMController gm = (GMController)FindObjectOfType<GMController>();
+		GMController gm = FindObjectOfType<GMController>();
 		gm.CentringCameraOnPlanet(curEventMC.userData as MapEvent);
 	}
 	void Update () {

@@ -420,7 +420,7 @@ public class ShipYardMenu : MonoBehaviour
                 // with 15 s left gives round(45 / 60 * 9) = round(6.75) = 7. It uses the unit time
                 // from FleetInfo, not the node's own Time.
                 int a = Mathf.RoundToInt((shipNodeUnit.Time - timeRemaining) / shipNodeUnit.Time * 9f);
-                ((MovieClip)headClip.getChildByName<MovieClip>("prog_bar")).gotoAndStop(string.Empty + (int)(a));
+                headClip.getChildByName<MovieClip>("prog_bar").gotoAndStop(string.Empty + a);
                 UpdateAllQueueIconAndAmount();
             }
             else//end queue
