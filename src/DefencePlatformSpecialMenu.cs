@@ -199,8 +199,6 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
             curBtn.getChildByName<MovieClip>("showNew").gotoAndStop(SwfConstants.INT_ZERO+1);
 
         
-        // tCann is read but not used.
-        CannonType tCann = controll.currentCannon;
         curBtn.addFrameScript("switchState", InitializeListnerSlot);
     }
 
@@ -451,7 +449,6 @@ public class DefencePlatformSpecialMenu : MonoBehaviour
     void RemoveCurrentTypeBtnSelect(CEvent e)
     {
         MovieClip curBtn = (MovieClip)e.currentTarget;
-        MovieClip curType = (MovieClip)e.currentTarget;
         curBtn.gotoAndStop("idle");
     }
 

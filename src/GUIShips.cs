@@ -50,7 +50,6 @@ public class GUIShips : GenericPopup
                     if (int.TryParse(stringToEdit, out amoumt))
                     {
                         var type = Enumchic.AvailableShipTypes.LightFighter;
-                        var xx = type.ToString();
                         // The price is computed for the typed amount. Its Time is cast to int
                         // before BuildSheep.
                         Price cena = AdaptersManager.Instance().UpgradePriceForShip((int)type, amoumt);
