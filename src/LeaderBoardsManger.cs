@@ -255,9 +255,8 @@ public class LeaderBoardsManger : MonoBehaviour
             currentPage = currentPage >= 0 ? currentPage % (lastPage + 1) : lastPage;
             boardsMovieClip.getChildByName<MovieClip>("pageNumber").getChildByName<TextField>("pageNum").text = (currentPage + 1) + "/" + (lastPage + 1);
 
-            // The loop bound 10 matches the position1..position10 clips. It has to stay equal to
-            // NUMBER_OF_SLOTS.
-            for (int i = 0; i < 10; i++)
+            // NUMBER_OF_SLOTS rows match the position1..position10 clips.
+            for (int i = 0; i < NUMBER_OF_SLOTS; i++)
             {
                 MovieClip position = boardsMovieClip.getChildByName<MovieClip>("position" + (i + 1));
                 // Absolute index into top. Slots past the end of the list are hidden with alpha 0
