@@ -352,7 +352,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
             }
             // The server's description is shown for both outcomes; mAnswerDescription must not be
             // null.
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -411,7 +411,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                     EntityManager.GetInstance().TotalR2InStorages -= cena.res;
                 }
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -483,7 +483,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                 if (Assets.Scripts.PopupMenu.PopupMenu.menuOpen)
                     GameObject.FindObjectOfType<Assets.Scripts.PopupMenu.PopupMenu>().ClosePopup();
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -542,7 +542,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                 if (Assets.Scripts.PopupMenu.PopupMenu.menuOpen)
                     GameObject.FindObjectOfType<Assets.Scripts.PopupMenu.PopupMenu>().ClosePopup();
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -587,7 +587,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                     "credits:" + Converter.TimeToCredit((int)time));
                 TaskQueue.UpgradeFromBuildQueue(Model);
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -626,7 +626,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                     "credits:" + Converter.TimeToCredit(time));
                 TaskQueue.UpgradeFromResearchQueue(researchType);
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -681,7 +681,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                 if (Assets.Scripts.PopupMenu.PopupMenu.menuOpen)
                     GameObject.FindObjectOfType<Assets.Scripts.PopupMenu.PopupMenu>().ClosePopup();
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {
@@ -728,7 +728,7 @@ public abstract class AbstractEconomicsObjectController : BuildableObjectControl
                 if (Assets.Scripts.PopupMenu.PopupMenu.menuOpen)
                     GameObject.FindObjectOfType<Assets.Scripts.PopupMenu.PopupMenu>().ClosePopup();
             }
-            GUIMain.ololo = answ.mAnswerDescription.ToString();
+            GUIMain.answerDescription = answ.mAnswerDescription.ToString();
         }
         else
         {

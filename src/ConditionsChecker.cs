@@ -27,7 +27,7 @@ public class ConditionsChecker
         {
             return true;
         }
-        GUIMain.ololo = "Not enough resourses (Client)";
+        GUIMain.answerDescription = "Not enough resourses (Client)";
         return false;
     }
 

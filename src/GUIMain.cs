@@ -16,9 +16,10 @@ public class GUIMain : GenericPopup
     public bool hideAll = false;
 
     /// <summary>
-    /// Holds the server's answer description, written by BuildSheepC after each ship order.
+    /// Holds the last answer description: the server's after each upgrade, research or ship order, or the client's
+    /// own refusal.
     /// </summary>
-    public static string ololo = string.Empty;
+    public static string answerDescription = string.Empty;
 
 
     protected override void Start()

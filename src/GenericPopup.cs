@@ -98,7 +98,7 @@ public class GenericPopup : MonoBehaviour
 				Debug.Log("new Time - " + cena.Time);
 			}
 			// Stored whether the order was accepted or refused.
-			GUIMain.ololo = answ.mAnswerDescription.ToString();
+			GUIMain.answerDescription = answ.mAnswerDescription.ToString();
 		}
 		else
 		{
