@@ -82,9 +82,9 @@ public class GameCenterConnect : MonoBehaviour {
 			// Destroys SoundForAll and Adapter before reloading GCenter, then signs the new player
 			// in from scratch.
 			if ((Application.loadedLevelName.Equals ("Base")) && (isEqual)) {
-				GameObject Guimain = GameObject.Find ("SoundForAll");
+				GameObject soundForAll = GameObject.Find ("SoundForAll");
 				GameObject Adapter = GameObject.Find ("Adapter");
-				DestroyImmediate (Guimain);
+				DestroyImmediate (soundForAll);
 				DestroyImmediate (Adapter);
 				Application.LoadLevel ("GCenter");
 

@@ -10,7 +10,7 @@ public class ParticleTrail : MonoBehaviour {
 
 	Vector3 oldPos = Vector3.zero;
 	Vector3 newPos = Vector3.zero;
-	private int hh;
+	private int spawnCount;
 	public Transform[] trans;
 	private int n;
 	void Start () {
@@ -36,11 +36,11 @@ public class ParticleTrail : MonoBehaviour {
 
 	void SetParticlePosition (ref ParticleSystem.Particle particle) {
 		// Spawn points are used round-robin across frames.
-		n = hh % trans.Length;
+		n = spawnCount % trans.Length;
 		// Velocity is multiplied by the distance moved since the last frame times koefSpeed; a
 		// still object gives zero velocity.
 		particle.velocity *=  speed;
 		particle.position = trans[n].localPosition;
-		hh++;
+		spawnCount++;
 	}
 }
