@@ -170,10 +170,8 @@ public class HangarMenu : MonoBehaviour {
         if (btn.currentLabel.Equals("selected")) {
             if (lastShipClip != null) {
                 lastShipClip.gotoAndStop("show");
-                // lastShipClip moves only when one already exists; if no slot started as the
-                // default, the new one is not tracked and will not be reset on the next pick.
-                lastShipClip = btn;
             }
+            lastShipClip = btn;
             AudioListButton.container.Play(AudioListButton.container.standard);
             btn.gotoAndStop("selected1");
             AdaptersManager.Instance().PasteDefFleet((ShipType)(int)btn.userData);

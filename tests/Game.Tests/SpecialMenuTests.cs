@@ -252,4 +252,13 @@ public class SpecialMenuTests : IDisposable
         Assert.Equal("selected1", Clip("MainHangar/type2").currentLabel);
         Assert.Equal("show", Clip("MainHangar/type1").currentLabel);
     }
+
+    [Fact]
+    public void APickIsTrackedWhenTheStoredShipHasNoSlot()
+    {
+        Open("DefenceHangar", user => user["userShips"]["defenceFleetType"] = 3, "click Main/specialButton", "frames 60",
+            "click MainHangar/type1", "frames 60", "click MainHangar/type2", "frames 60");
+        Assert.Equal("show", Clip("MainHangar/type1").currentLabel);
+        Assert.Equal("selected1", Clip("MainHangar/type2").currentLabel);
+    }
 }
