@@ -145,7 +145,7 @@ namespace MyClasses
 			Achievements.Add(new Achievement(AchievementType.Defeat100Pirates, 50, 100));
 			Achievements.Add(new Achievement(AchievementType.Defeat200Pirates, 75, 200));
 			Achievements.Add(new Achievement(AchievementType.Defeat400Pirates, 100, 400));
-			Achievements.Add(new Achievement(AchievementType.Defeat100Opponents, 150, 1000));
+			Achievements.Add(new Achievement(AchievementType.Defeat1000Pirates, 150, 1000));
 
 			Achievements.Add(new Achievement(AchievementType.WinWormhole, 20));
 			Achievements.Add(new Achievement(AchievementType.Win10Wormholes, 50, 10));

@@ -83,6 +83,7 @@ namespace MyClasses
         Defeat100Pirates,
         Defeat200Pirates,
         Defeat400Pirates,
+        Defeat1000Pirates,
         WinWormhole,
         Win10Wormholes,
         Win20Wormholes,

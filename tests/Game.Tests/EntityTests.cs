@@ -30,7 +30,8 @@ public class EntityTests : IDisposable
         ""shipActiveTask"": { ""shipBuildQueue"": [ { ""shipsAmount"": 2, ""groupType"": 1 }, { ""shipsAmount"": 1, ""groupType"": 6 } ],
             ""firstGroupRemainingTimeSeconds"": 20 },
         ""achievements"": { ""achievementProgressAdapter"": [
-            { ""achievementName"": ""Ark3"", ""progressIdentifier"": 2, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 1 } ] },
+            { ""achievementName"": ""Ark3"", ""progressIdentifier"": 2, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 1 },
+            { ""achievementName"": ""Defeat1000Pirates"", ""progressIdentifier"": 1000, ""openStatus"": true, ""rewardCollected"": false, ""cathegory"": 0 } ] },
         ""needUpdateMap"": false, ""league"": 1, ""level"": 3, ""expAmount"": 7, ""ratingAmount"": 50, ""inAppId"": ""1"", ""nick"": ""Tester"",
         ""serverTime"": 0, ""planetRestoreEvents"": [], ""opponentEvents"": [], ""wormHoles"": [false], ""loyaltyReward"": false,
         ""userBoosts"": { ""att"": [0, 0], ""def"": [0, 0], ""defBoostEnd"": 0, ""activeDefBoost"": 0 }, ""dayNumber"": 0, ""robot"": false, ""newsId"": """" }";
@@ -122,6 +123,7 @@ public class EntityTests : IDisposable
         Assert.True(ark.Opened);
         Assert.Equal(2, ark.GetCurrentProgress());
         Assert.Equal(1, ark.cathegory);
+        Assert.True(manager._achievementManager.GetAchievementByType((AchievementType)Enum.Parse(typeof(AchievementType), "Defeat1000Pirates")).Earned);
 
         DebrisInfo field = Assert.Single(queue._debrisQueue).DebrisInfo;
         Assert.Same(AdaptersManager.Instance().Debris.debrisInfo.Single(), field);
