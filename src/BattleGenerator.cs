@@ -48,7 +48,7 @@ public static class BattleGenerator
 						shipsWeight [i] = shipsStartWeight [i] * ResearchTable.tables [ResearchType.Attack1 + i] [0].bonus / 100f;
 				}
 
-				bool withFleet = UnityEngine.Random.Range (0, FLEET_CHANCE_FACTOR) < FLEET_CHANCE_FACTOR;
+				bool withFleet = UnityEngine.Random.Range (0, FLEET_CHANCE_FACTOR) < FLEET_CHANCE_FACTOR - 1;
 				int shipsCapacity = 0;
 				int cannonsCapacity = 0;
 				if (withFleet) {
@@ -154,9 +154,8 @@ public static class BattleGenerator
 						researchLevel = UnityEngine.Random.Range (0, researchLevel + 1);
 
 						cannonsResearchLevels [randCannonType] = researchLevel;
-						// The weight returns to its level-0 value, so the rest is always charged
-						// at base weight, whatever level was chosen.
-						cannonsWeight [randCannonType] = cannonsStartWeight [randCannonType] * ResearchTable.tables [ResearchType.Defence1 + randCannonType] [0].bonus / 100f;
+						// The rest is charged at the weight of the chosen level.
+						cannonsWeight [randCannonType] = cannonsStartWeight [randCannonType] * ResearchTable.tables [ResearchType.Defence1 + randCannonType] [researchLevel].bonus / 100f;
 
 
 						// The 8-cannon cap can stop early, yet the rest below is reduced by the
@@ -209,7 +208,7 @@ public static class BattleGenerator
 						researchLevel = UnityEngine.Random.Range (0, researchLevel + 1);
 
 						shipsResearchLevels [randShip] = researchLevel;
-						shipsWeight [randShip] = shipsStartWeight [randShip] * ResearchTable.tables [ResearchType.Attack1 + randShip] [0].bonus / 100f;
+						shipsWeight [randShip] = shipsStartWeight [randShip] * ResearchTable.tables [ResearchType.Attack1 + randShip] [researchLevel].bonus / 100f;
 
 						for (int i = 0; i < count&&defenderShips.Count<60; i++) {
 								defenderShips.Add ((ShipType)(randShip + 1));
