@@ -154,8 +154,8 @@ public static class BattleGenerator
 						researchLevel = UnityEngine.Random.Range (0, researchLevel + 1);
 
 						cannonsResearchLevels [randCannonType] = researchLevel;
-						// The rest is charged at the weight of the chosen level.
-						cannonsWeight [randCannonType] = cannonsStartWeight [randCannonType] * ResearchTable.tables [ResearchType.Defence1 + randCannonType] [researchLevel].bonus / 100f;
+						// The rest is charged at the weight of the chosen level, as CountWormholeNPCCapacity_Generated counts it.
+						cannonsWeight [randCannonType] = CountWormholeCannonWeight ((CannonType)(randCannonType + 1), researchLevel);
 
 
 						// The 8-cannon cap can stop early, yet the rest below is reduced by the
@@ -208,7 +208,7 @@ public static class BattleGenerator
 						researchLevel = UnityEngine.Random.Range (0, researchLevel + 1);
 
 						shipsResearchLevels [randShip] = researchLevel;
-						shipsWeight [randShip] = shipsStartWeight [randShip] * ResearchTable.tables [ResearchType.Attack1 + randShip] [researchLevel].bonus / 100f;
+						shipsWeight [randShip] = CountWormholeShipWeight ((ShipType)(randShip + 1), researchLevel);
 
 						for (int i = 0; i < count&&defenderShips.Count<60; i++) {
 								defenderShips.Add ((ShipType)(randShip + 1));
