@@ -123,7 +123,7 @@ public class EntityTests : IDisposable
         Assert.True(ark.Opened);
         Assert.Equal(2, ark.GetCurrentProgress());
         Assert.Equal(1, ark.cathegory);
-        Assert.True(manager._achievementManager.GetAchievementByType((AchievementType)Enum.Parse(typeof(AchievementType), "Defeat1000Pirates")).Earned);
+        Assert.True(manager._achievementManager.GetAchievementByType(AchievementType.Defeat1000Pirates).Earned);
 
         DebrisInfo field = Assert.Single(queue._debrisQueue).DebrisInfo;
         Assert.Same(AdaptersManager.Instance().Debris.debrisInfo.Single(), field);
